@@ -1,0 +1,9 @@
+using System;
+
+namespace BaseExtensions
+{
+	/// <summary>
+	/// CallMenuItemメソッドを表します。
+	/// </summary>
+	public delegate void CallMenuItemEventHandler(Object sender, CallMenuItemEventArgs e);
+}

@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
+
+namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayData
+{
+    public class BackUpDisplayData
+    {
+        private int backUpSelectTab;
+        /// <summary>
+        /// Both device types start as Bit, which matches the formula maps' Bit default of index 0.
+        /// </summary>
+        private DeviceInfo.deviceType backUpTimingDeviceType = DeviceInfo.deviceType.Bit;
+        private DeviceInfo.deviceType backUpTriggerDeviceType = DeviceInfo.deviceType.Bit;
+        private Dictionary<DeviceInfo.deviceType, int> backUpTimingFormulaIndexMap = new Dictionary<DeviceInfo.deviceType, int>();
+        private Dictionary<DeviceInfo.deviceType, int> backUpTriggerFormulaIndexMap = new Dictionary<DeviceInfo.deviceType, int>();
+        private Dictionary<DeviceInfo.deviceType, int> backUpTimingDataTypeIndexMap = new Dictionary<DeviceInfo.deviceType, int>(); // Key=ﾃﾞﾊﾞｲｽ型、Value=ﾃﾞｰﾀﾀｲﾌﾟのｲﾝﾃﾞｯｸｽ
+        private Dictionary<DeviceInfo.deviceType, int> backUpTriggerDataTypeIndexMap = new Dictionary<DeviceInfo.deviceType, int>(); // Key=ﾃﾞﾊﾞｲｽ型、Value=ﾃﾞｰﾀﾀｲﾌﾟのｲﾝﾃﾞｯｸｽ
+
+        public BackUpDisplayData()
+        {
+            // The timing and trigger formula maps start with the same defaults, index 0 for Bit
+            // and index 2 for NotBit. The data-type maps start with no entries, so callers must
+            // check a key exists before reading it.
+            backUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.Bit, 0); // 初期値
+            this.BackUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.NotBit, 2); // 初期値
+            this.BackUpTriggerFormulaIndexMap.Add(DeviceInfo.deviceType.Bit, 0); // 初期値
+            this.BackUpTriggerFormulaIndexMap.Add(DeviceInfo.deviceType.NotBit, 2); // 初期値
+        }
+
+        public int BackUpSelectTab
+        {
+            get { return this.backUpSelectTab; }
+            set
+            {
+                // A value equal to the current tab is ignored, so repeated sets store nothing new.
+                if (value != this.backUpSelectTab)
+                {
+                    this.backUpSelectTab = value;
+                }
+            }
+        }
+        public DeviceInfo.deviceType BackUpTimingDeviceType
+        {
+            get { return this.backUpTimingDeviceType; }
+            set
+            {
+                if (value != this.backUpTimingDeviceType)
+                {
+                    this.backUpTimingDeviceType = value;
+                }
+            }
+        }
+        public DeviceInfo.deviceType BackUpTriggerDeviceType
+        {
+            get { return this.backUpTriggerDeviceType; }
+            set
+            {
+                if (value != this.backUpTriggerDeviceType)
+                {
+                    this.backUpTriggerDeviceType = value;
+                }
+            }
+        }
+        /// <summary>
+        /// The setter replaces the map reference itself. Later changes to the assigned dictionary
+        /// show up here, and the constructor's default entries are dropped.
+        /// </summary>
+        public Dictionary<DeviceInfo.deviceType, int> BackUpTimingFormulaIndexMap
+        {
+            get { return this.backUpTimingFormulaIndexMap; }
+            set
+            {
+                if (value != this.backUpTimingFormulaIndexMap)
+                {
+                    this.backUpTimingFormulaIndexMap = value;
+                }
+            }
+        }
+        public Dictionary<DeviceInfo.deviceType, int> BackUpTriggerFormulaIndexMap
+        {
+            get { return this.backUpTriggerFormulaIndexMap; }
+            set
+            {
+                if (value != this.backUpTriggerFormulaIndexMap)
+                {
+                    this.backUpTriggerFormulaIndexMap = value;
+                }
+            }
+        }
+        public Dictionary<DeviceInfo.deviceType, int> BackUpTimingDataTypeIndexMap
+        {
+            get { return this.backUpTimingDataTypeIndexMap; }
+            set
+            {
+                if (value != this.backUpTimingDataTypeIndexMap)
+                {
+                    this.backUpTimingDataTypeIndexMap = value;
+                }
+            }
+        }
+        public Dictionary<DeviceInfo.deviceType, int> BackUpTriggerDataTypeIndexMap
+        {
+            get { return this.backUpTriggerDataTypeIndexMap; }
+            set
+            {
+                if (value != this.backUpTriggerDataTypeIndexMap)
+                {
+                    this.backUpTriggerDataTypeIndexMap = value;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Only keys missing from this instance are added, and a key that is already present keeps
+        /// its current value. Because the constructor seeds Bit and NotBit in both formula maps,
+        /// the source's formula values for those two keys are not taken over by this copy. The
+        /// data-type maps start empty, so they take the source's entries on the first copy only.
+        /// </summary>
+        public void Copy(BackUpDisplayData backUpData)
+        {
+            this.backUpSelectTab = backUpData.BackUpSelectTab;
+            this.backUpTimingDeviceType = backUpData.BackUpTimingDeviceType;
+            this.backUpTriggerDeviceType = backUpData.BackUpTriggerDeviceType;
+            // The loop enumerates the source map, so a source whose map is null throws before
+            // anything further is copied. The scalar fields above are already overwritten by then.
+            foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTimingFormulaIndexMap)
+            {
+                if (!this.backUpTimingFormulaIndexMap.ContainsKey(map.Key))
+                {
+                    this.backUpTimingFormulaIndexMap.Add(map.Key, map.Value);
+                }
+            }
+            foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTriggerFormulaIndexMap)
+            {
+                if (!this.backUpTriggerFormulaIndexMap.ContainsKey(map.Key))
+                {
+                    this.backUpTriggerFormulaIndexMap.Add(map.Key, map.Value);
+                }
+            }
+            foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTimingDataTypeIndexMap)
+            {
+                if (!this.backUpTimingDataTypeIndexMap.ContainsKey(map.Key))
+                {
+                    this.backUpTimingDataTypeIndexMap.Add(map.Key, map.Value);
+                }
+            }
+            foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTriggerDataTypeIndexMap)
+            {
+                if (!this.backUpTriggerDataTypeIndexMap.ContainsKey(map.Key))
+                {
+                    this.backUpTriggerDataTypeIndexMap.Add(map.Key, map.Value);
+                }
+            }
+        }
+    }
+}
