@@ -7,11 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Net;
 
-using System.Management;
 
-using OpenTK;
-using OpenTK.Graphics.OpenGL;
-using OpenTK.Input;
 
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -22,22 +18,17 @@ using System.Collections;
 using System.Resources;
 
 
-using C1.Win.C1FlexGrid;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Select;
 using UNIT_CONNECTION_TYPE = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.UNIT_CONNECTION_TYPE;
 using LOGGING_STORAGE_MEDIUM = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.LOGGING_STORAGE_MEDIUM;
 using FormatType = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.FormatType;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Config;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 
 using GalleRex.Elvivia.FavoriteMenu;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.FavoriteConfig;
-using GalleRex.Elvivia.SW1DNN_VIEWER.BusObjectFactories;
 
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER

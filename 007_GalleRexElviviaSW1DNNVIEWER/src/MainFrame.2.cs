@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.HistoryEventIF.Message;
 using System.Drawing;
 using BaseExtensions;
 using GalleRex.Elvivia.FavoriteMenu;
@@ -11,11 +10,7 @@ using GalleRex.Elvivia.StartServices;
 using System.Drawing.Printing;
 using Microsoft.Win32;
 using Microsoft.VisualBasic;
-using GalleRex.Elvivia.SW1DNN_VIEWER.TrendIF.Argument;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.ManualViewer;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Enum;
-using GalleRex.Elvivia.SW1DNN_VIEWER.PLCIF.Argument;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER
 {

@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using BaseExtensions;
-using UnitManageClient;
-using S3DNavigationMap;
-using Elvivia.DNN.FavoriteMenu;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;

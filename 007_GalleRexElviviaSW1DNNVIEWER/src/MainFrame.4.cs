@@ -7,7 +7,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Version;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER
 {

@@ -11,28 +11,9 @@ using System.IO.Compression;
 
 using BaseExtensions;
 using C1.Win.C1FlexGrid;
-using FileConverter;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.Graph;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.Online;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.FormsExBase;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.CSV;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Log;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Property;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Select;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Setting;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.License;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Fonts;
-using GalleRex.Elvivia.SW1DNN_VIEWER.File;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Graph;
-using GalleRex.Elvivia.SW1DNN_VIEWER.GraphDB;
-using GalleRex.Elvivia.SW1DNN_VIEWER.GraphView;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Manager;
-using GalleRex.Elvivia.SW1DNN_VIEWER.ManagerRdl;
-using GalleRex.Elvivia.SW1DNN_VIEWER.ManagerRdl.RdlNetData;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Online;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using MultiLanguage;
 

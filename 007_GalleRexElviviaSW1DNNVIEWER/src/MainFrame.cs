@@ -10,7 +10,6 @@ using GalleRex.Elvivia.StartServices;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Opening;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER
 {

@@ -13,8 +13,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.HistFileAccessor;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Language;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Navigation;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;

@@ -2,17 +2,14 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using GalleRex.Elvivia.StartServices;
-using GalleRex.Elvivia.UnitManageClient;
 using System.Threading;
 using System.Globalization;
 using System.Runtime;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Win32;
-using GalleRex.Elvivia.SW1DNN_VIEWER.GLViewer;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Win32;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Opening;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GXLVCursorInfo;
 

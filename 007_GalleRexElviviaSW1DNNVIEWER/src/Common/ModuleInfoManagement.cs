@@ -44,7 +44,7 @@ public static class ModuleInfoManagement {
   public static void Load() {
     try {
       // The file name depends on the locale resource, so each language has its own module file.
-      string folderPath = Application.StartupPath + "\\ModuleInfo\\";
+      string folderPath = System.IO.Path.Combine(Application.StartupPath, "ModuleInfo") + System.IO.Path.DirectorySeparatorChar;
       string fileName = "ModuleInfo_" + Properties.Resources.VIEWER_USE_LOCALE_NAME + ".xml";
       XmlDocument document = new XmlDocument();
       // A null resolver keeps external DTDs and entities from being fetched while loading.

@@ -4,10 +4,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 	using System.Windows.Forms;
 
 	using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-	using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+	using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 	using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 	using GalleRex.HsDataLoggerUnit;
-	using ALLMessageClient;
 	using C1.Win.C1FlexGrid;
 
 	/// <summary>

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using AdapterModelForLogger;
 using GalleRex.HsDataLoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
-using CommonDefinition;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 {

@@ -1,5 +1,5 @@
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.QJ71DC96.UnitMngClient;
 using System;
 using System.Windows.Forms;

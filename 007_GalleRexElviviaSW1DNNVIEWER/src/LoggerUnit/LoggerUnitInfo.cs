@@ -1,6 +1,6 @@
 using System;
 using System.Net;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 {

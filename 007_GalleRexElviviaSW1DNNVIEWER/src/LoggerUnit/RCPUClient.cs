@@ -16,10 +16,8 @@ using GalleRex.HsDataLoggerUnit;
 using CommunicationEnum = GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.ProgressCntrl.CommunicationEnum;
 using SystemException = System.SystemException;
 
-using GalleRex.Elvivia.SW1DNN_VIEWER.MainForm ;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common ;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit ;
-using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.ProgressCntrl;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data ;
 using system=GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.UnitDataClient.FileConverter.Util;
 using GalleRex.HsDataLoggerUnit;
 using ep = GalleRex.Elvivia.SW1DNN_VIEWER.Common.ExceptionProcess;
 using System.Xml.Serialization;

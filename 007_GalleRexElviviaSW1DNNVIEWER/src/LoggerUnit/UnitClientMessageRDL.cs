@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Microsoft.VisualBasic;
 
-using GalleRex.Elvivia.iQWorks.Interface;
-using GalleRex.Elvivia.iQWorks.EasySocketAdapter;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 
 using RdlUnitManageClient = GalleRex.RD81DL96.UnitMngClient.UnitManageClient;

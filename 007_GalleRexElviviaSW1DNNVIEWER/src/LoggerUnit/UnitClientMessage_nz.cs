@@ -1,6 +1,6 @@
 using System;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.NZ2DL.UnitMngClient;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 

@@ -5,17 +5,12 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Device;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Log;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.LogNavi;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Monitor;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.WideMode;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

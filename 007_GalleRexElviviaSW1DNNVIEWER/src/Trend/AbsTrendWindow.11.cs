@@ -6,21 +6,14 @@ using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using Microsoft.VisualBasic;
 using C1.Win.C1FlexGrid;
-using DZSignal;
 using BaseExtensions;
-using FavoriteMenu;
 using muParserNET;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Util;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Document;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Dialogs;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Util;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

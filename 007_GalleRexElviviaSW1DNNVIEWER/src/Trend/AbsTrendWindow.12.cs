@@ -8,15 +8,13 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
 using BaseExtensions;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.QuarterInfo;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

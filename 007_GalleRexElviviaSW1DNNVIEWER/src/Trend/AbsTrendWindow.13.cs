@@ -7,16 +7,9 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using Common.Log;
-using Common.Util;
-using Common.Model;
 using BaseExtensions;
 using DrawUtil = GalleRex.Elvivia.SW1DNN_VIEWER.Common.DrawUtil;
-using Common.Define;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.FileUtil;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Setting.SettingInfo;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Exceptions;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Util.Converter;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.FileUtil;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

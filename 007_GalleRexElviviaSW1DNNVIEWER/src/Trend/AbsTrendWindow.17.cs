@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Def;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;

@@ -4,15 +4,10 @@ using System.Drawing.Imaging;
 using Microsoft.VisualBasic;
 using C1.Win.C1FlexGrid;
 
-using GalleRex.Elvivia.Library;
-using GalleRex.Elvivia.Library.SW1DNN;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Data;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Data;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Forms;
 
 using BaseExt = GalleRex.Elvivia.Library.ProductExtensions;
 

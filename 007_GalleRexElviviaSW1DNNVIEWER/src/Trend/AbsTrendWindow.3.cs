@@ -5,12 +5,12 @@ using System.Drawing;
 using BaseExtensions;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.LoggingDataSearcher;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.LoggingDataSearcher;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

@@ -9,10 +9,6 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
     using System.Collections;
     using System.Windows.Forms;
     using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-    using GalleRex.Elvivia.SW1DNN_VIEWER.Common.SqlSave;
-    using GalleRex.Elvivia.SW1DNN_VIEWER.Log;
-    using GalleRex.Elvivia.SW1DNN_VIEWER.ToolBar;
-    using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.History;
     using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 	using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
     using C1.Win.C1FlexGrid.Util;

@@ -9,19 +9,13 @@ using C1.Win.C1FlexGrid;
 using BaseExtensions;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Util.Com;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.HScrollBars;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.HScrollBars.EqualInterval;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.BlackAndWhite;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.HScrollBars.TimeInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.StatusHistory.Common;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

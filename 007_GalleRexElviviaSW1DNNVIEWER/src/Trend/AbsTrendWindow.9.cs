@@ -8,31 +8,17 @@ using System.Xml.Serialization;
 
 using C1.Win.C1FlexGrid;
 
-using CommonExtensionMethods;
 
-using GalleRex.Elvivia.LVCursorInfoControlCommon;
-using GalleRex.Elvivia.LVCursorInfoControlLib;
 
-using GalleRex.Elvivia.GOTServicesCore;
-using GalleRex.Elvivia.LogView.C1FlexGridExtension;
-using GalleRex.Elvivia.LogViewer.SignalDisplay;
-using GalleRex.Elvivia.LogViewer.FlexGridHistory;
-using GalleRex.Elvivia.MOBDataModel.ServiceFacade;
-using GalleRex.Elvivia.NSVC.Client;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.SW1DNNVFileOperation.TrendLogOperation;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Models;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.MultiLanguage;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.MultiLanguage.Language;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.PawnIO;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Calc;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.History;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
 
 #pragma warning disable 618
 

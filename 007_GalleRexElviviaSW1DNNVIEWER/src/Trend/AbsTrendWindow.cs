@@ -5,11 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using BaseExtensions;
 using C1.Win.C1FlexGrid;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 using System.Diagnostics.CodeAnalysis;
 

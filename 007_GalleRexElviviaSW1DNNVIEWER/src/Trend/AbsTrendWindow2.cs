@@ -11,11 +11,10 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.CausalityButtonInformation;
 
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend

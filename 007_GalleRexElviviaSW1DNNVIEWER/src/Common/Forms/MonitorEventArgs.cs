@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Data;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
 {

@@ -1,8 +1,7 @@
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.HistFileAccessor;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.HistFileAccessor;
 using System.Collections;
 
-using GalleRex.Elvivia.SW1DNN_VIEWER.Event._Definition;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
 {

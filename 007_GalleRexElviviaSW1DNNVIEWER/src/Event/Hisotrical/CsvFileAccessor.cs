@@ -1,13 +1,12 @@
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.HistFileAccessor;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.HistFileAccessor;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.VisualBasic.FileIO;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Event._Definition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical

@@ -5,7 +5,6 @@ using System.Text;
 using Microsoft.VisualBasic.FileIO;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.io;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
 {

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Validator;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.SchemaInfo;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common {
 #region クラス

@@ -3,9 +3,7 @@ using System;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 #if Nishimura_DataLogging
-using GalleRex.Elvivia.SW1DNN_VIEWER.ImportDSV;
 #else
-using GalleRex.Elvivia.SW1DNN_VIEWER.Scope;
 #endif
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common

@@ -6,13 +6,7 @@ using System.Windows.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.List;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.SchemaInfo;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Logging;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.WrapperOfUnitMng;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical.Condition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.SignalList;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical

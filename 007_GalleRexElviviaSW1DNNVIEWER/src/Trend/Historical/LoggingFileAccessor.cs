@@ -3,7 +3,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
 {
-    using GalleRex.Elvivia.SW1DNN_VIEWER.Components;
     using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 
     /// <summary>

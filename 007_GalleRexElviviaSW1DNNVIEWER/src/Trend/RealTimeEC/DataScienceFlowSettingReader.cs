@@ -4,11 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.BaseSetting;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Selector;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
 {

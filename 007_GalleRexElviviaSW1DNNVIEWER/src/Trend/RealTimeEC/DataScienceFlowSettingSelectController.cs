@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 

@@ -1,7 +1,6 @@
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 {
     using System;
-    using SW1DNN_VIEWER.Common;
 
     /// <summary>
     /// ビュー設定に関連した定義個所

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Xml;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting

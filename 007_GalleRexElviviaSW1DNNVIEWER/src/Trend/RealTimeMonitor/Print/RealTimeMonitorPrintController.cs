@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Printing;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Print;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;

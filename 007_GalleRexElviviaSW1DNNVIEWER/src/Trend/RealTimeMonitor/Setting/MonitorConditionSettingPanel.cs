@@ -4,12 +4,9 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Generic.Exceptions;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Utility;
-using GalleRex.Elvivia.SW1DNN_VIEWER.StringResource;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
 {

@@ -2,14 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Log;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DataGridView;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayData;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data.GXW3Info;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.ConverterULabelString;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Plot;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Display;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
 

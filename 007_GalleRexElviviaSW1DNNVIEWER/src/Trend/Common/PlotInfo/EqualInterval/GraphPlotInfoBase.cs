@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.GraphSetting;
-using GalleRex.Elvivia.SW1DNN_VIEWER.DDRAccess;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Models.CSV;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Config;
 using System.Drawing;
-using GalleRex.Elvivia.SW1DNN_VIEWER.DataAccess.DataSet;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval {
     /// <summary>

@@ -1,7 +1,6 @@
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data
 {
     using System.Xml.Serialization;
-    using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data.Design;
 
     /// <summary>トリガ条件クラス</summary>
     public class TimingCondition

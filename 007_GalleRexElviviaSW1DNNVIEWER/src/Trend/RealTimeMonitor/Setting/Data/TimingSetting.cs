@@ -1,4 +1,3 @@
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Base;
 using System;
 using System.Xml.Serialization;
 

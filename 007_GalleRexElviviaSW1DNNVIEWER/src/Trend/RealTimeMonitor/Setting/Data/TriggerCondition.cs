@@ -1,7 +1,6 @@
 using System;
 
 using System.Xml.Serialization;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.View;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data
