@@ -1571,14 +1571,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 if (info.Result == ObjectInfo.ResultKind.InsufficientDateTimeFormat)
                 {
                     message = string.Format(
-                        Event.Hisotrical.Resources.MessageInsufficientDateTimeFormat,
+                        Properties.Resources.MessageInsufficientDateTimeFormat,
                         DateUtil.InvalidDateTimeStringWithMillisecond,
                         info.DateTimeFormat);
                 }
                 else if (info.Result == ObjectInfo.ResultKind.ContainInvalidDateTime)
                 {
                     message = string.Format(
-                        Event.Hisotrical.Resources.MessageContainInvalidDateTime,
+                        Properties.Resources.MessageContainInvalidDateTime,
                         DateUtil.InvalidDateTimeStringWithMillisecond);
                 }
             }

@@ -112,6 +112,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to a message refusing a file written by a newer version.
+        /// </summary>
+        internal static string MessageThisComesFromFuture {
+            get {
+                return ResourceManager.GetString("MessageThisComesFromFuture", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   フィルタ中 です。 に似たローカライズされた文字列を検索します。
         /// </summary>
         internal static string NOW_FILTERING_DATA {

@@ -76,6 +76,18 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Properties {
             }
         }
 
+        internal static string MessageContainInvalidDateTime {
+            get {
+                return ResourceManager.GetString("MessageContainInvalidDateTime", resourceCulture);
+            }
+        }
+
+        internal static string MessageInsufficientDateTimeFormat {
+            get {
+                return ResourceManager.GetString("MessageInsufficientDateTimeFormat", resourceCulture);
+            }
+        }
+
         internal static string NoInputTextErrorMessage {
             get {
                 return ResourceManager.GetString("NoInputTextErrorMessage", resourceCulture);

@@ -161,7 +161,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                                     // is not shown against the wrong unit.
                                     if (unitName != "QD81DL96")
                                     {
-                                        MessageBoxEx.Show(ownerForm, Resources.VIEWER_MSG_CONNECTION_TEST_DIFFERENT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        MessageBoxEx.Show(ownerForm, Properties.Resources.VIEWER_MSG_CONNECTION_TEST_DIFFERENT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         return null;
                                     }
                                 }
@@ -202,7 +202,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
 
                                     if (unitName != "NZ2DL")
                                     {
-                                        MessageBoxEx.Show(ownerForm, Resources.VIEWER_MSG_CONNECTION_TEST_DIFFERENT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        MessageBoxEx.Show(ownerForm, Properties.Resources.VIEWER_MSG_CONNECTION_TEST_DIFFERENT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         return null;
                                     }
                                 }
@@ -243,7 +243,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
 
                                     if (unitName != "RD81DL96")
                                     {
-                                        MessageBoxEx.Show(ownerForm, Resources.VIEWER_MSG_CONNECTION_TEST_DIFFERENT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        MessageBoxEx.Show(ownerForm, Properties.Resources.VIEWER_MSG_CONNECTION_TEST_DIFFERENT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         return null;
                                     }
                                 }
@@ -314,7 +314,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                         // ローカルファイルだけ、メッセージ出す
                         MessageUtil.ShowInformationMessage(ownerForm,
                             String.Format(
-                                Resources.VIEWER_MSG_FILE_NOT_FOUND_FMT,
+                                Properties.Resources.VIEWER_MSG_FILE_NOT_FOUND_FMT,
                                 locationOfFile.ExternalPath));
                     }
                 }
@@ -335,19 +335,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                     else
                     {
                         // ファイル破損
-                        string errorMessage = string.Format(Resources.VIEWER_MSG_FILE_IS_BROKEN, locationOfFile.ExternalPath);
+                        string errorMessage = string.Format(Properties.Resources.VIEWER_MSG_FILE_IS_BROKEN, locationOfFile.ExternalPath);
                         MessageUtil.ShowInformationMessage(Program.ThisApplication, errorMessage);
                     }
                 }
                 catch (Reader.DataEmptyException)
                 {
                     // ダウンロードしたファイルのバッファーがnullまたはLength=0
-                    string errorMessage = string.Format(Resources.VIEWER_MSG_EMPTY_LOGGING_DATA, locationOfFile.ExternalPath);
+                    string errorMessage = string.Format(Properties.Resources.VIEWER_MSG_EMPTY_LOGGING_DATA, locationOfFile.ExternalPath);
                     MessageUtil.ShowInformationMessage(Program.ThisApplication, errorMessage);
                 }
                 catch (OutOfMemoryException)
                 {
-                    string errorMessage = Resources.VIEWER_MSG_NOT_ENOUGHT_MEMORY;
+                    string errorMessage = Properties.Resources.VIEWER_MSG_NOT_ENOUGHT_MEMORY;
                     MessageUtil.ShowInformationMessage(Program.ThisApplication, errorMessage);
                 }
                 catch (Exception)

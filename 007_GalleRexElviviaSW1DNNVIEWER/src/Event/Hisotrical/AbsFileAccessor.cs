@@ -38,7 +38,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
 
                 return(window);
             } catch (DataEmptyException) {
-                string message = string.Format( Resources.VIEWER_MSG_EMPTY_LOGGING_DATA ,
+                string message = string.Format( Properties.Resources.VIEWER_MSG_EMPTY_LOGGING_DATA ,
                     createArgs.FileLocation.ExternalPath );
                 MessageUtil.ShowInformationMessage(Program.ThisApplication,message);
                 return (null);
