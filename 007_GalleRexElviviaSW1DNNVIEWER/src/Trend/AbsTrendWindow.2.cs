@@ -15,7 +15,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common.IO;
 using SW1DNNVIEWER.Log;
 using GalleRex.Elvivia.C1FlexExtensions;
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Forms.HSDC;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Util;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Forms.HSDC.IECTRENDHandler;

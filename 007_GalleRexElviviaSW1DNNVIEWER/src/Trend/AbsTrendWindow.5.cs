@@ -15,7 +15,6 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
     using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.History;
     using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 	using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-    using C1.Win.C1FlexGrid.Util;
     #endregion
 
     /// <summary>べ│ālⅡe
