@@ -1,0 +1,4 @@
+namespace C1FlexExtensions
+{
+	public delegate void BeforeEditFilterEventHandler(object sender, FilterRow.FilterEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace C1FlexExtensions
+{
+	public delegate void BeginFilterEventHandler(object sender, FilterRow.FilterEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace C1FlexExtensions
+{
+	public delegate void EndFilterEventHandler(object sender, FilterRow.FilterEventArgs e);
+}
