@@ -11,7 +11,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
