@@ -40,6 +40,18 @@ namespace GalleRex.Elvivia.FavoriteMenu
         public static string DefaultExtention = "lnk";
         #endregion
 
+        #region アーカイブ
+        /// <summary>
+        /// Identifier bytes at the start of an exported favorites archive.
+        /// </summary>
+        public static byte[] CompressIds = { (byte)'F', (byte)'A', (byte)'V', (byte)'A' };
+
+        /// <summary>
+        /// Layout version of an exported favorites archive.
+        /// </summary>
+        public static int Version = 1;
+        #endregion
+
         #region お気に入り情報
 
         #region ファイル形式

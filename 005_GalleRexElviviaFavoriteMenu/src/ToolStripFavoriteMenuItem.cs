@@ -5,7 +5,6 @@ using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using GalleRex.Elvivia.FavoriteMenu.Compressers;
-using GalleRex.Elvivia.FavoriteMenu.Information;
 using GalleRex.Elvivia.FavoriteMenu.Properties;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
@@ -153,7 +152,12 @@ namespace GalleRex.Elvivia.FavoriteMenu
             /// <summary>
             /// 最近使ったツールタイプ
             /// </summary>
-            Recent
+            Recent,
+
+            /// <summary>
+            /// Workspace tool type: favorites that can be moved, like Favorite.
+            /// </summary>
+            Workspace
         }
         #endregion
 

@@ -1,4 +1,5 @@
 using GalleRex.Elvivia.FavoriteMenu;
+using GalleRex.Elvivia.FavoriteMenu.Properties;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -190,5 +190,14 @@ namespace GalleRex.Elvivia.FavoriteMenu.Properties {
                 return ResourceManager.GetString("MessageXMLFormatError", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file '{0}' was not found.
+        /// </summary>
+        internal static string NotFoundFile {
+            get {
+                return ResourceManager.GetString("NotFoundFile", resourceCulture);
+            }
+        }
     }
 }
