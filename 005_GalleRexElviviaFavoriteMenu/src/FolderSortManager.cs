@@ -152,9 +152,7 @@ namespace GalleRex.Elvivia.FavoriteMenu
         /// <param name="insertName">挿入名称</param>
         public static void Insert(string insertFolder, string insertPosiName, string insertName)
         {
-            // The path is joined with a backslash here, not with Path.DirectorySeparatorChar as
-            // the file name is.
-            string fullPath = insertFolder + "\\" + insertName;
+            string fullPath = Path.Combine(insertFolder, insertName);
             //挿入パスフォルダだったかどうかを判別するため
             bool isFolder = Directory.Exists(fullPath);
 
@@ -224,8 +222,8 @@ namespace GalleRex.Elvivia.FavoriteMenu
         /// <param name="sortFolder">ソートリセット対象フォルダ</param>
         public static void Sort(string sortFolder)
         {
-            // Resetting drops every stored entry; the next ReadFolder appends all items in disk
-            // listing order.
+            // Resetting drops every stored entry; the next ReadFolder appends all items in name
+            // order.
             FolderSortXMLReader xmlReader = new FolderSortXMLReader(sortFolder + SortInfoXMLFileName);
             xmlReader.Reset();
             xmlReader.Save();
@@ -253,6 +251,8 @@ namespace GalleRex.Elvivia.FavoriteMenu
             folders = Directory.GetDirectories(readPath);
             //ファイル一覧読み出し
             files = Directory.GetFiles(readPath, "*." + fileExtension);
+            Array.Sort(folders, StringComparer.OrdinalIgnoreCase);
+            Array.Sort(files, StringComparer.OrdinalIgnoreCase);
             //FolderSortInfo格納
             FolderSortInfo item;
             foreach (string folder in folders)

@@ -447,9 +447,9 @@ namespace GalleRex.Elvivia.FavoriteMenu
 
             // The order entry is renamed first, then the file system entry. A folder is renamed
             // without the extension.
-            FolderSortManager.Rename(fileName, newName + "." + FileExtension);
+            FolderSortManager.Rename(fileName, Directory.Exists(fileName) ? newName : newName + "." + FileExtension);
 
-            string asuna = path + "\\" + newName;
+            string asuna = Path.Combine(path, newName);
             if (Directory.Exists(fileName))
             {
                 // For a folder, a new name that differs from the old one only in letter case is
@@ -794,7 +794,7 @@ namespace GalleRex.Elvivia.FavoriteMenu
                 }
                 else
                 {
-                    this._FileExtension.Replace('.', '_');
+                    this._FileExtension = this._FileExtension.Replace('.', '_');
                 }
             }
         }
@@ -1016,8 +1016,7 @@ namespace GalleRex.Elvivia.FavoriteMenu
             {
                 string name = string.Empty;
                 // Indexing [0] relies on FileExtension never being empty, which its setter ensures
-                // by falling back to the default. A leading period is accepted so that "xml" and
-                // ".xml" both give "b.xml".
+                // by falling back to the default.
                 if (this.FileExtension.ToCharArray()[0].Equals('.'))
                 {
                     name = filePath + this.FileExtension;
@@ -1700,7 +1699,7 @@ namespace GalleRex.Elvivia.FavoriteMenu
                         return;
                     }
                     // 同一のファイル名が存在するか
-                    else if (File.Exists(dstDir + @"\" + srcFileName))
+                    else if (File.Exists(Path.Combine(dstDir, srcFileName)))
                     {
                         this.Close();
                         Win32.MessageBox.Show(TopLevelApplication, Resources.MessageMoveErrSameName, this.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1717,11 +1716,11 @@ namespace GalleRex.Elvivia.FavoriteMenu
                 {
                     if (IsFolder(srcMenuItem as ToolStripMenuItem) == true)
                     {
-                        Directory.Move(srcPath, dstDir + @"\" + srcFileName);
+                        Directory.Move(srcPath, Path.Combine(dstDir, srcFileName));
                     }
                     else
                     {
-                        File.Move(srcPath, dstDir + @"\" + srcFileName);
+                        File.Move(srcPath, Path.Combine(dstDir, srcFileName));
                     }
                 }
                 catch (PathTooLongException)

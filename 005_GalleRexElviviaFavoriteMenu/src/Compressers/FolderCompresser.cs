@@ -115,7 +115,7 @@ namespace GalleRex.Elvivia.FavoriteMenu.Compressers
         {
             for (int i = 0; i < Compresses.Count; i++)
             {
-                if (Compresses[i].Equals(path))
+                if (Compresses[i].Path.Equals(path))
                 {
                     return true;
                 }
