@@ -1,4 +1,5 @@
 using GalleRex.Elvivia.FavoriteMenu;
+using GalleRex.Elvivia.FavoriteMenu.Properties;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -114,7 +115,7 @@ namespace GalleRex.Elvivia.FavoriteMenu.Compressers
         {
             for (int i = 0; i < Compresses.Count; i++)
             {
-                if (Compresses[i].Equals(path))
+                if (Compresses[i].Path.Equals(path))
                 {
                     return true;
                 }
