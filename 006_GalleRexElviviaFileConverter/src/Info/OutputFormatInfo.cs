@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GalleRex.Elvivia.FileConverter.Controller;
 using GalleRex.Elvivia.FileConverter.App;
 
 namespace GalleRex.Elvivia.FileConverter.Info

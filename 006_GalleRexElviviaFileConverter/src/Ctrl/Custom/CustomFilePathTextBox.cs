@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using GalleRex.Elvivia.FileConverter.App;
-using GalleRex.Elvivia.FileConverter.Define;
 using GalleRex.Elvivia.FileConverter.Util;
 
 namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom {

@@ -1,7 +1,6 @@
 using C1.Win.C1FlexGrid;
 using GalleRex.Elvivia.FileConverter.App;
 using GalleRex.Elvivia.FileConverter.Ctrl.Form;
-using GalleRex.Elvivia.FileConverter.Other;
 using GalleRex.Elvivia.FileConverter.Properties;
 using System;
 using System.Collections.Generic;
