@@ -1797,9 +1797,8 @@ namespace GalleRex.Elvivia.FileConverter.Util
                 dataList = new string[1];
                 int index = 0;
                 dataList[index] = dataLoggingInfo.Comment;
+                writer.Write(AppUtil.ConvertDataToText(dataList, binFileInfo.FileId, binFileInfo.FileVersion));
             }
-
-            writer.Write(AppUtil.ConvertDataToText(dataList, binFileInfo.FileId, binFileInfo.FileVersion));
 
             //データフォーマット表示出力
             dataList = new string[dataVer1ColCount];
@@ -2064,9 +2063,8 @@ namespace GalleRex.Elvivia.FileConverter.Util
                 dataList = new string[1];
                 int index = 0;
                 dataList[index] = dataLoggingInfo.Comment;
+                writer.Write(AppUtil.ConvertDataToText(dataList, binFileInfo.FileId, binFileInfo.FileVersion));
             }
-
-            writer.Write(AppUtil.ConvertDataToText(dataList, binFileInfo.FileId, binFileInfo.FileVersion));
 
             //データフォーマット表示出力
             dataList = new string[dataVer1ColCount];
