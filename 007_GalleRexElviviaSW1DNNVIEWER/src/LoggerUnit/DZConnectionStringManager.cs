@@ -50,7 +50,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
          * プロジェクトの作成を行う。
          * CreateProjectWithoutLoadingRegistryメソッドを呼び、プロジェクト情報取得を行う(レジストリからは読み込まない
          */
-        public override uint CreateProject(PLC_TYPE ePlcType, Common.Define.MEMORY_CARD_TYPE eMemoryCard)
+        public override uint CreateProject(PLC_TYPE ePlcType, MEMORY_CARD_TYPE eMemoryCard)
         {
             // Projects made here never read from the registry, which keeps connection-string
             // lookups from picking up stored settings.

@@ -112,7 +112,7 @@ namespace GalleRex.Elvivia
 		{
 			CDZClientlib.RealTime_Mon_DevSize_Double = 8;
 			CDZClientlib.RealTime_Mon_DevSize_Float = 4;
-			CDZClientlib.RealTime_Mon_DevSize_DWord = 2;
+			CDZClientlib.RealTime_Mon_DevSize_DWord = 4;
 			CDZClientlib.RealTime_Mon_DevSize_Word = 2;
 			CDZClientlib.RealTime_Mon_DevSize_Bit = 2;
 			CDZClientlib.Radix_Hex = 1;
