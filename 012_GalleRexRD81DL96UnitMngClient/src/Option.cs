@@ -30,6 +30,7 @@ namespace GalleRex.RD81DL96.UnitMngClient {
 		SYSTEM		= 0x04,
 		/** ディレクトリ */
 		DIRECTORY	= 0x08,
+		Directory	= DIRECTORY,
 		/** アーカイブ */
 		ARCHIVE		= 0x10,
 		/** 通常ファイル */

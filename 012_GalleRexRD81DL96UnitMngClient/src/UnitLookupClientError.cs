@@ -18,5 +18,7 @@ namespace GalleRex.RD81DL96.UnitMngClient {
 
 		/** ユニット探索に関するエラー */
 		PORT_NOT_OPENED			= (0x67), /*!<  103 - 通信用ポートが確保できない	*/
+		/** 探索中に切断された */
+		SPECIFY_DISCONNECT		= (0x68), /*!<  104 */
 	};
 }
