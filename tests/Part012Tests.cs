@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using GalleRex.RD81DL96.UnitMngClient;
+using Xunit;
+
+namespace GLViewer.Tests
+{
+    /// <summary>
+    /// Part 012's UnitManageClient against the logger-unit stand-in on 127.0.0.1 (job 34).
+    /// </summary>
+    public class Part012Tests : IDisposable
+    {
+        readonly string unitDir = Path.Combine(Path.GetTempPath(), "unit" + Guid.NewGuid().ToString("N"));
+        readonly string hostDir = Path.Combine(Path.GetTempPath(), "host" + Guid.NewGuid().ToString("N"));
+        readonly int port;
+        readonly UnitManageClient client;
+
+        public Part012Tests()
+        {
+            Directory.CreateDirectory(Path.Combine(unitDir, "CF", "LOG"));
+            Directory.CreateDirectory(Path.Combine(unitDir, "_unit"));
+            Directory.CreateDirectory(hostDir);
+            File.WriteAllText(Path.Combine(unitDir, "CF", "LOG", "a.csv"), "t,v\n1,2\n");
+            File.WriteAllBytes(Path.Combine(unitDir, "CF", "LOG", "b.bin"), Enumerable.Range(0, 40000).Select(i => (byte)i).ToArray());
+            File.WriteAllText(Path.Combine(unitDir, "_unit", "name.txt"), "RD81DL96");
+            File.WriteAllText(Path.Combine(unitDir, "_unit", "users.txt"), "user:pass\n");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            new Thread(() => LoggerUnit.Program.Main(new[] { unitDir, port.ToString() })) { IsBackground = true }.Start();
+            client = Connect("user", "pass");
+        }
+
+        UnitManageClient Connect(string user, string password)
+        {
+            for (int i = 0; ; i++)
+            {
+                var c = new UnitManageClient(UnitConnectType.IP_ADDRESS, IPAddress.Loopback) { Port = port, ConnectTimeout = 5000, Timeout = 5000 };
+                try
+                {
+                    c.Connect(user, password);
+                    return c;
+                }
+                catch (UnitManageClientException e) when (e.ErrorCode == UnitManageClientError.DISCONNECTED && i < 50)
+                {
+                    Thread.Sleep(100);   // the stand-in is still starting
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            client.Dispose();
+            Directory.Delete(unitDir, true);
+            Directory.Delete(hostDir, true);
+        }
+
+        [Fact]
+        public void ListsGetsAndPutsFiles()
+        {
+            var list = client.GetFileList("/CF/LOG", false);
+            Assert.Equal(new[] { "a.csv", "b.bin" }, list.Select(f => f.Name).ToArray());
+            Assert.Equal(40000, list[1].Length);
+
+            string a = Path.Combine(hostDir, "a.csv"), b = Path.Combine(hostDir, "b.bin");
+            Assert.Equal(8, client.GetFile(a, "/CF/LOG/a.csv", false));
+            Assert.Equal(40000, client.GetFile(b, "/CF/LOG/b.bin", false));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(unitDir, "CF", "LOG", "b.bin")), File.ReadAllBytes(b));
+            Assert.Equal("t,v\n1,2\n", Encoding.ASCII.GetString(client.GetFile("/CF/LOG/a.csv", false)));
+
+            client.MakeDir("/CF/UP", false);
+            Assert.Equal(40000, client.PutFile("/CF/UP/b.bin", b, false, false));
+            Assert.Equal(3, client.PutFile("/CF/UP/c.txt", new byte[] { 1, 2, 3 }, 3, false, false));
+            Assert.Equal(File.ReadAllBytes(b), File.ReadAllBytes(Path.Combine(unitDir, "CF", "UP", "b.bin")));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(unitDir, "CF", "UP", "c.txt")));
+        }
+
+        [Fact]
+        public void MissingFileRaisesTheUnitsError()
+        {
+            var e = Assert.Throws<UnitManageClientException>(() => client.GetFile(Path.Combine(hostDir, "x"), "/CF/LOG/none.csv", false));
+            Assert.Equal(UnitManageClientError.UNIT_FILE_NOT_FOUND, e.ErrorCode);
+            Assert.False(File.Exists(Path.Combine(hostDir, "x")));
+            e = Assert.Throws<UnitManageClientException>(() => client.GetFileList("/CF/NONE", false));
+            Assert.Equal(UnitManageClientError.UNIT_FILE_NOT_FOUND, e.ErrorCode);
+            // the connection stays usable after an error
+            Assert.Equal(2, client.GetFileList("/CF/LOG", false).Length);
+        }
+
+        [Fact]
+        public void RenamesDeletesAndReadsAttributesAndDiskSpace()
+        {
+            client.RenameFile("/CF/LOG/a.csv", "c.csv", false);
+            client.GetFileAttributes("/CF/LOG/c.csv", false, out UnitFileAttributes attributes, out long length);
+            Assert.Equal(8, length);
+            Assert.Equal(0, (int)(attributes & UnitFileAttributes.DIRECTORY));
+
+            client.SetFileAttributes("/CF/LOG/c.csv", UnitFileAttributes.READONLY, false);
+            var e = Assert.Throws<UnitManageClientException>(() => client.PutFile("/CF/LOG/c.csv", new byte[1], 1, false, false));
+            Assert.Equal(UnitManageClientError.UNIT_READONLY_FILE, e.ErrorCode);
+            Assert.Equal(1, client.PutFile("/CF/LOG/c.csv", new byte[1], 1, true, false));
+
+            client.DeleteFile("/CF/LOG", false);
+            Assert.False(Directory.Exists(Path.Combine(unitDir, "CF", "LOG")));
+            client.GetDiskSpace("/", out long total, out long free, false);
+            Assert.True(total >= free && free > 0);
+        }
+
+        [Fact]
+        public void AsynchronousCallsReportThroughTheirEvents()
+        {
+            var done = new AutoResetEvent(false);
+            UnitFileInfo[] list = null;
+            client.GetFileListCompleted += (s, err, canceled, ex, files) => { list = files; done.Set(); };
+            client.GetFileListAsync("/CF/LOG", false);
+            Assert.True(done.WaitOne(5000));
+            Assert.Equal(2, list.Length);
+
+            UnitManageClientException error = null;
+            client.GetFileCompleted += (s, err, canceled, ex, size, data) => { error = ex; done.Set(); };
+            client.GetFileAsync(Path.Combine(hostDir, "b.bin"), "/CF/LOG/b.bin", false);
+            Assert.True(done.WaitOne(5000));
+            Assert.Null(error);
+            Assert.Equal(40000, new FileInfo(Path.Combine(hostDir, "b.bin")).Length);
+            client.GetFileAsync(Path.Combine(hostDir, "x"), "/CF/LOG/none", false);
+            Assert.True(done.WaitOne(5000));
+            Assert.Equal(UnitManageClientError.UNIT_FILE_NOT_FOUND, error.ErrorCode);
+        }
+
+        [Fact]
+        public void UserRequestAndLoginAreServedFromTheUnitsFolder()
+        {
+            byte[] rsp = new byte[256];
+            Assert.Equal(0, client.ExecRequest(1, null, 0, rsp, out int size));
+            Assert.Equal("RD81DL96", Encoding.UTF8.GetString(rsp, 0, size));
+            Assert.Equal(1, client.ExecRequest(2, null, 0, rsp, out size));
+
+            var e = Assert.Throws<UnitManageClientException>(() => Connect("user", "wrong"));
+            Assert.Equal(UnitManageClientError.INVALID_PASSWORD, e.ErrorCode);
+        }
+    }
+}
