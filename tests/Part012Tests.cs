@@ -144,5 +144,42 @@ namespace GLViewer.Tests
             var e = Assert.Throws<UnitManageClientException>(() => Connect("user", "wrong"));
             Assert.Equal(UnitManageClientError.INVALID_PASSWORD, e.ErrorCode);
         }
+
+        [Fact]
+        public void DistributedDataArrivesUntilEnded()
+        {
+            using (var w = new BinaryWriter(File.Create(Path.Combine(unitDir, "_unit", "distribute_3.bin"))))
+            {
+                w.Write(2); w.Write(new byte[] { 1, 2 });
+                w.Write(1); w.Write(new byte[] { 9 });
+            }
+            var received = new System.Collections.Concurrent.BlockingCollection<byte[]>();
+            client.DistributeDataReceived += data => received.Add(data);
+            byte[] req = new byte[8], rsp = new byte[16];
+            BitConverter.GetBytes(3).CopyTo(req, 0);
+            BitConverter.GetBytes(20).CopyTo(req, 4);
+            Assert.Equal(0, client.ExecRequest(10, req, 8, rsp, out int size));
+            Assert.True(received.TryTake(out byte[] first, 5000));
+            Assert.True(received.TryTake(out byte[] second, 5000));
+            Assert.True(received.TryTake(out byte[] third, 5000));
+            Assert.Equal(new byte[] { 1, 2 }, first);
+            Assert.Equal(new byte[] { 9 }, second);
+            Assert.Equal(first, third);
+            Assert.Equal(0, client.ExecRequest(11, null, 0, rsp, out size));
+        }
+
+        [Fact]
+        public void CanceledGetFileLeavesTheConnectionUsable()
+        {
+            File.WriteAllBytes(Path.Combine(unitDir, "big.bin"), new byte[50000000]);
+            var done = new AutoResetEvent(false);
+            bool canceled = false;
+            client.GetFileCompleted += (s, err, c, ex, size, data) => { canceled = c; done.Set(); };
+            client.GetFileProgressChanged += (s, cur, total) => client.CancelAsync();
+            client.GetFileAsync(Path.Combine(hostDir, "big.bin"), "/big.bin", false);
+            Assert.True(done.WaitOne(10000));
+            Assert.True(canceled);
+            Assert.Equal(2, client.GetFileList("/CF/LOG", false).Length);
+        }
     }
 }

@@ -19,7 +19,7 @@ namespace LoggerUnit
         private readonly string Root;
         private readonly Socket Sock;
         private readonly int Id;
-        private Socket DstrbSock;
+        private volatile Socket DstrbSock;
         private Thread Distributor;
         private volatile bool Distributing;
 
@@ -48,20 +48,33 @@ namespace LoggerUnit
         {
             try
             {
+                Serve();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("session {0}: {1}", Id, e.Message);
+            }
+        }
+
+        private void Serve()
+        {
+            Packet p = Read(Sock);
+            if (p.Type == DSTRB_OPEN)
+            {
+                // the host's second connection, for distributed data of the session it names
+                UnitSession main;
+                lock (Program.Sessions)
+                    Program.Sessions.TryGetValue(BitConverter.ToInt32(p.Data, 0), out main);
+                Send(Sock, DSTRB_OPEN, main == null ? (ushort)1 : (ushort)0, null);
+                if (main == null)
+                    Sock.Close();
+                else
+                    main.DstrbSock = Sock;
+                return;
+            }
+            try
+            {
                 Sock.ReceiveTimeout = 30000;   // keep-alives come every 3 s
-                Packet p = Read(Sock);
-                if (p.Type == DSTRB_OPEN)
-                {
-                    UnitSession main;
-                    lock (Program.Sessions)
-                        Program.Sessions.TryGetValue(BitConverter.ToInt32(p.Data, 0), out main);
-                    Send(Sock, DSTRB_OPEN, main == null ? (ushort)1 : (ushort)0, null);
-                    if (main == null)
-                        Sock.Close();
-                    else
-                        main.DstrbSock = Sock;
-                    return;
-                }
                 if (p.Type != LOGIN || !Login(p))
                     return;
                 lock (Program.Sessions)
@@ -71,13 +84,9 @@ namespace LoggerUnit
                     if (p.Type == ABORT)
                         Send(Sock, ABORT, 0, null);
                     else if (p.Type == REQUEST)
-                        Serve(p);
+                        Request(p);
                 }
                 Send(Sock, CLOSE, 0, null);
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine("session {0}: {1}", Id, e.Message);
             }
             finally
             {
@@ -110,7 +119,7 @@ namespace LoggerUnit
             return code == 0;
         }
 
-        private void Serve(Packet p)
+        private void Request(Packet p)
         {
             try
             {
