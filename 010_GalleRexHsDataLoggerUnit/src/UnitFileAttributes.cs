@@ -4,7 +4,6 @@ namespace GalleRex.HsDataLoggerUnit
 {
 	/// <summary>
 	/// Attributes of a file on a unit or a CPU's memory card (UnitFileInfo.Attributes).
-	/// ファイル属性 (the values of the file attribute byte of the unit and the CPUs)
 	/// </summary>
 	[Flags]
 	public enum UnitFileAttributes
@@ -16,6 +15,5 @@ namespace GalleRex.HsDataLoggerUnit
 		DirectoryFile = 0x10,
 		Directory = DirectoryFile,
 		ArchiveFile = 0x20
-		ArchiveFile = 0x20,
 	}
 }
