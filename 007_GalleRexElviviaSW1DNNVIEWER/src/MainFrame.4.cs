@@ -118,6 +118,33 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 }
             }
         }
+
+        /// <summary>
+        /// 文字コードメニュー DropDownOpening イベント（グラフ表示とイベントで共用）
+        /// 読込時に保存した文字コードの項目を戻し、アクティブウィンドウの状態を反映する。
+        /// 項目のTagはtoolStripMenuItem_selectLanguage_Clickが1始まりのファイル番号として読む。
+        /// </summary>
+        private void toolStripMenuItem_SetLanguage_DropDownOpening(object sender, EventArgs e)
+        {
+            ToolStripMenuItem setLanguage = (ToolStripMenuItem)sender;
+            System.Collections.Generic.List<ToolStripItem> items = (setLanguage == toolStripMenuItem_graphSetLanguage) ? trendLanguageDropDownItems : eventLanguageDropDownItems;
+            AbsMonitorWindow activeMonitorWindow = ActiveMdiChild as AbsMonitorWindow;
+            // 項目はデザイナでの並び順（簡体中国語、繁体中国語、英語、日本語、韓国語、UTF-8）
+            BaseExtensions.MenuItemStatus[] statuses = (activeMonitorWindow == null) ? new BaseExtensions.MenuItemStatus[items.Count] : new BaseExtensions.MenuItemStatus[] {
+                activeMonitorWindow.ViewSelectLanguageSimplifiedChineseMenuItemStatus,
+                activeMonitorWindow.ViewSelectLanguageTraditionalChineseMenuItemStatus,
+                activeMonitorWindow.ViewSelectLanguageEnglishMenuItemStatus,
+                activeMonitorWindow.ViewSelectLanguageJapaneseMenuItemStatus,
+                activeMonitorWindow.ViewSelectLanguageKoreanMenuItemStatus,
+                activeMonitorWindow.ViewSelectLanguageUnicode8MenuItemStatus };
+            setLanguage.DropDownItems.Clear();
+            for (int i = 0; i < items.Count; i++)
+            {
+                items[i].Tag = 1;
+                SetMenuStatus(items[i], statuses[i]);
+                setLanguage.DropDownItems.Add(items[i]);
+            }
+        }
         #endregion
 
         #endregion
@@ -741,7 +768,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
         /// <summary>
         /// MELFANSwebに接続 クリックイベント
         /// </summary>
-        private void toolStripMenuItem_connectMELFANSweb_Click(object sender, EventArgs e)
+        private void toolStripMenuItem_connectDRAREVOweb_Click(object sender, EventArgs e)
         {
             mainframeController.ConnectToMELFANSweb();
         }

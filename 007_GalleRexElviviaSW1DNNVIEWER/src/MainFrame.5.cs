@@ -306,6 +306,57 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
         }
 
         /// <summary>
+        /// リアルタイムモニタを実行中のウィンドウがあれば、閉じてよいか確認する
+        /// </summary>
+        /// <returns>true：実行中のため閉じない、false：閉じてよい</returns>
+        private bool IsRealTimeMonitorStarting()
+        {
+            foreach (Form childForm in this.MdiChildren)
+            {
+                Trend.RealTimeMonitor.RealTimeMonitorTrendWindow window = childForm as Trend.RealTimeMonitor.RealTimeMonitorTrendWindow;
+                if (window != null && window.GetMonitorMode() != Define.MONITOR_MODE.STOPPING)
+                {
+                    return DialogResult.No == MessageBoxEx.Show(this, Properties.Resources.VIEWER_MSG_CONFIRM_RTM_CLOSE_WINDOW,
+                        Define.VIEWER_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// リアルタイムモニタの設定画面が開いていれば、閉じてよいか確認する
+        /// </summary>
+        /// <returns>true：閉じてよい、false：閉じない</returns>
+        private bool ValidateRealTimeMonitorSettingWindow()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form is Trend.RealTimeMonitor.Setting.RealTimeMonitorSettingForm)
+                {
+                    return DialogResult.Yes == MessageBoxEx.Show(this, Properties.Resources.VIEWER_MSG_CONFIRM_RTM_CLOSE_SETTING_WINDOW,
+                        Define.VIEWER_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// リアルタイムモニタでデータを収集中のウィンドウがあるか
+        /// </summary>
+        public bool IsRealTimeMonitorPlaying()
+        {
+            foreach (Form childForm in this.MdiChildren)
+            {
+                Trend.RealTimeMonitor.RealTimeMonitorTrendWindow window = childForm as Trend.RealTimeMonitor.RealTimeMonitorTrendWindow;
+                if (window != null && window.GetMonitorMode() == Define.MONITOR_MODE.PLAYING)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// メインフレーム DragDropイベント
         /// </summary>
         /// <param name="sender">イベントの発生源</param>

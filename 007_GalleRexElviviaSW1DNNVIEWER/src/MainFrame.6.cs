@@ -36,6 +36,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
         menuStatus.Call(eventArgs);
       }
     }
+
+    /// <summary>
+    /// 引数のメニューを選択処理する。メニューに渡す引数はない。
+    /// </summary>
+    private void CallMenuStatus(MenuItemStatus menuStatus)
+    {
+      CallMenuStatus(menuStatus, null);
+    }
     #endregion
 
     /// <summary>

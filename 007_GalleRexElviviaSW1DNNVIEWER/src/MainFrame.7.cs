@@ -274,7 +274,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             {
                 // Clearing e.Path tells the menu that no favourite was created.
                 e.Path = string.Empty;
-                SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                MessageBoxEx.Show(
     				this,
     				SW1DNN_VIEWER.Properties.Resources.VIEWER_FAVORITE_SAVE_ERROR,
     				SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,

@@ -10,6 +10,7 @@ using GalleRex.Elvivia.StartServices;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
+using Win32 = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Win32;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER
 {
@@ -367,6 +368,34 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
         // タスクバー用のアプリケーションIDを設定する
         [DllImport("shell32.dll")]
         public static extern int SetCurrentProcessExplicitAppUserModelID([MarshalAs(UnmanagedType.LPWStr)] string AppID);
+
+        /// <summary>
+        /// メインフレーム FormClosingイベント
+        /// 閉じるときは、次の起動からの引数をこのフォームに渡さない
+        /// </summary>
+        private void MainFrame_Closing(object sender, FormClosingEventArgs e)
+        {
+            if (!e.Cancel)
+            {
+                StartServiceCtrl.GetInstance().StartServiceEvent -= new StartServiceHandler(StartServiceEventHandler);
+            }
+        }
+
+        /// <summary>
+        /// GXW3/GPPW3から起動されたとき、GXW3の接続先情報をViewerの接続先情報にする。
+        /// 接続先情報を得られなければ、サポート外の接続設定として起動後に知らせる。
+        /// </summary>
+        private void SetCnctInfoToGXW3CnctInfo()
+        {
+            try
+            {
+                RegistryAccessor.SetCnctInfoToGXW3ConctInfo(string.Join(":", RegistryAccessor.GetConctInfo()));
+            }
+            catch (Exception)
+            {
+                GXW3SupportCnctSettingFlg = false;
+            }
+        }
 
         /// <summary>
         /// The order of steps in this constructor matters: the launcher-specific settings and
