@@ -1937,6 +1937,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 {
                     canShow = false;
                 }
+                catch (NotImplementedException)
+                {
+                    canShow = true; // MemoryFailPoint is not implemented on Mono
+                }
                 #endregion
             }
 

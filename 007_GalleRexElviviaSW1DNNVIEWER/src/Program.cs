@@ -129,7 +129,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 Define.VIEWER_TITLE = Resources.VIEWER_APP_TITLE;
                 // The MemoryFailPoint is never disposed, so its reservation is not released here;
                 // it throws InsufficientMemoryException when 100 MB cannot be reserved.
-                new MemoryFailPoint(100);
+                try { new MemoryFailPoint(100); } catch (NotImplementedException) { } // not implemented on Mono
                 // The flag passed here and the later Start() call decide whether this process is
                 // the first copy.
                 StartServiceUtil ssu = new StartServiceUtil(true);
