@@ -121,9 +121,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
 
             //一時ファイルフォルダパス生成
             TempPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            // The definition is appended as-is, so it must begin with a path separator. For
-            // example, "\\X" gives "<LocalAppData>\\X".
-            TempPath += definition;
+            // The definition is joined as a relative path; its backslashes are taken as separators,
+            // so "\\X\\Y" gives "<LocalAppData>/X/Y" on any system.
+            TempPath = Path.Combine(TempPath, definition.TrimStart('\\').Replace('\\', Path.DirectorySeparatorChar));
 
             // An existing folder is returned without any further check. Only a missing one is
             // created.

@@ -19,7 +19,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         /// One settings file shared by SaveSettings, LoadSettings, ExportSetting and ImportSetting,
         /// kept under the user's local application data folder.
         /// </summary>
-        private static string FILE_NAME = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Define.APP_DATA_FOLDER + @"\ToolStrip.xml";
+        private static string FILE_NAME = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Define.APP_DATA_FOLDER.TrimStart('\\'), "ToolStrip.xml");
 
         /// <summary>
         /// ツールバーの配置情報を保存する
@@ -111,7 +111,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
             // データのデシリアライズ
             ToolStripDockingInfo ttt = null;
             ToolStripDockingInfo rt = null;
-            using (FileStream stream = File.OpenRead(FILE_NAME))
+            // Mono's SoapFormatter reads a stream as one XML document, so each of the two records
+            // is given to it in a stream of its own.
+            string[] records = File.ReadAllText(FILE_NAME).Split(new string[] { "</SOAP-ENV:Envelope>" }, StringSplitOptions.None);
+            using (Stream stream = new MemoryStream(Encoding.UTF8.GetBytes(records[0] + "</SOAP-ENV:Envelope>")))
             {
                 SoapFormatter formatter = new SoapFormatter();
                 // Type names are checked by the binder before any object in the file is created.
@@ -123,9 +126,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                 // layout is applied.
                 try
                 {
-                    if (stream.Position < stream.Length)
+                    if (records.Length > 2)
                     {
-                        rt = formatter.Deserialize(stream) as ToolStripDockingInfo;
+                        rt = formatter.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(records[1] + "</SOAP-ENV:Envelope>"))) as ToolStripDockingInfo;
                     }
                 }
                 catch
