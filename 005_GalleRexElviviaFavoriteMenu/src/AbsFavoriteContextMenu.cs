@@ -33,12 +33,20 @@ namespace GalleRex.Elvivia.FavoriteMenu
         protected ToolStripMenuItem TargetItem { get; private set; }
 
         /// <summary>
-        /// Shows the menu for an item, at a point in its strip's client coordinates.
+        /// Shows the menu for an item, at a point in its strip's client coordinates. The item's
+        /// drop-down is kept open until the menu closes.
         /// </summary>
         public virtual void Show(ToolStripItem item, Point point)
         {
             TargetItem = item as ToolStripMenuItem;
+            ((ToolStripFavoriteMenuItem.ToolStripMenuItemEx)item).CompelingOpen = true;
             Show(item.Owner, point);
+        }
+
+        protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+        {
+            ((ToolStripFavoriteMenuItem.ToolStripMenuItemEx)TargetItem).CompelingOpen = false;
+            base.OnClosed(e);
         }
 
         /// <summary>
