@@ -45,7 +45,11 @@ namespace GalleRex.Elvivia.FavoriteMenu
 
         protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
         {
-            ((ToolStripFavoriteMenuItem.ToolStripMenuItemEx)TargetItem).CompelingOpen = false;
+            ToolStripFavoriteMenuItem.ToolStripMenuItemEx item = TargetItem as ToolStripFavoriteMenuItem.ToolStripMenuItemEx;
+            if (item != null)
+            {
+                item.CompelingOpen = false;
+            }
             base.OnClosed(e);
         }
 
