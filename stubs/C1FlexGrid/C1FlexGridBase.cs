@@ -18,6 +18,7 @@ namespace C1.Win.C1FlexGrid
 		private Control editor;
 		private int editRow, editCol;
 		private int row = -1, col = -1;
+		private int resizeCol = -1, resizeX;
 		private bool redraw = true;
 		private object dataSource;
 		private DataView view;
@@ -249,15 +250,20 @@ namespace C1.Win.C1FlexGrid
 		public HitTestInfo HitTest(int x, int y)
 		{
 			int hr = -1, hc = -1;
-			for (int r = 0; r < Rows.Count && hr < 0; r++)
+			if (DataArea.Contains(x, y))
 			{
-				Rectangle rc = GetCellRect(r, 0, false);
-				if (rc.Height > 0 && y >= rc.Top && y < rc.Bottom && y < DataArea.Bottom) hr = r;
-			}
-			for (int c = 0; c < Cols.Count && hc < 0; c++)
-			{
-				Rectangle rc = GetCellRect(0, c, false);
-				if (rc.Width > 0 && x >= rc.Left && x < rc.Right && x < DataArea.Right) hc = c;
+				for (int r = 0, top = 0; r < Rows.Count && hr < 0; r++)
+				{
+					int h = Rows[r].Visible ? Rows[r].Height : 0;
+					int t = r < Rows.Fixed ? top : top - vScroll.Value;
+					if (y >= t && y < t + h && (r < Rows.Fixed || y >= Extent(true, true))) hr = r;
+					top += h;
+				}
+				for (int c = 0; c < Cols.Count && hc < 0; c++)
+				{
+					Rectangle rc = GetCellRect(0, c, false);
+					if (x >= rc.Left && x < rc.Right && (c < Cols.Fixed || x >= Extent(false, true))) hc = c;
+				}
 			}
 			return new HitTestInfo(hr, hc, x, y);
 		}
@@ -347,23 +353,25 @@ namespace C1.Win.C1FlexGrid
 			Graphics g = e.Graphics;
 			g.Clear(Styles.EmptyArea.BackColor);
 			Rectangle area = DataArea;
-			// scrolling cells first, then fixed rows and columns over them
-			for (int pass = 0; pass < 2; pass++)
+			int fixedW = Extent(false, true), fixedH = Extent(true, true);
+			for (int r = 0, top = 0; r < Rows.Count; r++)
 			{
-				for (int r = 0; r < Rows.Count; r++)
+				int h = Rows[r].Visible ? Rows[r].Height : 0;
+				int y = r < Rows.Fixed ? top : top - vScroll.Value;
+				top += h;
+				if (y >= area.Bottom) break;
+				if (h == 0 || y + h <= (r < Rows.Fixed ? 0 : fixedH)) continue;
+				for (int c = 0; c < Cols.Count; c++)
 				{
-					for (int c = 0; c < Cols.Count; c++)
-					{
-						bool isFixed = r < Rows.Fixed || c < Cols.Fixed;
-						if (isFixed != (pass == 1)) continue;
-						Rectangle rc = GetCellRect(r, c, false);
-						if (!Merge(r, c, ref rc)) continue;
-						Rectangle clip = Rectangle.Intersect(rc, area);
-						if (!isFixed) clip.Intersect(Rectangle.FromLTRB(Extent(false, true), Extent(true, true), area.Right, area.Bottom));
-						if (clip.Width <= 0 || clip.Height <= 0 || !clip.IntersectsWith(e.ClipRectangle)) continue;
-						g.SetClip(clip);
-						DrawCell(g, r, c, rc);
-					}
+					Rectangle rc = GetCellRect(0, c, false);
+					rc = new Rectangle(rc.X, y, rc.Width, h);
+					if (!Merge(r, c, ref rc)) continue;
+					// scrolling cells are clipped off the fixed rows and columns they pass under
+					Rectangle clip = Rectangle.FromLTRB(c < Cols.Fixed ? 0 : fixedW, r < Rows.Fixed ? 0 : fixedH, area.Right, area.Bottom);
+					clip.Intersect(rc);
+					if (clip.Width <= 0 || clip.Height <= 0 || !clip.IntersectsWith(e.ClipRectangle)) continue;
+					g.SetClip(clip);
+					DrawCell(g, r, c, rc);
 				}
 			}
 			g.ResetClip();
@@ -386,7 +394,6 @@ namespace C1.Win.C1FlexGrid
 			Image image;
 			Rows[r].Images.TryGetValue(Cols[c], out image);
 			string text = GetDataDisplay(r, c);
-			if (Rows[r].Node != null && c == Tree.Column) text = new string(' ', Rows[r].Node.Level * Tree.Indent / 4) + text;
 			if (DrawMode == DrawModeEnum.OwnerDraw)
 			{
 				OwnerDrawCellEventArgs e = new OwnerDrawCellEventArgs(g, r, c, rc, style, text, image);
@@ -403,6 +410,12 @@ namespace C1.Win.C1FlexGrid
 				using (Pen p = new Pen(style.Border.Color)) g.DrawRectangle(p, rc.X - 1, rc.Y - 1, rc.Width, rc.Height);
 			}
 			Rectangle inner = new Rectangle(rc.X + style.Margins.Left, rc.Y + style.Margins.Top, rc.Width - style.Margins.Horizontal, rc.Height - style.Margins.Vertical);
+			if (Rows[r].Node != null && c == Tree.Column)
+			{
+				// tree rows are indented by their level
+				inner.X += Rows[r].Node.Level * Tree.Indent;
+				inner.Width -= Rows[r].Node.Level * Tree.Indent;
+			}
 			if (image != null)
 			{
 				Rectangle ir = Cols[c].ImageAlign == ImageAlignEnum.Stretch ? inner : new Rectangle(inner.X, inner.Y + (inner.Height - image.Height) / 2, image.Width, image.Height);
@@ -427,7 +440,12 @@ namespace C1.Win.C1FlexGrid
 			{
 				Focus();
 				HitTestInfo hit = HitTest(e.X, e.Y);
-				if (hit.Row >= Rows.Fixed && hit.Column >= Cols.Fixed)
+				resizeCol = ColumnEdgeAt(e.X, e.Y);
+				if (resizeCol >= 0)
+				{
+					resizeX = e.X - Cols[resizeCol].Width;
+				}
+				else if (hit.Row >= Rows.Fixed && hit.Column >= Cols.Fixed)
 				{
 					Select(hit.Row, hit.Column);
 					if (Cols[hit.Column].ComboList == "..." && e.X >= GetCellRect(hit.Row, hit.Column, false).Right - 16)
@@ -438,12 +456,34 @@ namespace C1.Win.C1FlexGrid
 			}
 			base.OnMouseDown(e);
 		}
+		/// <summary>The resizable column whose right edge in the fixed rows is at the point, or -1.</summary>
+		private int ColumnEdgeAt(int x, int y)
+		{
+			if (y >= Extent(true, true)) return -1;
+			for (int c = 0; c < Cols.Count; c++)
+			{
+				if (Cols[c].Visible && Cols[c].AllowResizing && Math.Abs(GetCellRect(0, c, false).Right - x) <= 3) return c;
+			}
+			return -1;
+		}
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			HitTestInfo hit = HitTest(e.X, e.Y);
 			MouseRow = hit.Row;
 			MouseCol = hit.Column;
+			if (resizeCol >= 0) Cols[resizeCol].Width = Math.Max(1, e.X - resizeX);
+			Cursor = resizeCol >= 0 || ColumnEdgeAt(e.X, e.Y) >= 0 ? Cursors.VSplit : Cursors.Default;
 			base.OnMouseMove(e);
+		}
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			if (resizeCol >= 0)
+			{
+				int c = resizeCol;
+				resizeCol = -1;
+				AfterResizeColumn?.Invoke(this, new RowColEventArgs(-1, c));
+			}
+			base.OnMouseUp(e);
 		}
 		protected override void OnMouseWheel(MouseEventArgs e)
 		{
