@@ -6,25 +6,15 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Media;
-using GalleRex.Elvivia.CommonModule.Util;
 using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.IO;
-using SW1DNNVIEWER.Log;
-using GalleRex.Elvivia.C1FlexExtensions;
 using C1.Win.C1FlexGrid;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Forms.HSDC;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Util;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Forms.HSDC.IECTRENDHandler;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Utility;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.TrendUtil;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.ModuleInfo;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.DataTable;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
