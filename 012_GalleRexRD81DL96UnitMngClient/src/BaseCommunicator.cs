@@ -180,9 +180,10 @@ namespace GalleRex.RD81DL96.UnitMngClient {
 				} else if (p.Type == PKT_CONTINUE && !lastFlg) {
 					return false;
 				} else if (p.Type == PKT_RESPONSE) {
-					if (responseBuffer == null || p.Data.Length > responseBuffer.Length)
+					if (p.Data.Length > (responseBuffer == null ? 0 : responseBuffer.Length))
 						throw Error(UnitManageClientError.INVALID_RESPONSE, 204, null);
-					Array.Copy(p.Data, responseBuffer, p.Data.Length);
+					if (p.Data.Length > 0)
+						Array.Copy(p.Data, responseBuffer, p.Data.Length);
 					responseCode = p.Code;
 					responseSize = p.Data.Length;
 					isLastRsp = p.Last;

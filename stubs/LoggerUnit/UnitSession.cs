@@ -136,7 +136,7 @@ namespace LoggerUnit
                     case 60002: GetFile(Resolve(root, r.ReadString())); break;
                     case 60003: GetFileList(Resolve(root, r.ReadString())); break;
                     case 60004: MakeDir(Resolve(root, r.ReadString())); break;
-                    case 60005: Delete(Resolve(root, r.ReadString())); break;
+                    case 60005: Delete(root, Resolve(root, r.ReadString())); break;
                     case 60006: Rename(root, Resolve(root, r.ReadString()), r.ReadString()); break;
                     case 60007: GetAttributes(Resolve(root, r.ReadString())); break;
                     case 60008:
@@ -286,8 +286,10 @@ namespace LoggerUnit
             Answer(0, null);
         }
 
-        private void Delete(string path)
+        private void Delete(string root, string path)
         {
+            if (path == root)
+                throw new UnitError(BAD_PATH);
             if (File.Exists(path))
             {
                 File.Delete(path);
