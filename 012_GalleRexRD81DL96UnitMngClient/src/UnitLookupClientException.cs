@@ -8,8 +8,8 @@ namespace GalleRex.RD81DL96.UnitMngClient {
 		/// <summary>error code</summary>
 		public UnitLookupClientError ErrorCode { get; private set; }
 
-		public UnitLookupClientException(string message, UnitLookupClientError errorCode)
-			: base(message) {
+		public UnitLookupClientException(string message, UnitLookupClientError errorCode, Exception innerException)
+			: base(message, innerException) {
 			this.ErrorCode = errorCode;
 		}
 	}
