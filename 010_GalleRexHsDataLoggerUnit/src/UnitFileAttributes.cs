@@ -3,7 +3,7 @@ using System;
 namespace GalleRex.HsDataLoggerUnit
 {
 	/// <summary>
-	/// ファイル属性 (the values of the file attribute byte of the unit and the CPUs)
+	/// Attributes of a file on a unit or a CPU's memory card (UnitFileInfo.Attributes).
 	/// </summary>
 	[Flags]
 	public enum UnitFileAttributes
@@ -14,6 +14,6 @@ namespace GalleRex.HsDataLoggerUnit
 		SystemFile = 0x04,
 		DirectoryFile = 0x10,
 		Directory = DirectoryFile,
-		ArchiveFile = 0x20,
+		ArchiveFile = 0x20
 	}
 }
