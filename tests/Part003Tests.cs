@@ -9,6 +9,7 @@ namespace GLViewer.Tests
 {
     // Part 003's CDZClientlib against the simulated CPU (stubs/CpuSim): model and memory card from
     // the CPUSIM_MODEL / CPUSIM_CARD settings.
+    [Collection("CPU stand-in")]
     public class Part003Tests : IDisposable
     {
         class Lib : CDZClientlib
@@ -77,7 +78,7 @@ namespace GLViewer.Tests
             Assert.False(lib.WhoAreYou());
             lib.GetLastError(ref error);
             lib.GetErrorMessage(error, ref message);
-            Assert.Contains("CPU model (QCPU)", message);
+            Assert.Contains("CPU model differs", message);
         }
 
         [Fact]

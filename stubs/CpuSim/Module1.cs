@@ -119,4 +119,100 @@ public static unsafe class Module1
 		start = session.MonStart;
 		return ok;
 	}
+
+	public static int lstrlenW(char* text)
+	{
+		int length = 0;
+		while (text != null && text[length] != 0) length++;
+		return length;
+	}
+
+	public static void* hq(uint size)
+	{
+		return (void*)Marshal.AllocHGlobal((IntPtr)(long)size);
+	}
+
+	public static void wcscpy_s(char* target, uint size, char* source)
+	{
+		uint i = 0;
+		for (; i + 1 < size && source[i] != 0; i++) target[i] = source[i];
+		target[i] = '\0';
+	}
+
+	public static void delete(void* memory)
+	{
+		Marshal.FreeHGlobal((IntPtr)memory);
+	}
+
+	/// <summary>A native wide string by its 32-bit handle.</summary>
+	public static int NewWString(string text)
+	{
+		return SimCpu.Add(text ?? "");
+	}
+
+	public static string WString(int handle)
+	{
+		return SimCpu.Get<string>(handle);
+	}
+
+	/// <summary>Each ES object of a connection shares the connection's session.</summary>
+	public static T* NewES<T>(int session) where T : unmanaged
+	{
+		T* es = (T*)Marshal.AllocHGlobal(sizeof(T));
+		*(int*)es = session;
+		return es;
+	}
+
+	public static _STREALTIMEMON_DEV_SET* NewDevSet(int count)
+	{
+		_STREALTIMEMON_DEV_SET* set = (_STREALTIMEMON_DEV_SET*)Marshal.AllocHGlobal(sizeof(_STREALTIMEMON_DEV_SET));
+		set->Count = count;
+		set->Records = SimCpu.Add(Marshal.AllocHGlobal(Math.Max(1, count) * 8));
+		return set;
+	}
+
+	public static void DeleteDevSet(_STREALTIMEMON_DEV_SET* set)
+	{
+		Marshal.FreeHGlobal((IntPtr)SimCpu.Get<object>(set->Records));
+		SimCpu.Remove(set->Records);
+		Marshal.FreeHGlobal((IntPtr)set);
+	}
+
+	public static void* gj(_STREALTIMEMON_DEV_SET* set, ushort index)
+	{
+		return (byte*)(IntPtr)SimCpu.Get<object>(set->Records) + 8 * index;
+	}
+
+	/// <summary>Registers the devices of the ES settings (name list and records) with the CPU.</summary>
+	public static bool TraceRegist(ESTraceW* trace, _STWREALTIMEMON_INFO* info, _STWCPUTIME* start)
+	{
+		SimSession session = trace->Session;
+		string[] names = (WString(info->hszDeviceList) ?? "").Split(new[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
+		int count = Math.Min(names.Length, info->wDeviceCount);
+		ushort[] types = new ushort[count], sizes = new ushort[count];
+		byte* records = (byte*)(IntPtr)SimCpu.Get<object>(info->hstDevSetting);
+		for (int i = 0; i < count && records != null; i++)
+		{
+			types[i] = *(ushort*)(records + 8 * i + 2);
+			sizes[i] = *(ushort*)(records + 8 * i + 4);
+		}
+		Array.Resize(ref names, count);
+		if (!session.MonRegist(names, types, sizes)) return false;
+		CpuTime(session.MonStart, start);
+		return true;
+	}
+
+	/// <summary>The CPU clock in BCD, as the CPU gives it.</summary>
+	public static void CpuTime(DateTime time, _STWCPUTIME* cpuTime)
+	{
+		Func<int, ushort> bcd = v => (ushort)Convert.ToInt32(v.ToString(), 16);
+		cpuTime->wYear = bcd(time.Year);
+		cpuTime->wMonth = bcd(time.Month);
+		cpuTime->wDayOfWeek = (ushort)time.DayOfWeek;
+		cpuTime->wDay = bcd(time.Day);
+		cpuTime->wHour = bcd(time.Hour);
+		cpuTime->wMinute = bcd(time.Minute);
+		cpuTime->wSecond = bcd(time.Second);
+		cpuTime->wMilliseconds = bcd(time.Millisecond);
+	}
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 public static class SimCpu
 {
@@ -41,21 +42,12 @@ public static class SimCpu
 		return false;
 	}
 
+	/// <summary>The text of an error code, from DNavi.dat (hexadecimal code, tab, text) in the program folder.</summary>
 	public static string Message(uint code)
 	{
-		switch (code)
-		{
-			case ErrNotConnected: return "Cannot communicate with the CPU.";
-			case ErrCpuType: return "The CPU model (" + Model + ") differs from the specified CPU type.";
-			case ErrDrive: return "The memory card is not inserted or the drive is not ready.";
-			case ErrNoFile: return "The specified file does not exist on the memory card.";
-			case ErrNotOpen: return "No file is open.";
-			case ErrDevice: return "The device name is wrong.";
-			case ErrMonitor: return "The real-time monitor is not open or not registered.";
-			case ErrPassword: return "The remote password does not match.";
-			case ErrArgument: return "An argument is wrong.";
-		}
-		return null;
+		string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DNavi.dat");
+		string line = File.Exists(path) ? File.ReadAllLines(path).FirstOrDefault(l => l.StartsWith(code.ToString("X8") + "\t")) : null;
+		return line == null ? null : line.Substring(9);
 	}
 
 	public static int Add(object o)

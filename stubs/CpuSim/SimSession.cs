@@ -24,6 +24,9 @@ public class SimSession
 	public byte[] Result = new byte[0];
 	public int ResultScans;
 	public int ResultScanSize;
+	/// <summary>System devices 0x104…: state, error and move flags of this and the other system; a single
+	/// (not redundant) CPU has its move flags at 0xFF.</summary>
+	public ushort[] WorkDevice104 = { 0, 0, 0xFF, 0, 0, 0xFF };
 
 	public bool Fail(uint code)
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Resources;
 using System.Runtime.InteropServices;
 using GalleRex.Elvivia.SW1DNN_LLUTL.DatFileLoader;
-using GalleRex.Elvivia.SW1DNN_LLUTL.ESAdapter;
+using ESAdapterStruct = GalleRex.Elvivia.SW1DNN_LLUTL.ESAdapter.ESAdapterStruct;
 
 namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
 {
