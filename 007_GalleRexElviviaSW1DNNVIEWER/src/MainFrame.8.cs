@@ -116,7 +116,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                                     List<LocationOfFile> files = new List<LocationOfFile>();
                                     reader.ReadLocation(trend, files);
 
-                                    if ((files[0].StorageMedium != Define.SelectedMedia.RAMM) &&
+                                    if ((files[0].StorageMedium != Define.LOGGING_STORAGE_MEDIUM.PC) &&
                                         (files[0].SelectObject == Define.LOGGING_OBJECT.LCPU ||
                                             files[0].SelectObject == Define.LOGGING_OBJECT.QCPU ||
                                             files[0].SelectObject == Define.LOGGING_OBJECT.RCPU ||

@@ -675,7 +675,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             // pair is valid.
             switch (result)
             {
-                case TrendUtil.ConvertUpperLowerResult.Success:
+                case TrendUtil.ConvertUpperLowerResult.OK:
                     break;
                 default:
                     return;

@@ -57,7 +57,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                             case DATA_TYPE.BINARY:
                             case DATA_TYPE.STRING:
                             case DATA_TYPE.TIME:
-                            case DATA_TYPE.UNKNOWN:
+                            case DATA_TYPE.UNDEF:
                                 //何もしない
                                 break;
                             default:
@@ -600,7 +600,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 isMainCurosr = false;
             }
             // 前 / 次
-            if (info.Direction == JumpCursorForm.JumpDirection.Prev)
+            if (info.Direction == JumpCursorForm.JumpDirection.Pre)
             {
                 newPos = graphPlotInfoManager.GetJumpPositionPrev(curPos, info.SelectedIndex);
             }
@@ -651,7 +651,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             condition.IsNeedSecond = info.IsSecondEnabled;
 
             // 前 / 次
-            if (info.Direction == JumpCursorForm.JumpDirection.Prev)
+            if (info.Direction == JumpCursorForm.JumpDirection.Pre)
             {
                 newPos = graphPlotInfoManager.GetJumpPositionPrev(curPos, info.SelectedDateTime, condition);
             }

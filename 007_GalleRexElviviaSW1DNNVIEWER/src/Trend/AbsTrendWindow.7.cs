@@ -207,7 +207,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             // プロットデータ数を更新する
             this.graphPlotInfoManager.MaxLength = this.viewRateList.Current.PlotCount;
 
-            if (this.monitorMode == Define.MONITOR_MODE.Local)
+            if (this.monitorMode == Define.MONITOR_MODE.PLAYING)
             {
                 // ローカルモニターの場合は現在位置
 
@@ -331,7 +331,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             switch (this.monitorMode)
             {
                 // A local monitor follows live data, so cursor and page keys are ignored.
-                case Define.MONITOR_MODE.Local:
+                case Define.MONITOR_MODE.PLAYING:
 
                     break;
                 default:

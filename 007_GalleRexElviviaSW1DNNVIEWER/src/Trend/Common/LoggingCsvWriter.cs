@@ -309,7 +309,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                     for (int i = 0; i < graphPlotInfoManager.AllDataLength; i++)
                     {
                         GraphPlotInfo info = graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(i);
-                        if (info.PlotKind == GalleRex.Elvivia.SW1DNN_VIEWER.Trend.PlotKind.Signal)
+                        if (info.PlotKind == PLOT_KIND.NORMAL)
                         {
                             try
                             {

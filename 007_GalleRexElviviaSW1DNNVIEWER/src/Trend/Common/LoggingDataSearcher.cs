@@ -147,7 +147,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 GraphPlotInfo info = gpInfos[i];
 
                 // インデックス式グラフの点なら判定する
-                if (info.PlotKind != GraphPlotInfo.DataKind.Value)
+                if (info.PlotKind != PLOT_KIND.NORMAL)
                 {
                     continue;
                 }
@@ -165,7 +165,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
             for (int i = result - 1; i >= 0; i--)
             {
                 GraphPlotInfo info = gpInfos[i];
-                if (info.PlotKind != GraphPlotInfo.DataKind.Value
+                if (info.PlotKind != PLOT_KIND.NORMAL
                     || !info.IsValidDateTime || !CheckDateTimeCondition(info.DateTime, dateTime, condition))
                 {
                     // 終了条件として、インデックス式軸の中でないこと、日付が条件に合致しないことを見ています。
@@ -209,7 +209,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                     for (int i = index + 1; i < gpInfos.Count; i++)
                     {
                         GraphPlotInfo info = gpInfos[i];
-                        if (info.PlotKind != GraphPlotInfo.DataKind.Value
+                        if (info.PlotKind != PLOT_KIND.NORMAL
                             || !info.IsValidDateTime || !CheckDateTimeCondition(info.DateTime, dateTime, condition))
                         {
                             // ここで条件から外れるのは次の時刻がもともとのdaetTimeと合致しないからストップ
@@ -230,7 +230,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 GraphPlotInfo info = gpInfos[i];
 
                 // インデックス式グラフの点なら判定する
-                if (info.PlotKind != GraphPlotInfo.DataKind.Value)
+                if (info.PlotKind != PLOT_KIND.NORMAL)
                 {
                     continue;
                 }
@@ -299,7 +299,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 GraphPlotInfo info = gpInfos[i];
 
                 // インデックス式グラフの点なら判定する
-                if (info.PlotKind != GraphPlotInfo.DataKind.Value)
+                if (info.PlotKind != PLOT_KIND.NORMAL)
                 {
                     continue;
                 }
@@ -338,7 +338,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 GraphPlotInfo info = gpInfos[i];
 
                 // インデックス式グラフの点なら判定する
-                if (info.PlotKind != GraphPlotInfo.DataKind.Value)
+                if (info.PlotKind != PLOT_KIND.NORMAL)
                 {
                     continue;
                 }
@@ -396,7 +396,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
         /// </summary>
         private bool CheckStatus(int index, int showIndex)
         {
-            if (gpInfos[index].PlotKind != GraphPlotInfo.DataKind.Value)
+            if (gpInfos[index].PlotKind != PLOT_KIND.NORMAL)
             {
                 return false;
             }
@@ -410,7 +410,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
         private bool CheckStatus(int index, int lShowIndex, int rShowIndex)
         {
-            if (gpInfos[index].PlotKind != GraphPlotInfo.DataKind.Value)
+            if (gpInfos[index].PlotKind != PLOT_KIND.NORMAL)
             {
                 return false;
             }

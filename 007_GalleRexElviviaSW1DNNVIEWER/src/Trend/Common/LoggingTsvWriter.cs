@@ -336,13 +336,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                     {
                         GraphPlotInfo info = graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(i);
 
-                        if (info.PlotKind == ShowType.Line)
+                        if (info.PlotKind == PLOT_KIND.NORMAL)
                         {
                             try
                             {
                                 // A record that fails to build is skipped without a message, so
                                 // the file can hold fewer data lines than AllDataLength; only
-                                // lines plotted as ShowType.Line are written at all.
+                                // normal data lines (PLOT_KIND.NORMAL) are written at all.
                                 sw.WriteLine(BuildStringRecord(info));
                             }
                             catch (Exception)

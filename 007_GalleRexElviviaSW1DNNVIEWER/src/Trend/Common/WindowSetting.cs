@@ -416,7 +416,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			Byte[] bData;
 			RealTimeMonitorSettingWriter.WriteResult result = writer.WriteSettingToBuffers(realTimeMonitorSettingInfo, out bData);
 
-			if (result !=  RealTimeMonitorSettingWriter.WriteResult.Succeeded)
+			if (result !=  RealTimeMonitorSettingWriter.WriteResult.No_Error)
 			{
 				// Any failed serialization aborts the whole settings write with an exception.
 				throw new Exception();

@@ -82,7 +82,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
             settingReader.ReadLocation(child, fileLocationAll);
 
             // 接続を試みる
-            if ((fileLocationAll[0].StorageMedium != LocationOfFile.Storage.Embedded)
+            if ((fileLocationAll[0].StorageMedium != Define.LOGGING_STORAGE_MEDIUM.PC)
                 && (fileLocationAll[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.LCPU_IP_ADDRESS)
                 && (fileLocationAll[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.LCPU_DIRECT)
                 && (fileLocationAll[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.QCPU_IP_ADDRESS)
@@ -259,7 +259,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                         // For these CPU types, files not in embedded storage need the DZ client
                         // manager. A null instance means the OS is unsupported, and the loop
                         // stops, so later files are not loaded either.
-                        if((fileLocationAll[i].StorageMedium != LocationOfFile.Storage.Embedded) && 
+                        if((fileLocationAll[i].StorageMedium != Define.LOGGING_STORAGE_MEDIUM.PC) && 
                             (LoggerUnit.DZClientManager2.getInstance() == null))
                         {
                             String Reason = Properties.Resources.VIEWER_MSG_NOT_SUPPORTED_OS_RECOVER_WINDOW;
@@ -315,7 +315,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                 {
                     // ファイル読込中に、他ユーザがファイルを削除した場合程度のレアケース対応として、
                     // 本メッセージを出す。
-                    if (fileLocationAll[i].StorageMedium == LocationOfFile.Storage.Embedded)
+                    if (fileLocationAll[i].StorageMedium == Define.LOGGING_STORAGE_MEDIUM.PC)
                     {
                         MessageUtil.ShowInformationMessage(Program.ThisApplication, String.Format(Properties.Resources.VIEWER_MSG_FILE_NOT_FOUND_FMT, fileLocationAll[i].ExternalPath));
                     }

@@ -68,7 +68,7 @@ public class CsvFavoriteAccessor : AbsFavoriteAccessor {
     #region ロガーユニットからの復元のみ
     // The unit check runs only when the first entry is not a plain file and its connection type is
     // none of the listed CPU types; every other case goes through the logger unit switch.
-    if (fileLocationList[0].StorageMedium != Define.STORAGEMEDIUM_TYPE_FILE && fileLocationList[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.RCPU_IP_ADDRESS 
+    if (fileLocationList[0].StorageMedium != Define.LOGGING_STORAGE_MEDIUM.PC && fileLocationList[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.RCPU_IP_ADDRESS 
       && fileLocationList[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.RCPU_DIRECT 
       && fileLocationList[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.LCPU_DIRECT
       && fileLocationList[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.LCPU_IP_ADDRESS
@@ -257,7 +257,7 @@ public class CsvFavoriteAccessor : AbsFavoriteAccessor {
       //ファイルが存在しない場合
       catch (ReadFileNotFoundException) {
         // A missing file is reported only for PC storage; for other media it is skipped silently.
-        if (fileLocationList[i].StorageMedium == Define.STORAGEMEDIUM_PC) {
+        if (fileLocationList[i].StorageMedium == Define.LOGGING_STORAGE_MEDIUM.PC) {
           // 正常にパス情報が読み込まれないということはユーザの手でファイルが削除されたと判断
           MessageUtil.ShowInformationMessage(Program.ThisApplication, 
             string.Format(Properties.Resources.VIEWER_MSG_FILE_NOT_FOUND_FMT, fileLocationList[i].ExternalPath));

@@ -58,7 +58,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
             // The check runs only for remote media whose connection type is none of the CPU types
             // listed, and it is keyed on the first saved entry alone. Local files and CPU
             // connections skip the unit check entirely.
-            if ((listInputInfo[0].StorageMedium != Define.STORAGE_MEDIUM.LOCAL_FILE) &&
+            if ((listInputInfo[0].StorageMedium != Define.LOGGING_STORAGE_MEDIUM.PC) &&
                 (listInputInfo[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.RCPU_IP_ADDRESS) &&
                 (listInputInfo[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.RCPU_DIRECT) &&
                 (listInputInfo[0].ConnectionType != Define.UNIT_CONNECTION_TYPE.LCPU_DIRECT) &&
@@ -219,7 +219,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                         listInputInfo[i].SelectObject == Define.LOGGING_OBJECT.FX5CPU) {
                         // Remote CPU data needs the DZ client manager. When it is unavailable the
                         // loop stops, and files already added are kept.
-                        if (listInputInfo[i].StorageMedium != Define.STORAGE_MEDIUM.LOCAL_FILE &&
+                        if (listInputInfo[i].StorageMedium != Define.LOGGING_STORAGE_MEDIUM.PC &&
                             DZClientManager2.getInstance() == null) {
                             MessageUtil.ShowInformationMessage(Program.ThisApplication, Properties.Resources.VIEWER_MSG_NOT_SUPPORTED_OS_RECOVER_WINDOW);
                             break;
@@ -272,7 +272,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                 catch(ReadFileNotFoundException) {
                     // A missing remote file is skipped silently; only a local path is reported to
                     // the user.
-                    if(listInputInfo[i].StorageMedium == Define.STORAGE_MEDIUM.LOCAL_FILE) {
+                    if(listInputInfo[i].StorageMedium == Define.LOGGING_STORAGE_MEDIUM.PC) {
                         MessageUtil.ShowInformationMessage(Program.ThisApplication, string.Format(Properties.Resources.VIEWER_MSG_FILE_NOT_FOUND_FMT, listInputInfo[i].ExternalPath));
                     }
                 }
