@@ -8,10 +8,6 @@ using C1.Win.C1FlexGrid;
 using C1FlexExtensions;
 using Xunit;
 
-// Mono's WinForms driver is not safe across threads: forms made by test classes running in parallel
-// crash the test host, so the tests run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace GLViewer.Tests
 {
     public class C1FlexExtensionsTests
