@@ -70,6 +70,23 @@ namespace C1.Win.C1FlexGrid
 		public ScrollFlags ScrollOptions { get; set; }
 		public ScrollBars ScrollBars { get; set; } = ScrollBars.Both;
 		public string StyleInfo { get; set; }
+		/// <summary>"count,fixed,width,width,...": the column count, the fixed columns and the widths of the first columns.</summary>
+		public string ColumnInfo
+		{
+			get
+			{
+				string s = Cols.Count + "," + Cols.Fixed;
+				for (int c = 0; c < Cols.Count; c++) s += "," + Cols[c].Width;
+				return s;
+			}
+			set
+			{
+				string[] v = value.Split(',');
+				Cols.Count = int.Parse(v[0]);
+				Cols.Fixed = int.Parse(v[1]);
+				for (int c = 0; c + 2 < v.Length && c < Cols.Count; c++) Cols[c].Width = int.Parse(v[c + 2]);
+			}
+		}
 		public FocusRectEnum FocusRect { get; set; }
 		public KeyActionEnum KeyActionEnter { get; set; }
 		public SelectionModeEnum SelectionMode { get; set; }
