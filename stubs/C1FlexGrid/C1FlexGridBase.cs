@@ -180,6 +180,8 @@ namespace C1.Win.C1FlexGrid
 			}
 			set
 			{
+				// as the callers expect, setting a cell to the value it holds changes nothing and raises no CellChanged
+				if (Equals(this[row, col], value)) return;
 				Row r = Rows[row];
 				Column c = Cols[col];
 				if (r.Item != null && c.Name != null && r.Item.Row.Table.Columns.Contains(c.Name))
