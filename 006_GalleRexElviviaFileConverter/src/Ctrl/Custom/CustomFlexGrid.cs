@@ -277,7 +277,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
             int maxCol = this.backupData.GetLength(1);
 
             //行列の上限の確認
-            if (backupDataRow >= maxRow || backupDataCol >= maxCol)
+            if (backupDataRow < 0 || backupDataCol < 0 || backupDataRow >= maxRow || backupDataCol >= maxCol)
             {
               return;
             }

@@ -146,7 +146,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Form
             }
             catch
             {
-                new AppStartMemoryError();
+                new AppStartMemoryError().ShowMessageBox(this);
             }
         }
         #endregion
