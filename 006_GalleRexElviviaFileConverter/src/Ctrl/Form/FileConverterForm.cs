@@ -649,10 +649,10 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Form
                     bool same = string.Compare(outputFilePath1, outputFilePath2, StringComparison.OrdinalIgnoreCase) == 0;
                     if (same)
                     {
-                        int rowIndex = this.cnvGrid.Rows.Fixed + count1;
-                        // The selected row is computed as (Fixed + count1) * 2. With one header
-                        // row and count1 = 1, that is row 4, while entry 1 fills rows 1-2.
-                        this.cnvGrid.Select((rowIndex)* 2, GridOutputFileCol);
+                        int rowIndex = this.cnvGrid.Rows.Fixed + (count1 - 1) * 2;
+                        // The path row of entry count1 is selected: with one header row, entry 1
+                        // fills rows 1-2 and its path is on row 2.
+                        this.cnvGrid.Select(rowIndex + 1, GridOutputFileCol);
                         string formatCount1 = string.Format(CultureInfo.InvariantCulture, "{0:d3}", count1);
                         return new AppResult(new FileCnvConvertCheckDuplicateError(formatCount1, string.Format(CultureInfo.InvariantCulture, "{0:d3}", count2)));
                     }
