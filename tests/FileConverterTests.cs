@@ -166,5 +166,26 @@ namespace GLViewer.Tests
             Assert.Equal("TIME\tINDEX\tD0", lines[2]);
             Assert.Equal("2024/01/02 03:04:05.0\t1\t10", lines[lines.Length - 1]);
         }
+
+        // The format texts the output format grid shows (and copies) read back as the same format when pasted.
+        [Fact]
+        public void OutputFormatTextsPasteBackAsTheSameFormat()
+        {
+            var bit = new OutputFormatBitInfo { OutputFormatBitType = OutputFormatBitType.Specify, BitOnText = "ON", BitOffText = "OFF" };
+            OutputFormatBitInfo bitBack;
+            Assert.False(ConvertUtil.CheckOutputFormatBitInfo(ConvertFormatInfoUtil.GetOutputFormatBitInfoText(bit), 1200, out bitBack).IsError);
+            Assert.Equal(new[] { "ON", "OFF" }, new[] { bitBack.BitOnText, bitBack.BitOffText });
+
+            foreach (var type in new[] { OutputFormatNumberType.Decimal, OutputFormatNumberType.Exponential, OutputFormatNumberType.Hexadecimal })
+            {
+                var number = new OutputFormatNumberInfo { OutputFormatNumberType = type, NumberDigit = type == OutputFormatNumberType.Hexadecimal ? 0 : 12 };
+                string text = ConvertFormatInfoUtil.GetOutputFormatNumberInfoText(number);
+                OutputFormatNumberInfo back;
+                Assert.False(ConvertUtil.CheckOutputFormatNumberInfo(text, DataType.Short, out back).IsError);
+                Assert.Equal(new[] { type.ToString(), number.NumberDigit.ToString() }, new[] { back.OutputFormatNumberType.ToString(), back.NumberDigit.ToString() });
+                // hexadecimal is refused for real numbers
+                Assert.Equal(type == OutputFormatNumberType.Hexadecimal, ConvertUtil.CheckOutputFormatNumberInfo(text, DataType.Float, out back).IsError);
+            }
+        }
     }
 }
