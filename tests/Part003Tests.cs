@@ -64,7 +64,7 @@ namespace GLViewer.Tests
         }
 
         [Fact]
-        public void AMissingFileAndAnotherCpuModelGiveTheLibrarysErrors()
+        public void AMissingFileAnotherCpuModelOrNoPasswordGiveTheLibrarysErrors()
         {
             int size = 0;
             uint error = 0;
@@ -79,6 +79,22 @@ namespace GLViewer.Tests
             lib.GetLastError(ref error);
             lib.GetErrorMessage(error, ref message);
             Assert.Contains("CPU model differs", message);
+
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "LCPU");
+            Environment.SetEnvironmentVariable("CPUSIM_PASSWORD", "pw1");
+            try
+            {
+                Assert.False(lib.WhoAreYou());
+                lib.GetLastError(ref error);
+                lib.GetErrorMessage(error, ref message);
+                Assert.Equal("The remote password does not match.", message);
+                Assert.True(lib.SetRemotePassword("pw1"));
+                Assert.True(lib.WhoAreYou());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CPUSIM_PASSWORD", null);
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the controller CPU that the native DZ client library and the native ES objects reach:
 // a simulated CPU. Its model is the setting CPUSIM_MODEL (environment variable: LCPU, QCPU, QnUDVCPU,
-// RCPU or FX5CPU; default LCPU) and its memory card is the folder CPUSIM_CARD (default ~/CpuSimCard).
+// RCPU or FX5CPU; default LCPU), its memory card is the folder CPUSIM_CARD (default ~/CpuSimCard) and
+// its remote password CPUSIM_PASSWORD (default none).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,12 @@ public static class SimCpu
 	public static string Model
 	{
 		get { return Environment.GetEnvironmentVariable("CPUSIM_MODEL") ?? "LCPU"; }
+	}
+
+	/// <summary>The CPU's remote password, the setting CPUSIM_PASSWORD (default none).</summary>
+	public static string Password
+	{
+		get { return Environment.GetEnvironmentVariable("CPUSIM_PASSWORD") ?? ""; }
 	}
 
 	public static string CardFolder

@@ -37,6 +37,7 @@ public class SimSession
 	public bool WhoAreYou()
 	{
 		if (Host != "" && Host != "127.0.0.1" && Host != "localhost") return Fail(SimCpu.ErrNotConnected);
+		if (SimCpu.Password != "" && Password != SimCpu.Password) return Fail(SimCpu.ErrPassword);
 		return SimCpu.ModelFits(PlcType) || Fail(SimCpu.ErrCpuType);
 	}
 
@@ -62,10 +63,9 @@ public class SimSession
 		return f.FullName.Substring(Path.GetFullPath(SimCpu.CardFolder).TrimEnd('/').Length).TrimStart('/');
 	}
 
-	public bool Open(string path, string password)
+	public bool Open(string path)
 	{
 		if (!WhoAreYou()) return false;
-		if (!string.IsNullOrEmpty(Password) && password != Password && password != "") return Fail(SimCpu.ErrPassword);
 		string full = Path.Combine(SimCpu.CardFolder, (path ?? "").Replace('\\', '/').TrimStart('/'));
 		if (!File.Exists(full)) return Fail(SimCpu.ErrNoFile);
 		file = File.ReadAllBytes(full);

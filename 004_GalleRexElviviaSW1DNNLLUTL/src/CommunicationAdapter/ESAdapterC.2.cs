@@ -77,9 +77,21 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
             *(int*)to = Module1.NewWString(from);
         }
 
+        /// <summary>
+        /// 接続のセッション（リモートパスワードを渡してから返す）
+        /// </summary>
         private SimSession Session
         {
-            get { return m_bOpenFlg ? m_pOnlineCommunication->Session : null; }
+            get
+            {
+                if (!m_bOpenFlg)
+                {
+                    return null;
+                }
+                SimSession session = m_pOnlineCommunication->Session;
+                GetRemotePassword(ref session.Password);
+                return session;
+            }
         }
 
         /// <summary>
@@ -202,9 +214,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
         public int DataLoggingRead(string strPath)
         {
             SimSession session = Session;
-            string password = "";
-            GetRemotePassword(ref password);
-            return Result(session, session != null && session.Open(strPath, password));
+            return Result(session, session != null && session.Open(strPath));
         }
 
         public int DataLoggingGetProgress(ref int lProgress)

@@ -244,7 +244,7 @@ namespace GalleRex.Elvivia
 			{
 				return this.Check(session, session.Fail(SimCpu.ErrArgument));
 			}
-			return this.Check(session, session.Open(strFileName, strPassword)) && this.Check(session, session.Size(out lSize));
+			return this.Check(session, session.Open(strFileName)) && this.Check(session, session.Size(out lSize));
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
