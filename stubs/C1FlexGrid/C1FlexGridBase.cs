@@ -29,6 +29,7 @@ namespace C1.Win.C1FlexGrid
 			Rows = new RowCollection(this);
 			Cols = new ColumnCollection(this);
 			Styles = new CellStyleCollection(Font);
+			BackColor = SystemColors.Window;
 			Rows.Count = 50;
 			Cols.Count = 10;
 			vScroll.Dock = DockStyle.Right;
@@ -133,15 +134,15 @@ namespace C1.Win.C1FlexGrid
 				if (view == null) return;
 				view.ListChanged += View_ListChanged;
 				Cols.Count = Cols.Fixed + view.Table.Columns.Count;
+				Bind();
 				for (int i = 0; i < view.Table.Columns.Count; i++)
 				{
 					DataColumn dc = view.Table.Columns[i];
 					Column c = Cols[Cols.Fixed + i];
 					c.Name = dc.ColumnName;
 					c.DataType = dc.DataType;
-					Rows[0].Data[c] = dc.Caption;
+					if (Rows.Fixed > 0) Rows[0].Data[c] = dc.Caption;
 				}
-				Bind();
 			}
 		}
 		#endregion
@@ -327,7 +328,9 @@ namespace C1.Win.C1FlexGrid
 		}
 		private void View_ListChanged(object sender, ListChangedEventArgs e)
 		{
-			Bind();
+			// a filter set on a worker thread is shown by the control's own thread
+			if (InvokeRequired) Invoke(new MethodInvoker(Bind));
+			else Bind();
 		}
 		/// <summary>Keeps the fixed rows and makes one row for each row of the view after them.</summary>
 		private void Bind()
@@ -347,6 +350,17 @@ namespace C1.Win.C1FlexGrid
 		#endregion
 
 		#region drawing
+		/// <summary>The control's colour and font are those of the Normal style.</summary>
+		protected override void OnBackColorChanged(EventArgs e)
+		{
+			Styles.Normal.BackColor = BackColor;
+			base.OnBackColorChanged(e);
+		}
+		protected override void OnFontChanged(EventArgs e)
+		{
+			Styles.Normal.Font = Font;
+			base.OnFontChanged(e);
+		}
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			if (!redraw) return;
@@ -492,7 +506,7 @@ namespace C1.Win.C1FlexGrid
 		}
 		protected override void OnDoubleClick(EventArgs e)
 		{
-			if (row >= Rows.Fixed && col >= Cols.Fixed) StartEditing(row, col);
+			if (row >= Rows.Fixed && col >= Cols.Fixed && AllowEditing && Cols[col].AllowEditing) StartEditing(row, col);
 			base.OnDoubleClick(e);
 		}
 		protected override bool IsInputKey(Keys keyData)
@@ -516,11 +530,10 @@ namespace C1.Win.C1FlexGrid
 		#endregion
 
 		#region editing
-		/// <summary>Shows an editor over the cell unless editing is off or BeforeEdit cancels.</summary>
+		/// <summary>Shows an editor over the cell unless BeforeEdit cancels.</summary>
 		public bool StartEditing(int row, int col)
 		{
 			FinishEditing(true);
-			if (!AllowEditing || !Cols[col].AllowEditing) return false;
 			RowColEventArgs e = new RowColEventArgs(row, col);
 			BeforeEdit?.Invoke(this, e);
 			if (e.Cancel) return false;
