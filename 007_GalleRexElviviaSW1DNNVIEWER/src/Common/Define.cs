@@ -103,7 +103,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
 
         public enum ViewRateID { Rate05, Rate1, Rate15, Rate2, Rate3, Rate4, Rate5, Rate10 }
 
-        public enum MONITOR_MODE { Unknown, STOPPING, PLAYING, PAUSING }
+        /// <summary>
+        /// モニタ状態（NONE、OFFLINE、Stop はどの画面も設定しないため、それらとの比較は常に同じ結果になる）
+        /// </summary>
+        public enum MONITOR_MODE { Unknown, STOPPING, PLAYING, PAUSING, NONE, OFFLINE, Stop }
 
         public enum MEMORY_CARD_TYPE { CF, SD, ATA }
 
