@@ -26,16 +26,17 @@ namespace C1.Win.C1FlexGrid
 		}
 		public CellStyle this[CellStyleEnum e]
 		{
-			get { return this[e.ToString()] ?? Add(e.ToString()); }
+			get { return this[e.ToString()] ?? Add(e.ToString(), null); }
 		}
 		public CellStyle Normal { get { return this[CellStyleEnum.Normal]; } }
 		public CellStyle Fixed { get { return this[CellStyleEnum.Fixed]; } }
 		public CellStyle Highlight { get { return this[CellStyleEnum.Highlight]; } }
 		public CellStyle EmptyArea { get { return this[CellStyleEnum.EmptyArea]; } }
 		public CellStyle Frozen { get { return this[CellStyleEnum.Frozen]; } }
+		/// <summary>A named style starts as a copy of Normal, so its font is never null (part 006 measures text with it).</summary>
 		public CellStyle Add(string name)
 		{
-			return Add(name, null);
+			return Add(name, Normal);
 		}
 		public CellStyle Add(string name, CellStyle basedOn)
 		{
