@@ -75,10 +75,11 @@ namespace LoggerUnit
             try
             {
                 Sock.ReceiveTimeout = 30000;   // keep-alives come every 3 s
-                if (p.Type != LOGIN || !Login(p))
-                    return;
+                // known before the login answer, so the host's second connection finds it
                 lock (Program.Sessions)
                     Program.Sessions[Id] = this;
+                if (p.Type != LOGIN || !Login(p))
+                    return;
                 while ((p = Read(Sock)).Type != CLOSE)
                 {
                     if (p.Type == ABORT)
