@@ -1,14 +1,105 @@
+using System;
+using System.Globalization;
 using System.Net;
+using System.Reflection;
+using System.Xml;
 using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
 {
     /// <summary>
-    /// 前回接続先の保存・復元と接続先の表示文字列
+    /// 接続データのXML入出力、前回接続先の保存・復元と接続先の表示文字列
     /// </summary>
-    public static class ConnectDataUtil
+    public class ConnectDataUtil
     {
+        /// <summary>DZ接続データ</summary>
+        public CDZCnctData CDZCnctData { get; set; }
+        /// <summary>接続先文字列</summary>
+        public string ConnectDataString { get; set; }
+        /// <summary>共通接続データ</summary>
+        public CConnectCommonData ConnectCommonData { get; set; }
+
+        /// <summary>
+        /// DZ接続データと接続先文字列を子要素 ConnectData の属性として出力する
+        /// </summary>
+        public void ExportXmlNode(XmlDocument doc, ref XmlNode parent)
+        {
+            XmlElement node = Export(doc, "ConnectData", CDZCnctData);
+            node.SetAttribute("ConnectString", ConnectDataString ?? string.Empty);
+            parent.AppendChild(node);
+        }
+
+        /// <summary>
+        /// 共通接続データを子要素 ConnectCommonData として出力する（無い場合は出力しない）
+        /// </summary>
+        public void ExportConnectCommonDataNode(XmlDocument doc, ref XmlNode parent)
+        {
+            if (ConnectCommonData != null)
+            {
+                parent.AppendChild(Export(doc, "ConnectCommonData", ConnectCommonData));
+            }
+        }
+
+        /// <summary>ConnectData 要素から読み込む</summary>
+        public void ImportXmlNode(XmlNode node)
+        {
+            ImportXmlAttr_compat(node);
+        }
+
+        /// <summary>属性から読み込む（旧形式は Location 要素の属性に持つ）</summary>
+        public void ImportXmlAttr_compat(XmlNode node)
+        {
+            Import(node, CDZCnctData);
+            if (node.Attributes["ConnectString"] != null)
+            {
+                ConnectDataString = node.Attributes["ConnectString"].Value;
+            }
+        }
+
+        /// <summary>ConnectCommonData 要素から読み込む（読めない値があれば false）</summary>
+        public bool ImportConnectCommonDataNode(XmlNode node)
+        {
+            ConnectCommonData = new CConnectCommonData();
+            try
+            {
+                Import(node, ConnectCommonData);
+                return true;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
+        private static XmlElement Export(XmlDocument doc, string name, object data)
+        {
+            XmlElement node = doc.CreateElement(name);
+            if (data != null)
+            {
+                foreach (FieldInfo field in data.GetType().GetFields())
+                {
+                    if (!field.FieldType.IsPointer)
+                    {
+                        node.SetAttribute(field.Name, Convert.ToString(field.GetValue(data), CultureInfo.InvariantCulture) ?? string.Empty);
+                    }
+                }
+            }
+            return node;
+        }
+
+        private static void Import(XmlNode node, object data)
+        {
+            foreach (FieldInfo field in data.GetType().GetFields())
+            {
+                XmlAttribute attr = node.Attributes[field.Name];
+                if (attr != null && !field.FieldType.IsPointer)
+                {
+                    field.SetValue(data, Convert.ChangeType(attr.Value, field.FieldType, CultureInfo.InvariantCulture));
+                }
+            }
+        }
+
         /// <summary>
         /// 接続先をレジストリの前回接続先に保存する
         /// </summary>

@@ -16,7 +16,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
             // LocalApplicationData has no trailing separator, so Define.APP_DATA_FOLDER is
             // appended directly and must begin with a backslash for the path to join correctly.
             string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            path += Define.APP_DATA_FOLDER + "\\ViewSetting";
+            path += SW1DNN_VIEWER.Common.Define.APP_DATA_FOLDER + "\\ViewSetting";
             return path;
         }
 
