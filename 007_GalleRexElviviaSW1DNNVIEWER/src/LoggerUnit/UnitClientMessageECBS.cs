@@ -2,6 +2,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 {
     using System;
     using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+    using GalleRex.DataScienceConfig.ECUnitManageClient;
     using System.Windows.Forms;
 
     /// <summary>

@@ -1,6 +1,7 @@
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 {
     using System;
+    using SW1DNN_VIEWER.Common;
 
     /// <summary>
     /// ビュー設定に関連した定義個所
@@ -16,7 +17,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
             // LocalApplicationData has no trailing separator, so Define.APP_DATA_FOLDER is
             // appended directly and must begin with a backslash for the path to join correctly.
             string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            path += SW1DNN_VIEWER.Common.Define.APP_DATA_FOLDER + "\\ViewSetting";
+            path += Define.APP_DATA_FOLDER + "\\ViewSetting";
             return path;
         }
 
