@@ -625,17 +625,6 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 gpi.RefreshScalingValues(group);
             }
         }
-        #region 凡例の項目の列数定数
-        /// <summary>
-        /// These are the column positions inside the legend grid. The SELECT and LIST_NUM constants
-        /// both hold 2.
-        /// </summary>
-        protected static int LEGENDS_COL_NUM_SELECT = 2;
-        private static int LEGENDS_COL_NUM_CHECK = 1;
-        private static int LEGENDS_COL_NUM_LIST_NUM = 2;
-        private static int LEGENDS_COL_NUM_LINE = 3;
-        private static int LEGENDS_COL_NUM_VALUE = 5;
-        #endregion
 
         #region クラス
 

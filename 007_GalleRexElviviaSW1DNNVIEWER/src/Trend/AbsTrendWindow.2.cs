@@ -19,40 +19,8 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {
-	public class AbsTrendWindow : AbsMonitorWindow
+	public partial class AbsTrendWindow : AbsMonitorWindow
 	{
-		public GroupSetting groupSetting;
-	
-		protected GraphPlotInfoManager graphPlotInfoManager;
-
-		// グラフ描画処理完了フラグ
-		private bool graphUpdateOK = false;
-
-		private bool isLoggingDataSelecting = false;
-
-        public bool isViewGraphSettingInitializing = false;
-
-		// ユーザコントロール
-		// ロギングデータリスト
-		protected GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.CustomFlexGrid c1FlexGrid_loggingList;
-		// グラフ表示領域
-		protected GraphDisplayArea graphArea;
-		// グラフスクロールバー
-		protected HScrollBarAndButton hScrollBar_graph;
-		// 拡大枠
-		protected Panel panel_rightBottom;
-		// ステータスバーのコントロール
-		private ToolStripStatusLabel label_unitInfo;		
-		private ToolStripStatusLabel label_cursorValue;
-		private ToolStripStatusLabel label_cursorTime;
-		// 凡例部を格納するパネル
-		protected Panel panel_left;
-
-		public GraphPlotFormat graphPlotFormat = GraphPlotFormat.Line;
-		protected bool isNeedAlignGraph = false;
-		protected TrendUtil.ViewRateList viewRateList = new TrendUtil.ViewRateList();
-		protected TrendUtil.FontSizeList fontSizeList = new TrendUtil.FontSizeList();
-
         protected void InitTrendWindow()
         {
 			graphUpdateOK = false;
@@ -726,7 +694,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			
 			// Only the Line format forces the selector back to index 0. Other formats leave the
 			// selector as it is.
-			if(graphPlotFormat == GraphPlotFormat.Line) {
+			if(graphPlotFormat == GraphPlotFormat.EqualInterval) {
 				if(ViewChangePlotFormatMenuItemStatus.SelectedIndex != 0) {
 					ViewChangePlotFormatMenuItemStatus.SelectedIndex = 0;
 					isChangeMenuItemStatus = true;
