@@ -57,7 +57,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 
 			// BeginPrint runs once per job, before PrintPage, so the margins it sets are in place
 			// for the page.
-			printDocument.BeginPrint += new PrintEventHandler(BeginPrint);
+			printDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(BeginPrint);
 			printDocument.PrintPage  += new PrintPageEventHandler(PrintPage);
 			
 			// Landscape is fixed here, and the page setup dialog below disables orientation so the
@@ -152,9 +152,6 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 			Preview();
 		}
 
-		/// <summary>
-		/// Despite the name this opens the print dialog, which is bound to the same PrintDocument.
-		/// </summary>
 		protected virtual void OnShowPageSetupDialog(
 			bool printHeader,
 			bool printLineInfo,
@@ -216,7 +213,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 		{
 			try
 			{
-				printDialog.ShowDialog();
+				pageSetupDialog.ShowDialog();
 			}
 			catch (InvalidPrinterException)
 			{
