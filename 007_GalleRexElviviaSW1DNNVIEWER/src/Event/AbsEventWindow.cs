@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 using BaseExtensions;
 using C1.Win.C1FlexGrid;
 using C1FlexExtensions;
@@ -398,6 +399,54 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
                 };
                 form.ShowDialog(this);
             }
+        }
+
+        #endregion
+
+        #region 復元
+
+        /// <summary>
+        /// お気に入り・最近使ったウィンドウに保存する書式（event要素：位置・選択行・並び順・フィルタ）
+        /// </summary>
+        public override XmlDocument GetRecoveryFormat()
+        {
+            XmlDocument document = new XmlDocument();
+            XmlElement eventNode = document.CreateElement("event");
+            document.AppendChild(eventNode);
+            eventNode.SetAttribute("codepage", CurrentCodePage.ToString());
+            WriteRecoveryFormat(eventNode);
+            Rectangle bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            XmlElement position = AppendElement(eventNode, "position");
+            position.SetAttribute("x", bounds.X.ToString());
+            position.SetAttribute("y", bounds.Y.ToString());
+            position.SetAttribute("width", bounds.Width.ToString());
+            position.SetAttribute("height", bounds.Height.ToString());
+            AppendElement(eventNode, "grid").SetAttribute("selected", flexGrid.Row.ToString());
+            AppendElement(eventNode, "sort").SetAttribute("value", table.DefaultView.Sort);
+            XmlElement cols = AppendElement(eventNode, "cols");
+            Common.Xml.Base64Util base64 = new Common.Xml.Base64Util(Define.internalEncoding);
+            for (int i = 0; i < columnDefine.DataColumns.Length; i++)
+            {
+                string filter = flexGrid[flexGrid.Rows.Fixed - 1, i] as string;
+                if (!string.IsNullOrEmpty(filter))
+                {
+                    XmlElement col = AppendElement(cols, "col");
+                    col.SetAttribute("name", columnDefine.DataColumns[i].ColumnName);
+                    col.SetAttribute("filter", base64.Encode(filter));
+                }
+            }
+            AppendElement(eventNode, "filter").SetAttribute("visible", FilterVisible.ToString());
+            return document;
+        }
+
+        /// <summary>ウィンドウの種類ごとの属性・ファイルの場所を書き込む</summary>
+        protected virtual void WriteRecoveryFormat(XmlElement eventNode)
+        {
+        }
+
+        protected static XmlElement AppendElement(XmlNode parent, string name)
+        {
+            return (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(name));
         }
 
         #endregion

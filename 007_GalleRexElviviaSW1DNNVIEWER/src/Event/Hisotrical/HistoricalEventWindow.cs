@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 
@@ -12,6 +14,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
         /// <summary>最後に追加したファイル（前・次のイベントファイルの起点）</summary>
         private LocationOfFile location;
         private Definition.FormatType formatType;
+        /// <summary>追加したファイル（復元用）</summary>
+        private readonly List<LocationOfFile> locations = new List<LocationOfFile>();
 
         public HistoricalEventWindow()
         {
@@ -30,6 +34,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                 return;
             }
             location = e.Location;
+            locations.Add(e.Location);
             formatType = args.Type;
             Module = args.Module;
             Comment = args.Comment;
@@ -40,6 +45,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                 CurrentCodePage = args.DetectCodePage;
             }
             AddData(args.Data);
+        }
+
+        protected override void WriteRecoveryFormat(XmlElement eventNode)
+        {
+            eventNode.SetAttribute("version", Definition.Version);
+            eventNode.SetAttribute("type", Definition.EventType);
+            eventNode.SetAttribute("format", formatType.ToString());
+            XmlElement locationsNode = AppendElement(eventNode, "locations");
+            foreach (LocationOfFile file in locations)
+            {
+                XmlElement node = AppendElement(locationsNode, "location");
+                node.SetAttribute("storagemedium", file.StorageMedium.ToString());
+                node.SetAttribute("connectiontype", file.ConnectionType.ToString());
+                node.SetAttribute("server", file.ServerAddress == null ? "null" : file.ServerAddress.ToString());
+                node.SetAttribute("path", file.Path);
+            }
         }
 
         private AbsFileAccessor GetFileAccessor()
@@ -80,6 +101,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                     throw new FormatException();
                 }
                 ClearData();
+                locations.Clear();
                 AddNext(next, data);
             }
             catch (Exception)

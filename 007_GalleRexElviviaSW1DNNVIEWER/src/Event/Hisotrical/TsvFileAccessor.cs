@@ -192,7 +192,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                         execSize++;
                         //INDEER-NからINDEERに直った時、10 13 10と並んだままになるケースをBASEのBOM判定処理に指摘されて発覚した
                         //未知の不具合はまだありそうだが、今のところ10,13,10と並んでも問題はない。
-                        if (data[execSize] != 13)
+                        if (execSize >= data.Length || data[execSize] != 13)
                         {
                             break;
                         }
