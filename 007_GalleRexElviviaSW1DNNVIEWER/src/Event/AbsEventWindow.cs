@@ -252,6 +252,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
             EventCommentSortMenuItemStatus.Checked = sortColumn == "comment";
             EventDataSortMenuItemStatus.Checked = sortColumn == "logdata";
             UpdateStatus();
+            ChangeMenuItemStatus();
         }
 
         /// <summary>列のフィルタ文字列を設定する</summary>
