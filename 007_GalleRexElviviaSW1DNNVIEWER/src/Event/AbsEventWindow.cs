@@ -33,7 +33,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
         protected List<DataColumnInfo> eventData = new List<DataColumnInfo>();
         private Color[] eventColors = new Color[EVENT_COLOR_COUNT];
         private int currentCodePage = Define.externalEncoding;
-        private string sortColumn = string.Empty;
+        private string selectedRow;
 
         /// <summary>UTF-16で記録されたデータ（文字コードを切り替えない）</summary>
         protected bool IsUnicodeData { get; set; }
@@ -244,7 +244,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
             Cursor = Cursors.WaitCursor;
             table.DefaultView.Sort = sort;
             Cursor = Cursors.Default;
-            sortColumn = sort.Split(' ')[0];
+            string sortColumn = sort.Split(' ')[0];
             EventDatetimeSortMenuItemStatus.Checked = sortColumn == "logtime";
             EventNoSortMenuItemStatus.Checked = sortColumn == "eventnum";
             EventNameSortMenuItemStatus.Checked = sortColumn == "eventname";
@@ -272,14 +272,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
             FilterVisible = Convert.ToBoolean(visible);
         }
 
-        /// <summary>選択行を行番号の文字列で設定する</summary>
+        /// <summary>
+        /// 復元された選択行（先頭行を特定する一時的な値で、グリッドにもスクロールにも影響しない）
+        /// </summary>
         public void SetSelectedRow(string row)
         {
-            int index = Convert.ToInt32(row);
-            if (flexGrid.Rows.Fixed <= index && index < flexGrid.Rows.Count)
-            {
-                flexGrid.Select(index, 0);
-            }
+            selectedRow = row;
         }
 
         private void UpdateStatus()
@@ -422,7 +420,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
             position.SetAttribute("y", bounds.Y.ToString());
             position.SetAttribute("width", bounds.Width.ToString());
             position.SetAttribute("height", bounds.Height.ToString());
-            AppendElement(eventNode, "grid").SetAttribute("selected", flexGrid.Row.ToString());
+            AppendElement(eventNode, "grid").SetAttribute("selected", selectedRow ?? flexGrid.Row.ToString());
             AppendElement(eventNode, "sort").SetAttribute("value", table.DefaultView.Sort);
             XmlElement cols = AppendElement(eventNode, "cols");
             Common.Xml.Base64Util base64 = new Common.Xml.Base64Util(Define.internalEncoding);
