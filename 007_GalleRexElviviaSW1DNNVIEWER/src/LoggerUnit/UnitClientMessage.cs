@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GalleRex.HsDataLoggerUnit;
-using ep = GalleRex.Elvivia.SW1DNN_VIEWER.Common.ExceptionProcess;
 using System.Xml.Serialization;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 

@@ -7,13 +7,10 @@ using Microsoft.VisualBasic;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 
 using RdlUnitManageClient = GalleRex.RD81DL96.UnitMngClient.UnitManageClient;
-using RdlUnitLookupClient = GalleRex.RD81DL96.UnitMngClient.UnitLookupClient;
 using RdlUnitManageClientException = GalleRex.RD81DL96.UnitMngClient.UnitManageClientException;
 using RdlUnitLookupClientException = GalleRex.RD81DL96.UnitMngClient.UnitLookupClientException;
-using RdlUnitInformation = GalleRex.RD81DL96.UnitMngClient.UnitInformation;
 using RdlUnitMngError = GalleRex.RD81DL96.UnitMngClient.UnitManageClientError;
 using RdlUnitLookupError = GalleRex.RD81DL96.UnitMngClient.UnitLookupClientError;
-using RdlEntryData = GalleRex.RD81DL96.UnitMngClient.EntryData;
 using CommonDefine = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
