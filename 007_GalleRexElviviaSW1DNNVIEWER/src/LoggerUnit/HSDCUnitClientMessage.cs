@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 {
+    using MEMORY_CARD_TYPE = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.MEMORY_CARD_TYPE;
     /// <summary>
     /// UnitClientメッセージ作成クラス
     /// </summary>

@@ -5,6 +5,7 @@ using GalleRex.NZ2DL.UnitMngClient;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit {
+	using MEMORY_CARD_TYPE = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.MEMORY_CARD_TYPE;
 
 	/// <summary>
 	/// ユニット通信用クラス
