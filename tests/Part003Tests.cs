@@ -9,6 +9,7 @@ namespace GLViewer.Tests
 {
     // Part 003's CDZClientlib against the simulated CPU (stubs/CpuSim): model and memory card from
     // the CPUSIM_MODEL / CPUSIM_CARD settings.
+    [Collection("CPU stand-in")]
     public class Part003Tests : IDisposable
     {
         class Lib : CDZClientlib
@@ -63,7 +64,7 @@ namespace GLViewer.Tests
         }
 
         [Fact]
-        public void AMissingFileAndAnotherCpuModelGiveTheLibrarysErrors()
+        public void AMissingFileAnotherCpuModelOrNoPasswordGiveTheLibrarysErrors()
         {
             int size = 0;
             uint error = 0;
@@ -77,7 +78,23 @@ namespace GLViewer.Tests
             Assert.False(lib.WhoAreYou());
             lib.GetLastError(ref error);
             lib.GetErrorMessage(error, ref message);
-            Assert.Contains("CPU model (QCPU)", message);
+            Assert.Contains("CPU model differs", message);
+
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "LCPU");
+            Environment.SetEnvironmentVariable("CPUSIM_PASSWORD", "pw1");
+            try
+            {
+                Assert.False(lib.WhoAreYou());
+                lib.GetLastError(ref error);
+                lib.GetErrorMessage(error, ref message);
+                Assert.Equal("The remote password does not match.", message);
+                Assert.True(lib.SetRemotePassword("pw1"));
+                Assert.True(lib.WhoAreYou());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CPUSIM_PASSWORD", null);
+            }
         }
 
         [Fact]

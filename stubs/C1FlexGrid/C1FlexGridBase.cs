@@ -18,6 +18,7 @@ namespace C1.Win.C1FlexGrid
 		private Control editor;
 		private int editRow, editCol;
 		private int row = -1, col = -1;
+		private int resizeCol = -1, resizeX;
 		private bool redraw = true;
 		private object dataSource;
 		private DataView view;
@@ -28,6 +29,7 @@ namespace C1.Win.C1FlexGrid
 			Rows = new RowCollection(this);
 			Cols = new ColumnCollection(this);
 			Styles = new CellStyleCollection(Font);
+			BackColor = SystemColors.Window;
 			Rows.Count = 50;
 			Cols.Count = 10;
 			vScroll.Dock = DockStyle.Right;
@@ -69,6 +71,23 @@ namespace C1.Win.C1FlexGrid
 		public ScrollFlags ScrollOptions { get; set; }
 		public ScrollBars ScrollBars { get; set; } = ScrollBars.Both;
 		public string StyleInfo { get; set; }
+		/// <summary>"count,fixed,width,width,...": the column count, the fixed columns and the widths of the first columns.</summary>
+		public string ColumnInfo
+		{
+			get
+			{
+				string s = Cols.Count + "," + Cols.Fixed;
+				for (int c = 0; c < Cols.Count; c++) s += "," + Cols[c].Width;
+				return s;
+			}
+			set
+			{
+				string[] v = value.Split(',');
+				Cols.Count = int.Parse(v[0]);
+				Cols.Fixed = int.Parse(v[1]);
+				for (int c = 0; c + 2 < v.Length && c < Cols.Count; c++) Cols[c].Width = int.Parse(v[c + 2]);
+			}
+		}
 		public FocusRectEnum FocusRect { get; set; }
 		public KeyActionEnum KeyActionEnter { get; set; }
 		public SelectionModeEnum SelectionMode { get; set; }
@@ -132,15 +151,15 @@ namespace C1.Win.C1FlexGrid
 				if (view == null) return;
 				view.ListChanged += View_ListChanged;
 				Cols.Count = Cols.Fixed + view.Table.Columns.Count;
+				Bind();
 				for (int i = 0; i < view.Table.Columns.Count; i++)
 				{
 					DataColumn dc = view.Table.Columns[i];
 					Column c = Cols[Cols.Fixed + i];
 					c.Name = dc.ColumnName;
 					c.DataType = dc.DataType;
-					Rows[0].Data[c] = dc.Caption;
+					if (Rows.Fixed > 0) Rows[0].Data[c] = dc.Caption;
 				}
-				Bind();
 			}
 		}
 		#endregion
@@ -162,6 +181,8 @@ namespace C1.Win.C1FlexGrid
 			}
 			set
 			{
+				// as the callers expect, setting a cell to the value it holds changes nothing and raises no CellChanged
+				if (Equals(this[row, col], value)) return;
 				Row r = Rows[row];
 				Column c = Cols[col];
 				if (r.Item != null && c.Name != null && r.Item.Row.Table.Columns.Contains(c.Name))
@@ -249,15 +270,20 @@ namespace C1.Win.C1FlexGrid
 		public HitTestInfo HitTest(int x, int y)
 		{
 			int hr = -1, hc = -1;
-			for (int r = 0; r < Rows.Count && hr < 0; r++)
+			if (DataArea.Contains(x, y))
 			{
-				Rectangle rc = GetCellRect(r, 0, false);
-				if (rc.Height > 0 && y >= rc.Top && y < rc.Bottom && y < DataArea.Bottom) hr = r;
-			}
-			for (int c = 0; c < Cols.Count && hc < 0; c++)
-			{
-				Rectangle rc = GetCellRect(0, c, false);
-				if (rc.Width > 0 && x >= rc.Left && x < rc.Right && x < DataArea.Right) hc = c;
+				for (int r = 0, top = 0; r < Rows.Count && hr < 0; r++)
+				{
+					int h = Rows[r].Visible ? Rows[r].Height : 0;
+					int t = r < Rows.Fixed ? top : top - vScroll.Value;
+					if (y >= t && y < t + h && (r < Rows.Fixed || y >= Extent(true, true))) hr = r;
+					top += h;
+				}
+				for (int c = 0; c < Cols.Count && hc < 0; c++)
+				{
+					Rectangle rc = GetCellRect(0, c, false);
+					if (x >= rc.Left && x < rc.Right && (c < Cols.Fixed || x >= Extent(false, true))) hc = c;
+				}
 			}
 			return new HitTestInfo(hr, hc, x, y);
 		}
@@ -321,7 +347,9 @@ namespace C1.Win.C1FlexGrid
 		}
 		private void View_ListChanged(object sender, ListChangedEventArgs e)
 		{
-			Bind();
+			// a filter set on a worker thread is shown by the control's own thread
+			if (InvokeRequired) Invoke(new MethodInvoker(Bind));
+			else Bind();
 		}
 		/// <summary>Keeps the fixed rows and makes one row for each row of the view after them.</summary>
 		private void Bind()
@@ -341,29 +369,42 @@ namespace C1.Win.C1FlexGrid
 		#endregion
 
 		#region drawing
+		/// <summary>The control's colour and font are those of the Normal style.</summary>
+		protected override void OnBackColorChanged(EventArgs e)
+		{
+			Styles.Normal.BackColor = BackColor;
+			base.OnBackColorChanged(e);
+		}
+		protected override void OnFontChanged(EventArgs e)
+		{
+			Styles.Normal.Font = Font;
+			base.OnFontChanged(e);
+		}
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			if (!redraw) return;
 			Graphics g = e.Graphics;
 			g.Clear(Styles.EmptyArea.BackColor);
 			Rectangle area = DataArea;
-			// scrolling cells first, then fixed rows and columns over them
-			for (int pass = 0; pass < 2; pass++)
+			int fixedW = Extent(false, true), fixedH = Extent(true, true);
+			for (int r = 0, top = 0; r < Rows.Count; r++)
 			{
-				for (int r = 0; r < Rows.Count; r++)
+				int h = Rows[r].Visible ? Rows[r].Height : 0;
+				int y = r < Rows.Fixed ? top : top - vScroll.Value;
+				top += h;
+				if (y >= area.Bottom) break;
+				if (h == 0 || y + h <= (r < Rows.Fixed ? 0 : fixedH)) continue;
+				for (int c = 0; c < Cols.Count; c++)
 				{
-					for (int c = 0; c < Cols.Count; c++)
-					{
-						bool isFixed = r < Rows.Fixed || c < Cols.Fixed;
-						if (isFixed != (pass == 1)) continue;
-						Rectangle rc = GetCellRect(r, c, false);
-						if (!Merge(r, c, ref rc)) continue;
-						Rectangle clip = Rectangle.Intersect(rc, area);
-						if (!isFixed) clip.Intersect(Rectangle.FromLTRB(Extent(false, true), Extent(true, true), area.Right, area.Bottom));
-						if (clip.Width <= 0 || clip.Height <= 0 || !clip.IntersectsWith(e.ClipRectangle)) continue;
-						g.SetClip(clip);
-						DrawCell(g, r, c, rc);
-					}
+					Rectangle rc = GetCellRect(0, c, false);
+					rc = new Rectangle(rc.X, y, rc.Width, h);
+					if (!Merge(r, c, ref rc)) continue;
+					// scrolling cells are clipped off the fixed rows and columns they pass under
+					Rectangle clip = Rectangle.FromLTRB(c < Cols.Fixed ? 0 : fixedW, r < Rows.Fixed ? 0 : fixedH, area.Right, area.Bottom);
+					clip.Intersect(rc);
+					if (clip.Width <= 0 || clip.Height <= 0 || !clip.IntersectsWith(e.ClipRectangle)) continue;
+					g.SetClip(clip);
+					DrawCell(g, r, c, rc);
 				}
 			}
 			g.ResetClip();
@@ -386,7 +427,6 @@ namespace C1.Win.C1FlexGrid
 			Image image;
 			Rows[r].Images.TryGetValue(Cols[c], out image);
 			string text = GetDataDisplay(r, c);
-			if (Rows[r].Node != null && c == Tree.Column) text = new string(' ', Rows[r].Node.Level * Tree.Indent / 4) + text;
 			if (DrawMode == DrawModeEnum.OwnerDraw)
 			{
 				OwnerDrawCellEventArgs e = new OwnerDrawCellEventArgs(g, r, c, rc, style, text, image);
@@ -403,6 +443,12 @@ namespace C1.Win.C1FlexGrid
 				using (Pen p = new Pen(style.Border.Color)) g.DrawRectangle(p, rc.X - 1, rc.Y - 1, rc.Width, rc.Height);
 			}
 			Rectangle inner = new Rectangle(rc.X + style.Margins.Left, rc.Y + style.Margins.Top, rc.Width - style.Margins.Horizontal, rc.Height - style.Margins.Vertical);
+			if (Rows[r].Node != null && c == Tree.Column)
+			{
+				// tree rows are indented by their level
+				inner.X += Rows[r].Node.Level * Tree.Indent;
+				inner.Width -= Rows[r].Node.Level * Tree.Indent;
+			}
 			if (image != null)
 			{
 				Rectangle ir = Cols[c].ImageAlign == ImageAlignEnum.Stretch ? inner : new Rectangle(inner.X, inner.Y + (inner.Height - image.Height) / 2, image.Width, image.Height);
@@ -427,7 +473,12 @@ namespace C1.Win.C1FlexGrid
 			{
 				Focus();
 				HitTestInfo hit = HitTest(e.X, e.Y);
-				if (hit.Row >= Rows.Fixed && hit.Column >= Cols.Fixed)
+				resizeCol = ColumnEdgeAt(e.X, e.Y);
+				if (resizeCol >= 0)
+				{
+					resizeX = e.X - Cols[resizeCol].Width;
+				}
+				else if (hit.Row >= Rows.Fixed && hit.Column >= Cols.Fixed)
 				{
 					Select(hit.Row, hit.Column);
 					if (Cols[hit.Column].ComboList == "..." && e.X >= GetCellRect(hit.Row, hit.Column, false).Right - 16)
@@ -438,12 +489,34 @@ namespace C1.Win.C1FlexGrid
 			}
 			base.OnMouseDown(e);
 		}
+		/// <summary>The resizable column whose right edge in the fixed rows is at the point, or -1.</summary>
+		private int ColumnEdgeAt(int x, int y)
+		{
+			if (y >= Extent(true, true)) return -1;
+			for (int c = 0; c < Cols.Count; c++)
+			{
+				if (Cols[c].Visible && Cols[c].AllowResizing && Math.Abs(GetCellRect(0, c, false).Right - x) <= 3) return c;
+			}
+			return -1;
+		}
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			HitTestInfo hit = HitTest(e.X, e.Y);
 			MouseRow = hit.Row;
 			MouseCol = hit.Column;
+			if (resizeCol >= 0) Cols[resizeCol].Width = Math.Max(1, e.X - resizeX);
+			Cursor = resizeCol >= 0 || ColumnEdgeAt(e.X, e.Y) >= 0 ? Cursors.VSplit : Cursors.Default;
 			base.OnMouseMove(e);
+		}
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			if (resizeCol >= 0)
+			{
+				int c = resizeCol;
+				resizeCol = -1;
+				AfterResizeColumn?.Invoke(this, new RowColEventArgs(-1, c));
+			}
+			base.OnMouseUp(e);
 		}
 		protected override void OnMouseWheel(MouseEventArgs e)
 		{
@@ -452,7 +525,7 @@ namespace C1.Win.C1FlexGrid
 		}
 		protected override void OnDoubleClick(EventArgs e)
 		{
-			if (row >= Rows.Fixed && col >= Cols.Fixed) StartEditing(row, col);
+			if (row >= Rows.Fixed && col >= Cols.Fixed && AllowEditing && Cols[col].AllowEditing) StartEditing(row, col);
 			base.OnDoubleClick(e);
 		}
 		protected override bool IsInputKey(Keys keyData)
@@ -476,11 +549,10 @@ namespace C1.Win.C1FlexGrid
 		#endregion
 
 		#region editing
-		/// <summary>Shows an editor over the cell unless editing is off or BeforeEdit cancels.</summary>
+		/// <summary>Shows an editor over the cell unless BeforeEdit cancels.</summary>
 		public bool StartEditing(int row, int col)
 		{
 			FinishEditing(true);
-			if (!AllowEditing || !Cols[col].AllowEditing) return false;
 			RowColEventArgs e = new RowColEventArgs(row, col);
 			BeforeEdit?.Invoke(this, e);
 			if (e.Cancel) return false;

@@ -1,9 +1,11 @@
 // Stand-in for the controller CPU that the native DZ client library and the native ES objects reach:
 // a simulated CPU. Its model is the setting CPUSIM_MODEL (environment variable: LCPU, QCPU, QnUDVCPU,
-// RCPU or FX5CPU; default LCPU) and its memory card is the folder CPUSIM_CARD (default ~/CpuSimCard).
+// RCPU or FX5CPU; default LCPU), its memory card is the folder CPUSIM_CARD (default ~/CpuSimCard) and
+// its remote password CPUSIM_PASSWORD (default none).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 public static class SimCpu
 {
@@ -17,6 +19,12 @@ public static class SimCpu
 	public static string Model
 	{
 		get { return Environment.GetEnvironmentVariable("CPUSIM_MODEL") ?? "LCPU"; }
+	}
+
+	/// <summary>The CPU's remote password, the setting CPUSIM_PASSWORD (default none).</summary>
+	public static string Password
+	{
+		get { return Environment.GetEnvironmentVariable("CPUSIM_PASSWORD") ?? ""; }
 	}
 
 	public static string CardFolder
@@ -41,21 +49,12 @@ public static class SimCpu
 		return false;
 	}
 
+	/// <summary>The text of an error code, from DNavi.dat (hexadecimal code, tab, text) in the program folder.</summary>
 	public static string Message(uint code)
 	{
-		switch (code)
-		{
-			case ErrNotConnected: return "Cannot communicate with the CPU.";
-			case ErrCpuType: return "The CPU model (" + Model + ") differs from the specified CPU type.";
-			case ErrDrive: return "The memory card is not inserted or the drive is not ready.";
-			case ErrNoFile: return "The specified file does not exist on the memory card.";
-			case ErrNotOpen: return "No file is open.";
-			case ErrDevice: return "The device name is wrong.";
-			case ErrMonitor: return "The real-time monitor is not open or not registered.";
-			case ErrPassword: return "The remote password does not match.";
-			case ErrArgument: return "An argument is wrong.";
-		}
-		return null;
+		string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DNavi.dat");
+		string line = File.Exists(path) ? File.ReadAllLines(path).FirstOrDefault(l => l.StartsWith(code.ToString("X8") + "\t")) : null;
+		return line == null ? null : line.Substring(9);
 	}
 
 	public static int Add(object o)

@@ -75,10 +75,11 @@ namespace LoggerUnit
             try
             {
                 Sock.ReceiveTimeout = 30000;   // keep-alives come every 3 s
-                if (p.Type != LOGIN || !Login(p))
-                    return;
+                // known before the login answer, so the host's second connection finds it
                 lock (Program.Sessions)
                     Program.Sessions[Id] = this;
+                if (p.Type != LOGIN || !Login(p))
+                    return;
                 while ((p = Read(Sock)).Type != CLOSE)
                 {
                     if (p.Type == ABORT)
@@ -136,7 +137,7 @@ namespace LoggerUnit
                     case 60002: GetFile(Resolve(root, r.ReadString())); break;
                     case 60003: GetFileList(Resolve(root, r.ReadString())); break;
                     case 60004: MakeDir(Resolve(root, r.ReadString())); break;
-                    case 60005: Delete(Resolve(root, r.ReadString())); break;
+                    case 60005: Delete(root, Resolve(root, r.ReadString())); break;
                     case 60006: Rename(root, Resolve(root, r.ReadString()), r.ReadString()); break;
                     case 60007: GetAttributes(Resolve(root, r.ReadString())); break;
                     case 60008:
@@ -286,8 +287,10 @@ namespace LoggerUnit
             Answer(0, null);
         }
 
-        private void Delete(string path)
+        private void Delete(string root, string path)
         {
+            if (path == root)
+                throw new UnitError(BAD_PATH);
             if (File.Exists(path))
             {
                 File.Delete(path);
