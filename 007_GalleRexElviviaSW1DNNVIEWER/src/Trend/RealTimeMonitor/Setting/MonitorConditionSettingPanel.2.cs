@@ -4,6 +4,7 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
 {
+    using Common = GalleRex.Elvivia.SW1DNN_VIEWER.Common;
     public partial class MonitorConditionSettingPanel : System.Windows.Forms.UserControl, IMonitorConditionSettingPanel
     {
         /// <summary>

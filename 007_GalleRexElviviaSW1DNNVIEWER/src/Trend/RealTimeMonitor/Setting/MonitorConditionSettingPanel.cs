@@ -105,7 +105,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
             this.txtTriggerProgramName.SetUseableToUpper(CCELinkInfo.GetLoggingOpject());
 
             // エラーメッセージの初期化
-            this.DEVICE_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
+            DEVICE_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
             String.Format(Resources.VIEWER_MSG_INVALID_RTM_MONISET_DEVICENAME, Resources.VIEWER_REALTIME_SETTING_TIMING_OF),
             String.Format(Resources.VIEWER_MSG_INVALID_RTM_MONISET_DEVICENAME, Resources.VIEWER_REALTIME_SETTING_TRIGGER_OF) });
 
@@ -117,24 +117,24 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                 // Any model other than RCPU, including an unlisted one, gets the general program
                 // name message.
                 default:
-                    this.PROGRAMNAME_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
+                    PROGRAMNAME_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
                     String.Format(Resources.VIEWER_MSG_INVALID_RTM_MONISET_PROGRAMNAME, Resources.VIEWER_REALTIME_SETTING_TIMING_OF),
                     String.Format(Resources.VIEWER_MSG_INVALID_RTM_MONISET_PROGRAMNAME, Resources.VIEWER_REALTIME_SETTING_TRIGGER_OF) });
                     break;
                 case LOGGING_OBJECT.RCPU:
-                    this.PROGRAMNAME_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
+                    PROGRAMNAME_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
                     String.Format(Resources.VIEWER_MSG_INVALID_RTM_MONISET_PROGRAMNAME_RCPU, Resources.VIEWER_REALTIME_SETTING_TIMING_OF),
                     String.Format(Resources.VIEWER_MSG_INVALID_RTM_MONISET_PROGRAMNAME_RCPU, Resources.VIEWER_REALTIME_SETTING_TRIGGER_OF) });                    
                     break;
             }
 
             // ステップNoエラーメッセージの初期化
-            this.STEPNO_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
+            STEPNO_ERROR_MESSAGE = Array.AsReadOnly(new string[2] {
             String.Format(Resources.VIEWER_MSG_INVALID_OUT_OF_RANGE_DETAIL, Resources.VIEWER_REALTIME_SETTING_TIMING_OF, this.txtTimingStepNo.ItemName, this.txtTimingStepNo.Min, this.txtTimingStepNo.Max),
             String.Format(Resources.VIEWER_MSG_INVALID_OUT_OF_RANGE_DETAIL, Resources.VIEWER_REALTIME_SETTING_TRIGGER_OF, this.txtTriggerStepNo.ItemName, this.txtTriggerStepNo.Min, this.txtTriggerStepNo.Max) });
 
             // レコード数エラーメッセージの初期化
-            this.RECORDCOUNT_ERROR_MESSAGE = string.Format(
+            RECORDCOUNT_ERROR_MESSAGE = string.Format(
                 Resources.VIEWER_MSG_INVALID_OUT_OF_RANGE,
                 this.txtRecordCountAfterTrigger.ItemName,
                 this.txtRecordCountAfterTrigger.Min,

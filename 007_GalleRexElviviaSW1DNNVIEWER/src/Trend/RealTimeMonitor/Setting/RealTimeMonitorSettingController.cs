@@ -11,13 +11,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
 {
     #region イベント・デリゲート
-    public delegate bool MonitorStartEventHandler(object sender, RealTimeMonitorSettingEventArgs e);
-    public delegate bool MonitorStopEventHandler(object sender, RealTimeMonitorSettingEventArgs e);
-    public delegate Define.MONITOR_MODE MonitorModeGetEventHandler(object sender, RealTimeMonitorSettingEventArgs e);
-    public delegate DisplayRealTimeData DisplayRealTimeDataGetEventHandler(object sender, RealTimeMonitorSettingEventArgs e);
-    public delegate void DisplayRealTimeDataSetEventHandler(object sender, RealTimeMonitorSettingEventArgs e);
-    public delegate void RealTimeMonitorSettingFormClosedEventHandler(object sender, RealTimeMonitorSettingEventArgs e);
-
     public class RealTimeMonitorSettingEventArgs : EventArgs
     {
         #region メンバ変数

@@ -7,6 +7,7 @@ using GalleRex.Elvivia.SW1DNN_LLUTL.DZClientlib.DZStruct;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker
 {
+    using Common = GalleRex.Elvivia.SW1DNN_VIEWER.Common;
     /// <summary>
     /// Checks device addresses for the FX5CPU target. Every accepted address gets a filled
     /// DeviceInfo, and a block end address is worked out from the start address and the point

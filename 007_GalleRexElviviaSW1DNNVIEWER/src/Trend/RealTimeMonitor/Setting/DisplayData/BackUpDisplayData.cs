@@ -22,9 +22,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayDa
             // and index 2 for NotBit. The data-type maps start with no entries, so callers must
             // check a key exists before reading it.
             backUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.Bit, 0); // 初期値
-            this.BackUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.NotBit, 2); // 初期値
+            this.BackUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.Word, 2); // 初期値
             this.BackUpTriggerFormulaIndexMap.Add(DeviceInfo.deviceType.Bit, 0); // 初期値
-            this.BackUpTriggerFormulaIndexMap.Add(DeviceInfo.deviceType.NotBit, 2); // 初期値
+            this.BackUpTriggerFormulaIndexMap.Add(DeviceInfo.deviceType.Word, 2); // 初期値
         }
 
         public int BackUpSelectTab
