@@ -17,8 +17,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
     public class RealTimeMonitorSettingWriter
     {
         /// <summary>
-        /// Tells the caller the kind of failure instead of throwing, except for the path-too-long
-        /// check shown below.
+        /// Tells the caller the kind of failure instead of throwing.
         /// </summary>
         public enum WriteResult
         {
@@ -43,11 +42,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
             {
                 return WriteResult.Unknown_Error;
             }
-            // This exception is thrown before the try block, so it reaches the caller instead of
-            // becoming ToLongPath_Error; that catch only covers exceptions from inside the try.
             if (FileUtil.IsPathTooLong(filePath))
             {
-                throw new PathTooLongException();
+                return WriteResult.ToLongPath_Error;
             }
             if (FileUtil.ContainsReservedName(filePath))
             {
