@@ -71,17 +71,18 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
             this.ClientSize = new Size(Math.Max(this.monitorConditionPanel.Width + 16, 480), this.monitorConditionPanel.Height + 80);
 
             this.tabSetting.SetBounds(4, 4, this.ClientSize.Width - 8, this.ClientSize.Height - 44);
-            this.tabSetting.TabPages.Add("tabDevice", Resources.VIEWER_TOOLTIP_RTM_DEVSET_DEVICE);
-            this.tabSetting.TabPages.Add("tabMonitorCondition", Resources.VIEWER_REALTIME_SETTING_TIMING_OF + " / " + Resources.VIEWER_REALTIME_SETTING_TRIGGER_OF);
+            this.tabSetting.TabPages.Add("tabDevice", "Device");
+            this.tabSetting.TabPages.Add("tabMonitorCondition", "Monitor condition");
             this.gridDevice.Dock = DockStyle.Fill;
             this.gridDevice.AllowUserToAddRows = false;
             this.gridDevice.Columns.Add("colDevice", "Device");
             DataGridViewComboBoxColumn colType = new DataGridViewComboBoxColumn();
             colType.Name = "colDataType";
             colType.HeaderText = "Data type";
-            colType.DataSource = DataTypeList();
-            colType.DisplayMember = "Value";
-            colType.ValueMember = "Key";
+            foreach (KeyValuePair<DeviceType, string> item in DataTypeList())
+            {
+                colType.Items.Add(item.Value);
+            }
             colType.Width = 200;
             this.gridDevice.Columns.Add(colType);
             this.gridDevice.RowHeadersWidth = 50;
@@ -93,7 +94,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
             this.Controls.Add(this.tabSetting);
 
             Button[] buttons = { btnOpen, btnSave, btnStart, btnStop, btnClose };
-            string[] texts = { Resources.VIEWER_TOOLTIP_RTM_MONITOR_OPENFILE, Resources.VIEWER_TOOLTIP_RTM_MONITOR_SAVEFILE, Resources.VIEWER_RTM_START, Resources.VIEWER_RTM_STOP, Resources.VIEWER_TOOLTIP_RTM_WINDOW_CLOSE };
+            string[] texts = { "Open...", "Save...", Resources.VIEWER_RTM_START, Resources.VIEWER_RTM_STOP, "Close" };
             EventHandler[] handlers = { btnOpen_Click, btnSave_Click, btnStart_Click, btnStop_Click, btnClose_Click };
             int width = (this.ClientSize.Width - 8) / buttons.Length;
             for (int i = 0; i < buttons.Length; i++)
@@ -159,7 +160,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                 this.gridDevice.Rows[i].HeaderCell.Value = (i + 1).ToString();
                 Device device = i < info.DeviceSetting.Devices.Count ? info.DeviceSetting.Devices[i] : null;
                 this.gridDevice.Rows[i].Cells[0].Value = device == null ? string.Empty : device.DeviceName;
-                this.gridDevice.Rows[i].Cells[1].Value = (device == null || device.DeviceType == DeviceType.Empty) ? null : (object)device.DeviceType;
+                this.gridDevice.Rows[i].Cells[1].Value = device == null ? null : DataTypeList().Find(item => item.Key == device.DeviceType).Value;
             }
             this.monitorConditionPanel.SetAllReadDataToDisplay(info.MonitorConditionSetting);
         }
@@ -177,7 +178,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                 {
                     Device device = new Device();
                     device.DeviceName = name.ToUpper();
-                    device.DeviceType = row.Cells[1].Value == null ? DeviceType.Empty : (DeviceType)row.Cells[1].Value;
+                    device.DeviceType = row.Cells[1].Value == null ? DeviceType.Empty : DataTypeList().Find(item => item.Value == (string)row.Cells[1].Value).Key;
                     data.DeviceSetting.Devices.Add(device);
                 }
             }
@@ -214,8 +215,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                 this.deviceChecker.CheckDeviceName(Convert.ToString(row.Cells[0].Value), 1, CommonDeviceChecker.DeviceCheckMode.Mid, out deviceInfo) &&
                 deviceInfo.DeviceType != DeviceInfo.deviceType.None)
             {
-                row.Cells[1].Value = deviceInfo.DeviceType == DeviceInfo.deviceType.Bit ? DeviceType.BoolType :
-                    deviceInfo.DeviceType == DeviceInfo.deviceType.Word ? DeviceType.WordType : DeviceType.DWordType;
+                row.Cells[1].Value = deviceInfo.DeviceType == DeviceInfo.deviceType.Bit ? Resources.VIEWER_DATA_TYPE_BIT :
+                    deviceInfo.DeviceType == DeviceInfo.deviceType.Word ? Resources.VIEWER_DATA_TYPE_SHORT : Resources.VIEWER_DATA_TYPE_LONG;
             }
         }
 
