@@ -1,8 +1,12 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using GalleRex.HsDataLoggerUnit;
 using Rdl = GalleRex.RD81DL96.UnitMngClient;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using UNIT_CONNECTION_TYPE = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.UNIT_CONNECTION_TYPE;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
@@ -17,6 +21,20 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
     {
         /// <summary>ユニット名を問い合わせるユーザ要求コード</summary>
         protected const ushort REQUEST_UNIT_NAME = 1;
+        protected const ushort REQUEST_LOGGING_SETTING = 2;
+        protected const ushort REQUEST_EVENT_SETTING = 3;
+        protected const ushort REQUEST_LOGGING_DATA_LIST = 4;
+        protected const ushort REQUEST_LABEL_NAME_LIST = 5;
+        protected const ushort REQUEST_BEGIN_DISTRIBUTE = 10;
+        protected const ushort REQUEST_END_DISTRIBUTE = 11;
+
+        public delegate void DistributeDataReceivedEventHandler(byte[] data);
+        public delegate void UnitStatusChangedEventHandler(ushort status, int optionValue);
+
+        /// <summary>分配データを受信した</summary>
+        public event DistributeDataReceivedEventHandler DistributeDataReceived;
+        /// <summary>ユニットの状態が変わった</summary>
+        public event UnitStatusChangedEventHandler UnitStatusChanged;
 
         /// <summary>ユーザ要求の応答バッファの大きさ</summary>
         protected const int RESPONSE_BUFFER_SIZE = 0x10000;
@@ -62,6 +80,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                         break;
                 }
                 AccountInfo account = AccessAuthenticationManager.GetInstance().GetInfo(address) ?? new AccountInfo(string.Empty, string.Empty);
+                client.DistributeDataReceived += OnDistributeDataReceived;
+                client.UnitStatusChanged += OnUnitStatusChanged;
                 client.Connect(account.UserName, account.Password);
                 return true;
             });
@@ -110,6 +130,142 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         /// <summary>
         /// ユーザ要求を実行し、応答データを返します。応答コードが 0 以外のときは null を返します。
         /// </summary>
+        /// <summary>
+        /// ロギング設定の一覧（logging: 1行目がコードページ、以降 No, 有効, 名前, 表示バージョン,
+        /// サンプリング種別, サンプリング周期, 分配種別, 分配周期(秒), レコード数 のタブ区切り）
+        /// </summary>
+        public bool GetLoggingSetting(out LoggingSettingInfo[] loggingSetting, out int codePage)
+        {
+            return ReadSettings(REQUEST_LOGGING_SETTING, Define.LOGGING_SETTING_KIND.TREND_SETTING, out loggingSetting, out codePage);
+        }
+
+        /// <summary>イベント設定の一覧（ロギング設定と同じ形式）</summary>
+        public bool GetEventSetting(out LoggingSettingInfo[] eventSetting)
+        {
+            int codePage;
+            return ReadSettings(REQUEST_EVENT_SETTING, Define.LOGGING_SETTING_KIND.EVENT_SETTING, out eventSetting, out codePage);
+        }
+
+        private bool ReadSettings(ushort requestCode, Define.LOGGING_SETTING_KIND kind, out LoggingSettingInfo[] settings, out int codePage)
+        {
+            settings = null;
+            codePage = 0;
+            string[] lines = RequestLines(requestCode, null);
+            if (lines == null || lines.Length < 1)
+            {
+                return false;
+            }
+            codePage = int.Parse(lines[0]);
+            List<LoggingSettingInfo> list = new List<LoggingSettingInfo>();
+            for (int i = 1; i < lines.Length; i++)
+            {
+                string[] f = lines[i].Split('\t');
+                LoggingSettingInfo info = new LoggingSettingInfo();
+                info.Kind = kind;
+                info.No = int.Parse(f[0]);
+                info.Enabled = f[1] == "1";
+                info.Name = f[2];
+                info.DisplayVersion = f.Length > 3 ? int.Parse(f[3]) : 0;
+                info.SamplingType = f.Length > 4 ? (Define.HSDC_SAMPLING_TYPE_ENUM)int.Parse(f[4]) : Define.HSDC_SAMPLING_TYPE_ENUM.Millisecond;
+                info.SamplingCycle = f.Length > 5 ? decimal.Parse(f[5], System.Globalization.CultureInfo.InvariantCulture) : 0;
+                info.DistributionType = f.Length > 6 ? uint.Parse(f[6]) : 0;
+                info.DistributionCycle = f.Length > 7 ? uint.Parse(f[7]) : 1;
+                info.RecordNumber = f.Length > 8 ? uint.Parse(f[8]) : 0;
+                list.Add(info);
+            }
+            settings = list.ToArray();
+            return true;
+        }
+
+        /// <summary>
+        /// ロギング設定のデータ（信号）一覧: No, 名前, データ型(DATA_TYPE), データサイズ のタブ区切り
+        /// </summary>
+        public bool GetLoggingDataList(int loggingSettingNo, out ArrayList list)
+        {
+            list = ReadSignals(REQUEST_LOGGING_DATA_LIST, BitConverter.GetBytes(loggingSettingNo));
+            return list != null;
+        }
+
+        protected ArrayList ReadSignals(ushort requestCode, byte[] requestBuffer)
+        {
+            string[] lines = RequestLines(requestCode, requestBuffer);
+            if (lines == null)
+            {
+                return null;
+            }
+            ArrayList list = new ArrayList();
+            foreach (string line in lines)
+            {
+                string[] f = line.Split('\t');
+                SignalConfig config = new SignalConfig();
+                config.No = int.Parse(f[0]);
+                config.Name = f[1];
+                config.DataType = (Define.DATA_TYPE)Enum.Parse(typeof(Define.DATA_TYPE), f[2]);
+                config.DataSize = int.Parse(f[3]);
+                list.Add(config);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// ロギングデータの分配を開始します。signals に分配される信号（signalNos の順）が入ります。
+        /// </summary>
+        public bool BeginDistributeLoggingData(int loggingSettingNo, int[] signalNos, ArrayList signals, out ushort errCode)
+        {
+            errCode = 0;
+            ArrayList all;
+            LoggingSettingInfo[] settings;
+            int codePage;
+            if (!GetLoggingDataList(loggingSettingNo, out all) || !GetLoggingSetting(out settings, out codePage))
+            {
+                return false;
+            }
+            foreach (int no in signalNos)
+            {
+                foreach (SignalConfig config in all)
+                {
+                    if (config.No == no) signals.Add(config);
+                }
+            }
+            LoggingSettingInfo setting = Array.Find(settings, info => info.No == loggingSettingNo);
+            int interval = setting == null || setting.DistributionCycle == 0 ? 1000 : (int)setting.DistributionCycle * 1000;
+            errCode = ExecRequest(REQUEST_BEGIN_DISTRIBUTE, loggingSettingNo, interval);
+            return errCode == 0;
+        }
+
+        /// <summary>ロギングデータの分配を終了します。</summary>
+        public bool EndDistributeLoggingData()
+        {
+            return client != null && ExecRequest(REQUEST_END_DISTRIBUTE) == 0;
+        }
+
+        protected ushort ExecRequest(ushort requestCode, params int[] parameters)
+        {
+            byte[] request = new byte[parameters.Length * 4];
+            for (int i = 0; i < parameters.Length; i++)
+            {
+                BitConverter.GetBytes(parameters[i]).CopyTo(request, i * 4);
+            }
+            int size;
+            return Call(() => client.ExecRequest(requestCode, request, request.Length, new byte[RESPONSE_BUFFER_SIZE], out size));
+        }
+
+        private string[] RequestLines(ushort requestCode, byte[] requestBuffer)
+        {
+            byte[] response = Request(requestCode, requestBuffer);
+            return response == null ? null : Encoding.UTF8.GetString(response).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        protected virtual void OnDistributeDataReceived(byte[] data)
+        {
+            if (DistributeDataReceived != null) DistributeDataReceived(data);
+        }
+
+        protected virtual void OnUnitStatusChanged(ushort status, int optionValue)
+        {
+            if (UnitStatusChanged != null) UnitStatusChanged(status, optionValue);
+        }
+
         protected byte[] Request(ushort requestCode, byte[] requestBuffer)
         {
             return Call(() =>

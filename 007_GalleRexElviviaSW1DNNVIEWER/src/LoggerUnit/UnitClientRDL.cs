@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using GalleRex.RD81DL96.UnitMngClient;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
@@ -16,6 +17,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         public void GetFileList(string dirName, out UnitFileInfo[] fileInfos)
         {
             fileInfos = Call(() => client.GetFileList(dirName, false));
+        }
+
+        /// <summary>ロギング設定のデータ一覧と、その文字のコードページ</summary>
+        public bool GetLoggingDataList(int loggingSettingNo, out ArrayList list, out int codePage)
+        {
+            SW1DNN_VIEWER.LoggerUnit.LoggingSettingInfo[] settings;
+            list = null;
+            return GetLoggingSetting(out settings, out codePage) && GetLoggingDataList(loggingSettingNo, out list);
         }
 
         protected override Exception Translate(UnitManageClientException e)

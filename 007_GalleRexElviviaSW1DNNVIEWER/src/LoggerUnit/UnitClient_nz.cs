@@ -20,6 +20,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 f => new UnitFileInfo(f.Name, f.Length, f.LastWriteTime, (UnitFileAttributes)(int)f.Attributes));
         }
 
+        /// <summary>ユニットの状態が変わった（NZ2DL）</summary>
+        public event UnitStatusChangedEventHandler UnitStatusChanged_nz;
+
+        protected override void OnUnitStatusChanged(ushort status, int optionValue)
+        {
+            base.OnUnitStatusChanged(status, optionValue);
+            if (UnitStatusChanged_nz != null) UnitStatusChanged_nz(status, optionValue);
+        }
+
         protected override Exception Translate(Rdl.UnitManageClientException e)
         {
             return new UnitManageClientException(e.Message, (UnitManageClientError)(int)e.ErrorCode, e);
