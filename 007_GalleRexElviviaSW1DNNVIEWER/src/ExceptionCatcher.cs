@@ -27,6 +27,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             ShowError(e.ExceptionObject as Exception);
         }
 
+        /// <summary>
+        /// 利用者に知らせるまでもない例外をログにだけ送出する
+        /// </summary>
+        public void DoException(Exception ex)
+        {
+            System.Diagnostics.Trace.WriteLine(ex);
+        }
+
         private void ShowError(Exception ex)
         {
             string message = Resources.VIEWER_SYSTEM_ERR_MSG;
