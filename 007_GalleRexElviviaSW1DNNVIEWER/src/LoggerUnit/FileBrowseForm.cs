@@ -116,6 +116,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         protected void ShowFolder(string dirName)
         {
             string root = GetRoot();
+            dirName = dirName.TrimEnd('/');
             if (dirName.Length < root.Length)
             {
                 dirName = root;
