@@ -76,7 +76,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 radioButton.Checked = loggingObject == previousUnit.SelectObject;
                 radioButton.CheckedChanged += (s, e) => UpdatePreviousTarget();
                 objectRadioButtons.Add(radioButton);
-                labels.Add(null);
+                labels.Add(string.Empty);
                 controls.Add(radioButton);
             }
             if (objectRadioButtons.Find(r => r.Checked) == null)
@@ -85,7 +85,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             }
             previousTargetCheckBox.Text = "Connect to the previous target: " + UnitClientMessage.GetDestinationStringMenuDisplay(previousUnit);
             offlineCheckBox.Visible = onlineRoute == OnlineRoute.RealTime;
-            labels.AddRange(new string[] { null, null });
+            labels.AddRange(new string[] { string.Empty, string.Empty });
             controls.AddRange(new Control[] { previousTargetCheckBox, offlineCheckBox });
             UpdatePreviousTarget();
 
