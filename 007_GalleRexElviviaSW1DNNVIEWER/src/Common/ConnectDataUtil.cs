@@ -1,4 +1,6 @@
 using System.Net;
+using System.Reflection;
+using System.Xml;
 using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 
@@ -7,8 +9,51 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
     /// <summary>
     /// 前回接続先の保存・復元と接続先の表示文字列
     /// </summary>
-    public static class ConnectDataUtil
+    public class ConnectDataUtil
     {
+        /// <summary>書き出す接続データ</summary>
+        public CDZCnctData CDZCnctData { get; set; }
+        /// <summary>書き出す接続文字列</summary>
+        public string ConnectDataString { get; set; }
+        /// <summary>書き出す共通接続データ</summary>
+        public CConnectCommonData ConnectCommonData { get; set; }
+
+        /// <summary>
+        /// 接続データを"ConnectData"要素としてnodeに追加する（フィールドごとの子要素と接続文字列）
+        /// </summary>
+        public void ExportXmlNode(XmlDocument xmlDoc, ref XmlNode node)
+        {
+            XmlNode data = node.AppendChild(xmlDoc.CreateElement("ConnectData"));
+            AppendFields(xmlDoc, data, CDZCnctData);
+            data.AppendChild(xmlDoc.CreateElement("ConnectString")).InnerText = ConnectDataString ?? string.Empty;
+        }
+
+        /// <summary>
+        /// 共通接続データを"ConnectCommonData"要素としてnodeに追加する（無い場合は追加しない）
+        /// </summary>
+        public void ExportConnectCommonDataNode(XmlDocument xmlDoc, ref XmlNode node)
+        {
+            if (ConnectCommonData != null)
+            {
+                AppendFields(xmlDoc, node.AppendChild(xmlDoc.CreateElement("ConnectCommonData")), ConnectCommonData);
+            }
+        }
+
+        private static void AppendFields(XmlDocument xmlDoc, XmlNode parent, object data)
+        {
+            if (data == null)
+            {
+                return;
+            }
+            foreach (FieldInfo field in data.GetType().GetFields())
+            {
+                if (!field.FieldType.IsPointer)
+                {
+                    parent.AppendChild(xmlDoc.CreateElement(field.Name)).InnerText = System.Convert.ToString(field.GetValue(data));
+                }
+            }
+        }
+
         /// <summary>
         /// 接続先をレジストリの前回接続先に保存する
         /// </summary>

@@ -1134,7 +1134,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         {
             int logRow = ((C1FlexGridBase)this.c1FlexGrid_loggingListForTimeInterval).Row;
             // With a group node selected, the row below it is used as the signal to test.
-            if (this.GetNodeLevel(logRow) == FavoriteTree.FavoriteTreeNodeType.GroupNode)
+            if (this.GetNodeLevel(logRow) == NodeLevel.Parent)
             {
                 // With a group node selected, the row below it is tested.
                 logRow = logRow + 1;

@@ -77,7 +77,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 
 			// A group row carries no signal of its own, so the next row, which is the group's
 			// first signal, is used instead.
-			if (GetNodeLevel(selectRow) == TreeNodeLevel.GROUP)
+			if (GetNodeLevel(selectRow) == NodeLevel.Parent)
 			{
 				selectRow += 1;
 			}
@@ -815,7 +815,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			// 定周期ロギングかどうか
 			GraphPlotInfoForTimeInterval graphPlotInfoForTimeInterval = graphPlotInfoManagerForTimeInterval.GraphPlotInfoArray.GetGraphPlotInfo(graphPlotInfoManagerForTimeInterval.GraphPlotInfoArray.GraphPlotInfoMap.Keys[0]);
 			// Only the first sample's Cycle decides which format is used for the whole difference.
-			if (graphPlotInfoForTimeInterval.Cycle != (long)DefineServerControl.LOGGING_CYCLE.NOT_CYCLE)
+			if (graphPlotInfoForTimeInterval.Cycle != -1)
 			{
 				// Ticks are 100 ns each. Taking ticks % 10000 keeps the part below a millisecond,
 				// and dividing by 10 gives 0 to 999 microseconds. For example, 12345 ticks gives

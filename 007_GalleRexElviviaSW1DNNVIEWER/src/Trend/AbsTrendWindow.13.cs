@@ -492,7 +492,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             DialogResult dialogResult = System.Windows.Forms.DialogResult.Yes;
             if (isShowDialog)
             {
-                dialogResult = GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(Program.ThisApplication, Properties.Resources.VIEWER_AUTO_ADJUST_UPPER_LOWER_BOUND, Define.VIEWER_TITLE,
+                dialogResult = MessageBoxEx.Show(Program.ThisApplication, Properties.Resources.VIEWER_AUTO_ADJUST_UPPER_LOWER_BOUND, Define.VIEWER_TITLE,
                      MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 if (dialogResult == System.Windows.Forms.DialogResult.Cancel)
                 {

@@ -230,8 +230,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 
 			// A stored level that the list does not know falls back to the default instead of
 			// being applied.
-			if(fontSizeList.ContainsKey((TrendUtil.FONT_SIZE_LEVEL)setting.FontSizeLevel)) {
-				fontSizeList.CurrentLevel =	(TrendUtil.FONT_SIZE_LEVEL)setting.FontSizeLevel;
+			if(fontSizeList.ContainsKey(setting.FontSizeLevel)) {
+				fontSizeList.CurrentLevel =	setting.FontSizeLevel;
 			} else {
 				fontSizeList.CurrentLevel = TrendUtil.FontSizeList.GetDefaultFontSizeLevel();
 			}

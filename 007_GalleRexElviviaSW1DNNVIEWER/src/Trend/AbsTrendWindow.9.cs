@@ -12,8 +12,6 @@ using C1.Win.C1FlexGrid;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.MultiLanguage;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.MultiLanguage.Language;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
@@ -167,7 +165,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 {
                     SignalSetting signalSetting = GetSignalSetting(gridRow);
                     long signalNo = signalSetting.Config.No;
-                    DataType dataType = signalSetting.Config.DataType;
+                    Define.DATA_TYPE dataType = signalSetting.Config.DataType;
 
                     c1FlexGrid_loggingListForTimeInterval[gridRow, 2] = planeInfoManager.GetCursorValueString(signalNo);
                 }

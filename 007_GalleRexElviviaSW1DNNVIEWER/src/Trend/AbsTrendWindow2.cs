@@ -523,7 +523,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         private void ViewSaveGraphSettingForTimeInterval()
         {
 			// In time-interval mode this feature only reports that it is unavailable.
-			GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+			MessageBoxEx.Show(
 				Program.ThisApplication,
 				Resources.VIEWER_MSG_COULD_NOT_REGIST_VIEW_SETTING_TIME_INTERVAL,
 				GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -546,7 +546,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         /// </summary>
         private void ViewGraphSettingListForTimeInterval()
         {
-			GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+			MessageBoxEx.Show(
 				Program.ThisApplication,
 				Resources.VIEWER_MSG_COULD_NOT_APPLY_VIEW_SETTING_TIME_INTERVAL,
 				GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -569,7 +569,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         /// </summary>
         private void ViewSetGraphicalDisplaySettingsAutomaticReflectionForTimeInterval()
         {
-			GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+			MessageBoxEx.Show(
 				Program.ThisApplication,
 				Resources.VIEWER_MSG_COULD_NOT_SET_DISP_SETTING_AUTO_REFLECTION_TIME_INTERVAL,
 				GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -592,7 +592,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         /// </summary>
         private void ViewInitializeGraphSettingForTimeInterval()
         {
-			GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+			MessageBoxEx.Show(
 				Program.ThisApplication,
 				Resources.VIEWER_MSG_COULD_NOT_SET_DEFAULT_SETTING_TIME_INTERVAL,
 				GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -620,13 +620,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             GroupSetting tempGroupSetting
                 = this.graphInfoMap[fileName].Setting;
 
-            if( GetNodeLevel( rownum ) == NodeLevel.FileName )
+            if( GetNodeLevel( rownum ) == NodeLevel.Parent )
             {
                 // A file-name row has no category, so the category is read from the first signal
                 // row below it.
                 rownum++;
             }
-            int category = (int)( this.c1FlexGrid_loggingListForTimeInterval[ rownum, ( int )GridData.Category ]);
+            int category = (int)( this.c1FlexGrid_loggingListForTimeInterval[ rownum, ( int )LoggingListColumnIndex.IndexInShowSignals ]);
 
 			TrendStyleForm graphProp
                 = new TrendStyleForm(tempGroupSetting, category);
@@ -922,7 +922,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 if (setting.IsVisible)
                 {
                     
-                    if (setting.Config.DataType == DATA_TYPE.BIT)
+                    if (setting.Config.DataType == Define.DATA_TYPE.BIT)
                     {
                         setting.RatioOfDrawHeight = digitalDrawHeight;
                     }
@@ -959,7 +959,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 // Every row below the header that is not a file-name row is treated as a signal
                 // row.
-                if (GetNodeLevel(i) != NodeLevel.FileName)
+                if (GetNodeLevel(i) != NodeLevel.Parent)
                 {
                     SignalSetting setting = GetSignalSetting(i);
                     if (setting.IsVisible)

@@ -17,6 +17,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
 
 		public bool ShowToolTip { get; set; }
 		public bool ShowHeaderToolTip { get; set; }
+		/// <summary>Width of the image drawn at the left of a cell, which its text does not get.</summary>
+		public int LeftCellImageWidth { get; set; }
 
 		private readonly ToolTip toolTip = new ToolTip();
 		private int tipRow = -1, tipCol = -1;
@@ -53,7 +55,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
 				return null;
 			}
 			Size size = TextRenderer.MeasureText(text, Font);
-			return size.Width > GetCellRect(row, col, false).Width ? text : null;
+			return size.Width > GetCellRect(row, col, false).Width - LeftCellImageWidth ? text : null;
 		}
 	}
 }

@@ -604,7 +604,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.BaseSetting
 				}
 
 				// XML宣言を作成
-				xmlDoc.InsertBefore(xmlDoc.CreateXmlDeclaration("1.0", Define.internalEncoding, "yes"), xmlDoc.DocumentElement);
+				xmlDoc.InsertBefore(xmlDoc.CreateXmlDeclaration("1.0", System.Text.Encoding.GetEncoding(Define.internalEncoding).WebName, "yes"), xmlDoc.DocumentElement);
 			}
 			catch (Exception e)
 			{

@@ -521,7 +521,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                         if (loggingConfig.ModuleInfo.Type.Equals("RCPU"))
                         {	//RCPU対応
                             //サイトID文字の削除
-                            foreach (char c in sig.RealName.ToCharArray())
+                            foreach (char c in sig.Name.ToCharArray())
                             {
                                 // NUL characters are removed from the signal names before writing.
                                 if (c != '\0')

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Net;
 using System.Xml;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 

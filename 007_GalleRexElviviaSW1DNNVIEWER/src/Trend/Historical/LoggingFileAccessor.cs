@@ -1,5 +1,6 @@
 using System;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
 {
@@ -72,7 +73,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
 
                 return null;
             }
-            catch (Common.Reader.DataEmptyException)
+            catch (SW1DNN_VIEWER.Common.Reader.DataEmptyException)
             {
                 // An empty data file is reported by its external path, with a resource message
                 // instead of the exception text.

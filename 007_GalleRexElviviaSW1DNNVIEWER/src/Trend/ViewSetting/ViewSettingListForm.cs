@@ -1004,7 +1004,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 
 			// ファイルをXmlDocumentに適したかたちで生成
 			XmlDocument doc = new XmlDocument();
-			string xml = string.Format("<ViewSettings version=\"{0}\"></ViewSettings>", Definition.FileVersion);
+			string xml = string.Format("<ViewSettings version=\"{0}\"></ViewSettings>", Common.Definition.FileVersion);
 			doc.LoadXml(xml);
 
 			// グラフ設定、関数設定、トレース情報、色情報等をファイルに書き込む
@@ -1019,7 +1019,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 			// The declaration is added after the writer has filled the document, and it is placed
 			// before the root element so it comes first in the saved file.
 			xmldecl = doc.CreateXmlDeclaration("1.0", null, null);	
-			xmldecl.Encoding = Define.internalEncoding;
+			xmldecl.Encoding = System.Text.Encoding.GetEncoding(Define.internalEncoding).WebName;
 			doc.InsertBefore(xmldecl, doc.DocumentElement);          
 			// Taken before the write so that, on failure, only a file this save created is
 			// removed. An existing file that was being overwritten is left in place.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
+namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {
 	/// <summary>
 	/// The time scroll bar of a trend graph with a previous-page and a next-page button at its ends.
