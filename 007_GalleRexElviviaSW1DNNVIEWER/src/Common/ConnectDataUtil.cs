@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Net;
 using System.Reflection;
 using System.Xml;
@@ -7,49 +9,93 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
 {
     /// <summary>
-    /// 前回接続先の保存・復元と接続先の表示文字列
+    /// 接続データのXML入出力、前回接続先の保存・復元と接続先の表示文字列
     /// </summary>
     public class ConnectDataUtil
     {
-        /// <summary>書き出す接続データ</summary>
+        /// <summary>DZ接続データ</summary>
         public CDZCnctData CDZCnctData { get; set; }
-        /// <summary>書き出す接続文字列</summary>
+        /// <summary>接続先文字列</summary>
         public string ConnectDataString { get; set; }
-        /// <summary>書き出す共通接続データ</summary>
+        /// <summary>共通接続データ</summary>
         public CConnectCommonData ConnectCommonData { get; set; }
 
         /// <summary>
-        /// 接続データを"ConnectData"要素としてnodeに追加する（フィールドごとの子要素と接続文字列）
+        /// DZ接続データと接続先文字列を子要素 ConnectData の属性として出力する
         /// </summary>
-        public void ExportXmlNode(XmlDocument xmlDoc, ref XmlNode node)
+        public void ExportXmlNode(XmlDocument doc, ref XmlNode parent)
         {
-            XmlNode data = node.AppendChild(xmlDoc.CreateElement("ConnectData"));
-            AppendFields(xmlDoc, data, CDZCnctData);
-            data.AppendChild(xmlDoc.CreateElement("ConnectString")).InnerText = ConnectDataString ?? string.Empty;
+            XmlElement node = Export(doc, "ConnectData", CDZCnctData);
+            node.SetAttribute("ConnectString", ConnectDataString ?? string.Empty);
+            parent.AppendChild(node);
         }
 
         /// <summary>
-        /// 共通接続データを"ConnectCommonData"要素としてnodeに追加する（無い場合は追加しない）
+        /// 共通接続データを子要素 ConnectCommonData として出力する（無い場合は出力しない）
         /// </summary>
-        public void ExportConnectCommonDataNode(XmlDocument xmlDoc, ref XmlNode node)
+        public void ExportConnectCommonDataNode(XmlDocument doc, ref XmlNode parent)
         {
             if (ConnectCommonData != null)
             {
-                AppendFields(xmlDoc, node.AppendChild(xmlDoc.CreateElement("ConnectCommonData")), ConnectCommonData);
+                parent.AppendChild(Export(doc, "ConnectCommonData", ConnectCommonData));
             }
         }
 
-        private static void AppendFields(XmlDocument xmlDoc, XmlNode parent, object data)
+        /// <summary>ConnectData 要素から読み込む</summary>
+        public void ImportXmlNode(XmlNode node)
         {
-            if (data == null)
+            ImportXmlAttr_compat(node);
+        }
+
+        /// <summary>属性から読み込む（旧形式は Location 要素の属性に持つ）</summary>
+        public void ImportXmlAttr_compat(XmlNode node)
+        {
+            Import(node, CDZCnctData);
+            if (node.Attributes["ConnectString"] != null)
             {
-                return;
+                ConnectDataString = node.Attributes["ConnectString"].Value;
             }
+        }
+
+        /// <summary>ConnectCommonData 要素から読み込む（読めない値があれば false）</summary>
+        public bool ImportConnectCommonDataNode(XmlNode node)
+        {
+            ConnectCommonData = new CConnectCommonData();
+            try
+            {
+                Import(node, ConnectCommonData);
+                return true;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
+        private static XmlElement Export(XmlDocument doc, string name, object data)
+        {
+            XmlElement node = doc.CreateElement(name);
+            if (data != null)
+            {
+                foreach (FieldInfo field in data.GetType().GetFields())
+                {
+                    if (!field.FieldType.IsPointer)
+                    {
+                        node.SetAttribute(field.Name, Convert.ToString(field.GetValue(data), CultureInfo.InvariantCulture) ?? string.Empty);
+                    }
+                }
+            }
+            return node;
+        }
+
+        private static void Import(XmlNode node, object data)
+        {
             foreach (FieldInfo field in data.GetType().GetFields())
             {
-                if (!field.FieldType.IsPointer)
+                XmlAttribute attr = node.Attributes[field.Name];
+                if (attr != null && !field.FieldType.IsPointer)
                 {
-                    parent.AppendChild(xmlDoc.CreateElement(field.Name)).InnerText = System.Convert.ToString(field.GetValue(data));
+                    field.SetValue(data, Convert.ChangeType(attr.Value, field.FieldType, CultureInfo.InvariantCulture));
                 }
             }
         }

@@ -1,7 +1,7 @@
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 {
     using System;
-    using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+    using SW1DNN_VIEWER.Common;
 
     /// <summary>
     /// ビュー設定に関連した定義個所
