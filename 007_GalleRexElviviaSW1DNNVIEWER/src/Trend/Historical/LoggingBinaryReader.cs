@@ -67,7 +67,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                         return true;
                     }
                     else if (strID.Equals(Definition.BINARY_TARGET_FILE_ID_RDL)
-                        && nType.Equals(Definition.BINARY_TARGET_TYPE_NZ)
+                        && nType.Equals(Definition.BINARY_TARGET_TYPE_RDL)
                         && strUnit.Equals(Definition.BINARY_TARGET_UNIT_TYPE_RDL))
                     {
                         return true;
@@ -461,24 +461,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                                 type[i] = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.DATA_TYPE.BIT;
                                 break;
                             case 0x0001:
-                                // For output types 1 to 6, the element type comes from the array
-                                // element field, not from the output type itself.
-                                type[i] = (GetDataTypeFromOutputType(arrayElementQuantity));
+                                type[i] = (GetDataTypeFromOutputType(outputType));
                                 break;
                             case 0x0002:
-                                type[i] = (GetDataTypeFromOutputType(arrayElementQuantity));
+                                type[i] = (GetDataTypeFromOutputType(outputType));
                                 break;
                             case 0x0003:
-                                type[i] = (GetDataTypeFromOutputType(arrayElementQuantity));
+                                type[i] = (GetDataTypeFromOutputType(outputType));
                                 break;
                             case 0x0004:
-                                type[i] = (GetDataTypeFromOutputType(arrayElementQuantity));
+                                type[i] = (GetDataTypeFromOutputType(outputType));
                                 break;
                             case 0x0005:
-                                type[i] = (GetDataTypeFromOutputType(arrayElementQuantity));
+                                type[i] = (GetDataTypeFromOutputType(outputType));
                                 break;
                             case 0x0006:
-                                type[i] = (GetDataTypeFromOutputType(arrayElementQuantity));
+                                type[i] = (GetDataTypeFromOutputType(outputType));
                                 break;
                             case 0x0007:
                                 type[i] = GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.DATA_TYPE.STRING;
@@ -643,6 +641,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                         // divided by the record size. For example, (1000 - 200) / 40 = 20 records.
                         // A trailing remainder smaller than one record is ignored.
                         int num = (nFileLength - (int)nDataStart) / nDataSize;
+                        br.BaseStream.Seek(nDataStart, SeekOrigin.Begin);
                         for (int j = 0; j < num; j++)
                         {
                             var plotInfo = new GraphPlotInfo(plotInfoBase);
@@ -665,10 +664,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                                 dt = dt.AddSeconds(seconds);
                                 if (isMsec)
                                 {
-                                    // The sub-second field is divided by one million and the
-                                    // result is passed to AddMilliseconds, so a stored 500000 adds
-                                    // 0.5 ms to the time.
-                                    double x = ((double)microsec / Math.Pow(10, 6));
+                                    // The sub-second field holds microseconds, so a stored 500000
+                                    // adds 500 ms to the time.
+                                    double x = ((double)microsec / Math.Pow(10, 3));
                                     dt = dt.AddMilliseconds(x);
                                 }
 
