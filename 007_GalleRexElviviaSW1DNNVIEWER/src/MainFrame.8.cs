@@ -8,7 +8,6 @@ using System.Xml;
 using System.Management;
 using System.Xml.Schema;
 using Microsoft.Win32;
-using Settings = GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Settings;
 using Resources = GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;

@@ -13,7 +13,6 @@ using GalleRex.Elvivia.SW1DNN_LLUTL.ESAdapter;
 using GalleRex.Elvivia.SW1DNN_LLUTL.DZClientlib;
 using GalleRex.Elvivia.SW1DNN_LLUTL.DZClientlib.DZStruct;
 using GalleRex.HsDataLoggerUnit;
-using CommunicationEnum = GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.ProgressCntrl.CommunicationEnum;
 using SystemException = System.SystemException;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common ;

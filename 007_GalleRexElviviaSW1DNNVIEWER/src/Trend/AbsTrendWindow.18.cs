@@ -9,7 +9,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 
-using BaseExt = GalleRex.Elvivia.Library.ProductExtensions;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 {

@@ -10,7 +10,6 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using C1.Win.C1FlexGrid;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
-using DataTypeEnum = GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.SignalSetting.DataTypeEnum;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;

@@ -12,8 +12,6 @@ using C1.Win.C1FlexGrid;
 
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.MultiLanguage;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Common.MultiLanguage.Language;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
