@@ -10,11 +10,6 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Xml
     {
         private readonly Encoding encoding;
 
-        public Base64Util(int codePage)
-        {
-            encoding = Encoding.GetEncoding(codePage);
-        }
-
         public Base64Util(string encodingName)
         {
             encoding = Encoding.GetEncoding(encodingName);
