@@ -27,7 +27,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         public const string RECENT_EXTENSION = ".rct";
         public const string FAVORITE_EXTENSION = ".fav";
 
-        /// <summary>内部で扱う文字コード（XML宣言にも書く名前）</summary>
+        /// <summary>内部で扱う文字コード（UTF-8）</summary>
         public const string internalEncoding = "utf-8";
         /// <summary>ファイルの文字コード（シフトJIS）</summary>
         public const int externalEncoding = 932;
