@@ -165,7 +165,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 {
                     SignalSetting signalSetting = GetSignalSetting(gridRow);
                     long signalNo = signalSetting.Config.No;
-                    DataType dataType = signalSetting.Config.DataType;
+                    Define.DATA_TYPE dataType = signalSetting.Config.DataType;
 
                     c1FlexGrid_loggingListForTimeInterval[gridRow, 2] = planeInfoManager.GetCursorValueString(signalNo);
                 }
