@@ -338,7 +338,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                     if (nodeList.Count == 1)
                     {
                         XmlNode node = nodeList[0];
-                        AbsFavoriteAccessor accessor = new Trend.RealTimeMonitor.FavoriteAccessor();
+                        Common.AbsFavoriteAccessor accessor = new Trend.RealTimeMonitor.FavoriteAccessor();
                         if (accessor.IsMath(node))
                         {
                             toolStripMenuItem_recentRealtimeMonitorWindow.ToolTipText = accessor.GetToolTipText(node);

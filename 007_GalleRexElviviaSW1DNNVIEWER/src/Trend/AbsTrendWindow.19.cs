@@ -6,6 +6,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
     public partial class AbsTrendWindow : AbsMonitorWindow
     {
         /// <summary>
+        /// グラフエリアを現在の設定で描き直す（OpenGL描画の切替時にメインフレームから呼ばれる）
+        /// </summary>
+        public void UpdateGraphArea()
+        {
+            this.UpdateGraphArea(this.groupSetting, this.graphPlotInfoManager);
+        }
+
+        /// <summary>
         /// 「グラフ表示設定」(V)-「グラフ枠線」の横罫線ボタンのOnCallMenuItemイベントを処理します。
         /// </summary>
         protected virtual void ViewHorizontalGridMenuItemStatus_OnCallMenuItem(object sender, BaseExtensions.CallMenuItemEventArgs e)
