@@ -116,7 +116,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         /// <summary>通信経路のI/O番号</summary>
         public enum SelectIONumber { PATH_CONTROL = 0x3D0, PATH_STANDBY = 0x3D1, PATH_OTHER = 0x3E0, PATH_DIRECT = 0x3FF }
 
-        public enum HSDC_SAMPLING_TYPE_ENUM { Millisecond, Microsecond }
+        /// <summary>
+        /// 高速データ通信ユニットのサンプリング種別（ロギング設定とグループ設定に int で持つ値）
+        /// </summary>
+        public static class HSDC_SAMPLING_TYPE_ENUM { public const int Millisecond = 0; }
 
         public enum DATA_SCIENCE_MONITOR_TYPE { NONE, REALTIME_MONITOR, SIMILAR_WAVEFORM_RECOGNIZE_MONITOR }
 

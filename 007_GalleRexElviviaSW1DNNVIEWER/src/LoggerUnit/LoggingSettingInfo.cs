@@ -14,7 +14,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         public int DisplayVersion { get; set; }
         /// <summary>ラベル名のサイズ（高速データ通信ユニット）</summary>
         public int LabelNameSize { get; set; }
-        public Define.HSDC_SAMPLING_TYPE_ENUM SamplingType { get; set; }
+        public int SamplingType { get; set; }
         /// <summary>サンプリング周期（ms / μs）</summary>
         public decimal SamplingCycle { get; set; }
         public uint DistributionType { get; set; }

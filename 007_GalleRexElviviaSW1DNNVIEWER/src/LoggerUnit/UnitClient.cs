@@ -166,7 +166,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 info.Enabled = f[1] == "1";
                 info.Name = f[2];
                 info.DisplayVersion = f.Length > 3 ? int.Parse(f[3]) : 0;
-                info.SamplingType = f.Length > 4 ? (Define.HSDC_SAMPLING_TYPE_ENUM)int.Parse(f[4]) : Define.HSDC_SAMPLING_TYPE_ENUM.Millisecond;
+                info.SamplingType = f.Length > 4 ? int.Parse(f[4]) : Define.HSDC_SAMPLING_TYPE_ENUM.Millisecond;
                 info.SamplingCycle = f.Length > 5 ? decimal.Parse(f[5], System.Globalization.CultureInfo.InvariantCulture) : 0;
                 info.DistributionType = f.Length > 6 ? uint.Parse(f[6]) : 0;
                 info.DistributionCycle = f.Length > 7 ? uint.Parse(f[7]) : 1;
