@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
@@ -14,18 +15,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         public static LAUNCHER_TOOL_KIND LAUNCHER_TOOL = LAUNCHER_TOOL_KIND.NONE_OTHER;
         /// <summary>起動元ツールのPLCシリーズ</summary>
         public static string LAUNCHER_PLCSERIES = string.Empty;
-        /// <summary>お気に入りフォルダ（起動時に実際のパスで置き換える）</summary>
-        public static string FAVORITE_FOLDER = "Favorite";
 
         /// <summary>LocalApplicationData の下のフォルダ（区切り文字から始まる）</summary>
-        public const string APP_DATA_FOLDER = "\\GLViewer";
-        public const string RECENT_FOLDER_RT = "Recent\\RealtimeTrend";
-        public const string RECENT_FOLDER_HT = "Recent\\HistoricalTrend";
-        public const string RECENT_FOLDER_RE = "Recent\\RealtimeEvent";
-        public const string RECENT_FOLDER_HE = "Recent\\HistoricalEvent";
-        public const string RECENT_FOLDER_RM = "Recent\\RealtimeMonitor";
-        public const string RECENT_EXTENSION = ".rct";
-        public const string FAVORITE_EXTENSION = ".fav";
+        public static readonly string APP_DATA_FOLDER = Path.DirectorySeparatorChar + "GLViewer";
+        /// <summary>お気に入りフォルダ（起動時に実際のパスで置き換える）</summary>
+        public static string FAVORITE_FOLDER = Path.Combine(APP_DATA_FOLDER, "Favorite");
+        public static readonly string RECENT_FOLDER_RT = Path.Combine(APP_DATA_FOLDER, "Recent", "RealtimeTrend");
+        public static readonly string RECENT_FOLDER_HT = Path.Combine(APP_DATA_FOLDER, "Recent", "HistoricalTrend");
+        public static readonly string RECENT_FOLDER_RE = Path.Combine(APP_DATA_FOLDER, "Recent", "RealtimeEvent");
+        public static readonly string RECENT_FOLDER_HE = Path.Combine(APP_DATA_FOLDER, "Recent", "HistoricalEvent");
+        public static readonly string RECENT_FOLDER_RM = Path.Combine(APP_DATA_FOLDER, "Recent", "RealtimeMonitor");
+        /// <summary>お気に入りメニューの拡張子（ピリオドを含めない）</summary>
+        public const string RECENT_EXTENSION = "rct";
+        public const string FAVORITE_EXTENSION = "fav";
 
         /// <summary>内部で扱う文字コード（UTF-8）</summary>
         public const int internalEncoding = 65001;

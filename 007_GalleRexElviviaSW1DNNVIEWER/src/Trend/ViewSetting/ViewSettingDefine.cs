@@ -15,9 +15,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
         public static string GetRootFolderPath()
         {
             // LocalApplicationData has no trailing separator, so Define.APP_DATA_FOLDER is
-            // appended directly and must begin with a backslash for the path to join correctly.
+            // appended directly and must begin with a separator for the path to join correctly.
             string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            path += Define.APP_DATA_FOLDER + "\\ViewSetting";
+            path += Define.APP_DATA_FOLDER + System.IO.Path.DirectorySeparatorChar + "ViewSetting";
             return path;
         }
 
