@@ -12,7 +12,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
     /// <summary>
     /// お気に入りの取り込みクラス(リアルタイムイベント用)
     /// </summary>
-    class FavoriteAccessor : GalleRex.Elvivia.SW1DNN_VIEWER.Common.AbsFavoriteAccessor
+    class FavoriteAccessor : GalleRex.Elvivia.SW1DNN_VIEWER.Event.AbsFavoriteAccessor
     {
 
         /// <summary>

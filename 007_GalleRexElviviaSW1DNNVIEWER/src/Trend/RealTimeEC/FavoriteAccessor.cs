@@ -10,7 +10,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
 {
     using Common = GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 
-    public class FavoriteAccessor : Common.AbsFavoriteAccessor
+    public class FavoriteAccessor : Trend.AbsFavoriteAccessor
     {
         /// <summary>
         /// モニタ情報であるか診断する。
