@@ -230,7 +230,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             {
                 return false;
             }
-            string dir = UnitClientMessage.GetPathWithoutATAOrSD(dirName).Trim('/');
+            string dir = ReplaceDZPath(dirName, true).TrimStart('/');
             string prefix = dir.Length == 0 ? string.Empty : dir + "/";
             if (dz.GetAllPlcFileList(CDZClientlib.extendRom, ref all, ref count))
             {
@@ -284,7 +284,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             int size = 0;
             int transCount = 0;
             int progress = 0;
-            string path = UnitClientMessage.GetPathWithoutATAOrSD(srcFileName).TrimStart('/');
+            string path = ReplaceDZPath(srcFileName, false).TrimStart('/');
             try
             {
                 lastError = CDZClientlib.Success;
@@ -354,6 +354,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                     dz.Close();
                 }
             }
+        }
+
+        /// <summary>
+        /// 画面のパス（"/SD/LOGGING/a.csv" など）を、DZクライアントに渡すメモリカード内のパスにします。
+        /// フォルダの場合は末尾の "/" を除きます（ルートは空になります）。
+        /// </summary>
+        protected string ReplaceDZPath(string path, bool isDirectory)
+        {
+            string dzPath = UnitClientMessage.GetPathWithoutATAOrSD(path);
+            return isDirectory ? dzPath.TrimEnd('/') : dzPath;
         }
 
         /// <summary>
