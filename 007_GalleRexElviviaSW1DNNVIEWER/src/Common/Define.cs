@@ -28,7 +28,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         public const string FAVORITE_EXTENSION = ".fav";
 
         /// <summary>内部で扱う文字コード（UTF-8）</summary>
-        public const int internalEncoding = 65001;
+        public const string internalEncoding = "utf-8";
         /// <summary>ファイルの文字コード（シフトJIS）</summary>
         public const int externalEncoding = 932;
 
