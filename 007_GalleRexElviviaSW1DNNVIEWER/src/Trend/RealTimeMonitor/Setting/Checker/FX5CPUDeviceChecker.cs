@@ -415,7 +415,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker
                 deviceInfo.StrDeviceFormat = AddStringQualification(deviceInfo.StrDeviceFormat, bitExpFormat, idxFormat, layerCountFormat);
                 deviceInfo.BNormalOnly = false;
                 deviceInfo.BBitExpression = false;
-                deviceInfo.IDeviceNo = Convert.ToInt32(dxyMatch.Groups[2].Value, 8);
+                deviceInfo.IDeviceNo = Convert.ToInt32(dxyMatch.Groups[2].Value, 16);
                 deviceInfo.DeviceType = DeviceInfo.deviceType.Bit;
                 deviceInfo.IDeviceMax = FX5CPUDeviceCheckerDefine.X_Y_DX_DY_MAX_FX5CPU;
                 deviceInfo.StrDevice = ConvertToCorrectDeviceName(orgChechData);
