@@ -55,12 +55,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 this.Close();
                 return;
             }
-            SelectFormLayout.Fill(this.lvSetting, settings, info => new[] { info.No.ToString(), info.Name, this.getLabelNumber(this, info).ToString() });
+            SelectFormLayout.Fill(this.lvSetting, settings, info => new[] { info.No.ToString(), info.Name, this.getLabelNumber(this, info).ToString() }, info => info.Enabled);
         }
 
         private void Open()
         {
-            LoggingSettingInfo info = SelectFormLayout.Selected(this.lvSetting);
+            LoggingSettingInfo info = SelectFormLayout.Selected<LoggingSettingInfo>(this.lvSetting);
             if (info != null && this.openLoggingSetting(info, Define.LOGGING_OBJECT.HSDC_UNIT))
             {
                 this.DialogResult = DialogResult.OK;

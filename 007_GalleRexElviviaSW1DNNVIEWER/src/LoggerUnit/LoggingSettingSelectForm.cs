@@ -61,12 +61,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 this.Close();
                 return;
             }
-            SelectFormLayout.Fill(this.lvSetting, settings, info => new[] { info.No.ToString(), info.Name, info.Enabled ? "Yes" : "No" });
+            SelectFormLayout.Fill(this.lvSetting, settings, info => new[] { info.No.ToString(), info.Name, info.Enabled ? "Yes" : "No" }, info => info.Enabled);
         }
 
         private void Open()
         {
-            LoggingSettingInfo info = SelectFormLayout.Selected(this.lvSetting);
+            LoggingSettingInfo info = SelectFormLayout.Selected<LoggingSettingInfo>(this.lvSetting);
             if (info != null && this.openLoggingSetting(info, this.LoggerUnitInfo.SelectObject))
             {
                 this.DialogResult = DialogResult.OK;

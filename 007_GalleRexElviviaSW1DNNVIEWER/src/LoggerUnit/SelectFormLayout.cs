@@ -7,7 +7,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
     /// <summary>
     /// 設定選択画面（ロギング設定 / ラベルグループ）の共通の配置と一覧。
     /// </summary>
-    internal static class SelectFormLayout
+    public static class SelectFormLayout
     {
         public static void Build(Form form, Label destination, ListView list, string[] columns, Button[] buttons, string[] texts)
         {
@@ -39,18 +39,18 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             buttons[buttons.Length - 1].DialogResult = DialogResult.Cancel;
         }
 
-        public static void Fill(ListView list, LoggingSettingInfo[] settings, Func<LoggingSettingInfo, string[]> texts)
+        public static void Fill<T>(ListView list, T[] settings, Func<T, string[]> texts, Func<T, bool> enabled)
         {
             list.Items.Clear();
             if (settings == null)
             {
                 return;
             }
-            foreach (LoggingSettingInfo info in settings)
+            foreach (T info in settings)
             {
                 ListViewItem item = new ListViewItem(texts(info));
                 item.Tag = info;
-                item.ForeColor = info.Enabled ? SystemColors.WindowText : SystemColors.GrayText;
+                item.ForeColor = enabled(info) ? SystemColors.WindowText : SystemColors.GrayText;
                 list.Items.Add(item);
             }
             if (list.Items.Count > 0)
@@ -59,9 +59,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             }
         }
 
-        public static LoggingSettingInfo Selected(ListView list)
+        public static T Selected<T>(ListView list) where T : class
         {
-            return list.SelectedItems.Count == 0 ? null : list.SelectedItems[0].Tag as LoggingSettingInfo;
+            return list.SelectedItems.Count == 0 ? null : list.SelectedItems[0].Tag as T;
         }
     }
 }
