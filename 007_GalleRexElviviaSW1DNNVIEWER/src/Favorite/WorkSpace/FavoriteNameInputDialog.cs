@@ -117,6 +117,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Favorite.WorkSpace
                 RaiseFolderSizeOver(FavoriteMenuItem.MaxRegisterAtFolder);
                 return;
             }
+            // 閉じた後もツリーの選択を返せるように控える
+            base.SelectedPath = folder;
             DialogResult = DialogResult.OK;
         }
 
