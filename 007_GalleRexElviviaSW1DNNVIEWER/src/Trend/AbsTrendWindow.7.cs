@@ -900,7 +900,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                     sb.Append(" + ").Append(loggingConfig.FilePath2);
                 }
             }
-            else if (loggingConfig.StorageMedium == Define.LOGGING_STORAGE_MEDIUM.SYSTEM)
+            else if (loggingConfig.StorageMedium == Define.LOGGING_STORAGE_MEDIUM.PC)
             {
                 // プロジェクトで指定されているファイルパスを指定している場合（システムの場合）
 
