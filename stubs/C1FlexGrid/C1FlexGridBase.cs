@@ -18,6 +18,7 @@ namespace C1.Win.C1FlexGrid
 		private Control editor;
 		private int editRow, editCol;
 		private int row = -1, col = -1;
+		private bool cursorSet;
 		private int resizeCol = -1, resizeX;
 		private bool redraw = true;
 		private object dataSource;
@@ -106,22 +107,23 @@ namespace C1.Win.C1FlexGrid
 			get { return redraw; }
 			set { redraw = value; if (value) Invalidate(); }
 		}
+		/// <summary>Until a cell is selected the cursor is on the first scrollable cell, as the grid starts.</summary>
 		public int Row
 		{
-			get { return row; }
-			set { Select(value, col); }
+			get { return cursorSet ? row : Rows.Count > Rows.Fixed ? Rows.Fixed : -1; }
+			set { Select(value, Col); }
 		}
 		public int Col
 		{
-			get { return col; }
-			set { Select(row, value); }
+			get { return cursorSet ? col : Cols.Count > Cols.Fixed ? Cols.Fixed : -1; }
+			set { Select(Row, value); }
 		}
 		public CellRange Selection
 		{
 			get
 			{
 				return SelectionMode == SelectionModeEnum.Row
-					? GetCellRange(row, Cols.Fixed, row, Cols.Count - 1) : GetCellRange(row, col);
+					? GetCellRange(Row, Cols.Fixed, Row, Cols.Count - 1) : GetCellRange(Row, Col);
 			}
 		}
 		/// <summary>Scroll offset of the scrolling cells (zero or negative, as drawn).</summary>
@@ -255,7 +257,8 @@ namespace C1.Win.C1FlexGrid
 		{
 			if (row >= Rows.Count) row = Rows.Count - 1;
 			if (col >= Cols.Count) col = Cols.Count - 1;
-			if (row == this.row && col == this.col) return;
+			if (row == Row && col == Col && cursorSet) return;
+			cursorSet = true;
 			this.row = row;
 			this.col = col;
 			ShowCell(row);

@@ -248,7 +248,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             }
             if (progressForm != null)
             {
-                progressForm.Dispose();
+                progressForm.Close();
                 progressForm = null;
             }
         }
@@ -498,7 +498,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 
             if (progressForm != null)
             {
-                progressForm.Dispose();
+                progressForm.Close();
                 progressForm = null;
             }
         }

@@ -59,7 +59,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval
 
 		/// <summary>
 		/// Sets preDateTime to the last sample time before target and postDateTime to the first one
-		/// after it; either is left as given when there is none.
+		/// after it. Outside the samples both sides take the nearest end sample, so a drawn period
+		/// reaching past the data still starts and ends on samples.
 		/// </summary>
 		public void SearchPreAndPostDateTime(ref DateTime preDateTime, ref DateTime postDateTime, DateTime targetDateTime)
 		{
@@ -77,15 +78,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval
 					high = mid - 1;
 				}
 			}
+			if (keys.Count == 0)
+			{
+				return;
+			}
 			// keys[high] < target <= keys[low]
-			if (high >= 0)
-			{
-				preDateTime = keys[high];
-			}
-			if (low < keys.Count)
-			{
-				postDateTime = keys[low] == targetDateTime && low + 1 < keys.Count ? keys[low + 1] : keys[low];
-			}
+			preDateTime = keys[System.Math.Max(high, 0)];
+			int post = low < keys.Count && keys[low] == targetDateTime ? low + 1 : low;
+			postDateTime = keys[System.Math.Min(post, keys.Count - 1)];
 		}
 
 		public void DisposePlotInfo()
