@@ -14,7 +14,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
     /// DZクライアント（DZClientManager）をラップするLCPU用のクライアントクラスです。
     /// QCPUClient、RCPUClient（FX5CPUClient）の基底クラスです。
     /// </summary>
-    public class LCPUClient : IDisposable
+    public partial class LCPUClient : IDisposable
     {
         /// <summary>
         /// DZクライアントの処理に失敗した箇所を表す例外です。
