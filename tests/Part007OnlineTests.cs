@@ -17,7 +17,7 @@ namespace GLViewer.Tests
     /// </summary>
     public class Part007OnlineTests
     {
-        static readonly string unitDir = StartUnit();
+        internal static readonly string unitDir = StartUnit();
 
         static string StartUnit()
         {

@@ -1,5 +1,11 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Net;
+using System.Threading;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
+using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
@@ -56,6 +62,74 @@ namespace GLViewer.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), new string('a', 300) + ".xml");
             Assert.Equal(RealTimeMonitorSettingWriter.WriteResult.ToLongPath_Error, new RealTimeMonitorSettingWriter().WriteSettingFile(path, TwoDeviceSetting()));
+        }
+
+        // The logger-unit stand-in of Part007OnlineTests (127.0.0.1:49900) with a trend and an event setting.
+        private static UnitClient ConnectedUnit()
+        {
+            string unit = Path.Combine(Part007OnlineTests.unitDir, "_unit");
+            File.WriteAllText(Path.Combine(unit, "logging.txt"), "65001\n1\t1\tLine A\t0\t0\t100\t0\t1\t0\n2\t0\tUnused\t0\n");
+            File.WriteAllText(Path.Combine(unit, "event.txt"), "65001\n3\t1\tAlarms\n");
+            File.WriteAllText(Path.Combine(unit, "datalist_1.txt"), "1\tTemp\tSHORT\t2\n2\tSpeed\tFLOAT\t4\n");
+            using (MemoryStream records = new MemoryStream())
+            {
+                for (byte i = 0; i < 3; i++)
+                {
+                    records.Write(BitConverter.GetBytes(2), 0, 4);
+                    records.Write(new byte[] { i, 0 }, 0, 2);
+                }
+                File.WriteAllBytes(Path.Combine(unit, "distribute_1.bin"), records.ToArray());
+            }
+            UnitClient client = new UnitClient(new LoggerUnitInfo { SelectObject = Define.LOGGING_OBJECT.LOGGER_UNIT, ConnectionType = Define.UNIT_CONNECTION_TYPE.IP_ADDRESS, IPAddress = IPAddress.Loopback });
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    client.Connect();
+                    return client;
+                }
+                catch (GalleRex.HsDataLoggerUnit.UnitManageClientException) when (i < 50)
+                {
+                    Thread.Sleep(100);   // the stand-in is still starting
+                }
+            }
+        }
+
+        [Fact]
+        public void UnitClient_DistributesTheChosenSignalsOfALoggingSetting()
+        {
+            using (UnitClient client = ConnectedUnit())
+            {
+                LoggingSettingInfo[] settings;
+                int codePage;
+                Assert.True(client.GetLoggingSetting(out settings, out codePage));
+                Assert.Equal(65001, codePage);
+                Assert.Equal(new[] { true, false }, Array.ConvertAll(settings, s => s.Enabled));
+                Assert.Equal(Define.LOGGING_SETTING_KIND.TREND_SETTING, settings[0].Kind);
+
+                int received = 0;
+                client.DistributeDataReceived += data => Interlocked.Increment(ref received);
+                ArrayList signals = new ArrayList();
+                ushort errCode;
+                Assert.True(client.BeginDistributeLoggingData(1, new[] { 2 }, signals, out errCode));
+                Assert.Equal("Speed", ((SignalConfig)Assert.Single(signals)).Name);
+                for (int i = 0; i < 50 && received < 2; i++) Thread.Sleep(100);
+                Assert.True(received >= 2);
+                Assert.True(client.EndDistributeLoggingData());
+            }
+        }
+
+        [Fact]
+        public void EventSettingReader_AcceptsAnEnabledEventSettingOfTheUnit()
+        {
+            ConnectedUnit().Dispose();
+            LocationOfFile location = new LocationOfFile();
+            location.SelectObject = Define.LOGGING_OBJECT.LOGGER_UNIT;
+            location.ConnectionType = Define.UNIT_CONNECTION_TYPE.IP_ADDRESS;
+            location.ServerAddress = IPAddress.Loopback;
+            location.LoggingSettingNo = 3;
+            Assert.True(new EventSettingReader().CheckEventCondition(location, null));
+            Assert.Equal("Alarms", location.LoggingSettingName);
         }
     }
 }
