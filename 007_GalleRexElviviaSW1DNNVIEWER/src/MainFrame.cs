@@ -326,7 +326,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 windowPlacement.Length = Marshal.SizeOf(windowPlacement);
                 // The return value is not checked, so a failed call yields a rectangle from the
                 // zero-filled structure.
-                Win32.GetWindowPlacement(Handle, ref windowPlacement);
+                try { Win32.GetWindowPlacement(Handle, ref windowPlacement); }
+                catch (DllNotFoundException) { return RestoreBounds; } // no user32 on Mono
                 return Win32.RectCoverter.ToRectangle(windowPlacement.NormalPosition);
             }
         }
