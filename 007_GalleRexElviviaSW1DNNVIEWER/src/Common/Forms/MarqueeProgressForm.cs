@@ -51,6 +51,18 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
             ResumeLayout(false);
         }
 
+        /// <summary>
+        /// 非表示にされたモーダル画面はShowDialogを終える(.NETと同じ。Monoは非表示だけでは終えない)
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && Modal)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+        }
+
         /// <summary>処理の説明</summary>
         public string Description
         {
