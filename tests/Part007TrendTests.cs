@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Xml;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting;
+using Xunit;
+
+namespace GLViewer.Tests
+{
+    // Part 007's historical trend window: hand-made logging files opened, shown, searched, saved
+    // and re-styled through the window's own code.
+    public class Part007TrendTests
+    {
+        static Part007TrendTests()
+        {
+            Activator.CreateInstance(typeof(Part007Tests)); // loads the shipped ModuleInfo
+            EncodingUtil.DefaultEncoding = Encoding.GetEncoding(1252);
+            EncodingUtil.PreviousEncoding = EncodingUtil.DefaultEncoding;
+        }
+
+        // A binary file of the given family: ID, version, type, unit, [data start, record size],
+        // flags (date, microseconds, index), signals Pressure SHORT, Speed FLOAT, Door BIT, padding,
+        // then five records of which every second is 500000 microseconds after the second.
+        static byte[] Binary(string id, byte type, string unit, int padding)
+        {
+            MemoryStream head = new MemoryStream(), body = new MemoryStream();
+            BinaryWriter h = new BinaryWriter(head), b = new BinaryWriter(body);
+            object[][] signals = { new object[] { (ushort)2, (ushort)1, "Pressure" }, new object[] { (ushort)4, (ushort)3, "Speed" }, new object[] { (ushort)1, (ushort)0, "Door" } };
+            foreach (object[] s in signals)
+            {
+                byte[] name = (type == 3 ? Encoding.Unicode : Encoding.ASCII).GetBytes((string)s[2]);
+                h.Write((ushort)(6 + name.Length)); h.Write((ushort)s[0]); h.Write((ushort)s[1]); h.Write(name);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                b.Write((byte)0); b.Write((uint)(1704189600 + i / 2)); b.Write((uint)(500000 * (i % 2))); b.Write((uint)(i + 1));
+                b.Write((short)(i * 10)); b.Write(i * 1.5f); b.Write((byte)(i % 2)); b.Write((byte)0);
+            }
+            MemoryStream file = new MemoryStream();
+            BinaryWriter f = new BinaryWriter(file);
+            f.Write(Encoding.ASCII.GetBytes(id)); f.Write((byte)1); f.Write(type); f.Write(Encoding.ASCII.GetBytes(unit.PadRight(16, '\0')));
+            f.Write((uint)(22 + 4 + 4 + 2 + 2 + head.Length + padding)); f.Write(1 + 12 + 2 + 4 + 1 + 1); f.Write((ushort)7); f.Write((ushort)3);
+            f.Write(head.ToArray()); f.Write(new byte[padding]); f.Write(body.ToArray());
+            return file.ToArray();
+        }
+
+        static GraphInfo Read(HistFileAccessor reader, byte[] data)
+        {
+            Assert.True(reader.IsMatch(data));
+            GraphInfo info = (GraphInfo)reader.ToObject(data);
+            // as the window does when it takes the group (SetGroupSetting)
+            info.PlotInfo.PlotInfoBase.RestructIndexes(info.Setting, true);
+            return info;
+        }
+
+        static string Tsv()
+        {
+            StringBuilder s = new StringBuilder("[LOGGING]\tRD81DL96_1\t2\t3\t4\r\nDATETIME[YYYY/MM/DD hh:mm:ss.sss]\tINDEX\tSHORT[DEC.0]\tBIT[ON;OFF]\r\nTIME\tINDEX\tFlow\tValve\r\n");
+            for (int i = 0; i < 8; i++)
+            {
+                s.AppendFormat("2024/01/02 10:00:{0:00}.000\t{1}\t{2}\t{3}\r\n", i, i + 1, i * 5, i >= 3 && i < 6 ? "ON" : "OFF");
+            }
+            return s.ToString();
+        }
+
+        [Fact]
+        public void BinaryFileIsReadFromItsDataStartWithMicrosecondTimes()
+        {
+            GraphInfo info = Read(new LoggingBinaryReader(), Binary("LOGG", 1, "QD81DL96", 16));
+            Assert.Equal(5, info.PlotInfo.AllDataLength);
+            Assert.Equal(2u, info.PlotInfo.GetAllPeriodSignalInfoByIndex(1).Index);
+            Assert.Equal(new DateTime(2024, 1, 2, 10, 0, 0, 500), info.PlotInfo.GetAllPeriodSignalInfoByIndex(1).DateTime);
+            Assert.Equal(3.0, info.PlotInfo.GetAllPeriodSignalInfoByIndex(2).GetValueReal(1));
+        }
+
+        [Fact]
+        public void BinaryFileOfTheDataLoggerModuleIsRecognised()
+        {
+            GraphInfo info = Read(new LoggingBinaryReader(), Binary("LGRD", 3, "RD81DL96", 0));
+            Assert.Equal("RDL", ((LoggingConfig)info.Setting.Config).ModuleInfo.Type);
+            Assert.Equal("Speed", info.Setting[1].Config.Name);
+        }
+
+        [Fact]
+        public void CpuBinarySignalTakesItsTypeFromTheOutputType()
+        {
+            MemoryStream m = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(m);
+            w.Write(Encoding.ASCII.GetBytes("LGRC")); w.Write((byte)1); w.Write((byte)4); w.Write(new byte[16]); w.Write((ushort)1);
+            byte[] name = Encoding.Unicode.GetBytes("Temp");
+            w.Write((ushort)1);
+            w.Write((ushort)0); w.Write((ushort)5); w.Write((ushort)1); w.Write((ushort)0); w.Write((ushort)4); w.Write((ushort)name.Length); w.Write(name);
+            for (int i = 0; i < 3; i++)
+            {
+                w.Write(0); w.Write(new byte[] { 24, 1, 2, 10, 0, (byte)i }); w.Write((ushort)0); w.Write(20.5f + i); w.Write((ushort)0);
+            }
+            GraphInfo info = Read(new LoggingBinaryReader(), m.ToArray());
+            Assert.Equal(Define.DATA_TYPE.FLOAT, info.Setting[0].Config.DataType);
+            Assert.Equal(22.5, info.PlotInfo.GetAllPeriodSignalInfoByIndex(2).GetValueReal(0));
+        }
+
+        [Fact]
+        public void UnicodeTextFileOpensInATrendWindowAndIsSavedBack()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".txt");
+            File.WriteAllText(path, Tsv(), Encoding.Unicode);
+            GraphInfo info = Read(new LoggingTsvReader(), File.ReadAllBytes(path));
+            using (HistoricalTrendWindow window = (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs(path), info))
+            {
+                Assert.Contains(Path.GetFileName(path), window.Text);
+                Assert.Equal(2, window.groupSetting.ShowSignalCount);
+            }
+            LoggingTsvWriter writer = new LoggingTsvWriter();
+            foreach (string field in new[] { "groupSetting", "graphPlotInfoManager" })
+            {
+                typeof(LoggingTsvWriter).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, field == "groupSetting" ? (object)info.Setting : info.PlotInfo);
+            }
+            string saved = path + ".saved.txt";
+            Assert.True((bool)typeof(LoggingTsvWriter).GetMethod("WriteTsvFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(writer, new object[] { saved }));
+            GraphInfo again = Read(new LoggingTsvReader(), File.ReadAllBytes(saved));
+            Assert.Equal(8, again.PlotInfo.AllDataLength);
+            Assert.Equal(35.0, again.PlotInfo.GetAllPeriodSignalInfoByIndex(7).GetValueReal(0));
+        }
+
+        [Fact]
+        public void JumpCursorFindsTheNextRisingEdgeOfABitSignal()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            JumpCursorForm.JumpCursorInfoByValue jump = new JumpCursorForm.JumpCursorInfoByValue();
+            jump.Direction = JumpCursorForm.JumpDirection.Next;
+            jump.Type = JumpCursorForm.SearchType.Up;
+            jump.FocusShowIndex = 1;
+            jump.FocusSignalDataType = Define.DATA_TYPE.BIT;
+            Assert.Equal(3, info.PlotInfo.GetJumpPosition(0, jump));
+        }
+
+        [Fact]
+        public void SavedViewSettingIsAppliedToTheSameSignals()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            info.Setting[0].UpperLimit = 77;
+            info.Setting[0].LineColorNum = 0x123456;
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<ViewSettings/>");
+            Assert.True(new ViewSettingWriter(doc).WriteTrend(info.Setting));
+            GraphInfo fresh = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            bool conflicting;
+            Assert.True(new ViewSettingReader(doc).ReadTrend(fresh.Setting, out conflicting));
+            Assert.False(conflicting);
+            Assert.Equal(77, fresh.Setting[0].UpperLimit);
+            Assert.Equal(0x123456, fresh.Setting[0].LineColorNum);
+        }
+
+        [Fact]
+        public void TimeIntervalPlotReachesTheEndOfItsShownPeriod()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            GraphPlotInfoManagerForTimeInterval ti = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(info.PlotInfo, info.Setting);
+            ti.MaxDispDateTime = ti.MaxDispDateTime.AddSeconds(3);
+            using (Bitmap bitmap = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                List<GraphLine> lines = ti.GetPointsList(g, info.Setting[0], 1000, 500, 400, 50, 100);
+                Assert.Single(lines);
+                Assert.InRange(lines[0][lines[0].Count - 1].X, 790f, 810f);
+            }
+        }
+    }
+}
