@@ -303,7 +303,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 			}
 
 			// 階層分　文字をずらしていく
-			int folderNest = info.FullName.Substring(rootFolderPath.Length).Split(new char[] { '\\' }).Length;
+			int folderNest = info.FullName.Substring(rootFolderPath.Length).Split(new char[] { Path.DirectorySeparatorChar }).Length;
 
 			// Nest count comes from the path below the root: the root itself gives 1 (an empty
 			// remainder splits into one part), and "root\A\B" gives "\A\B", which splits into 3
@@ -812,7 +812,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 
 			// If the new name equals the current one, the move is skipped, but the list and combo
 			// box are still refreshed.
-			string newFullName = file.Directory.FullName + "\\" + modifiedName;
+			string newFullName = Path.Combine(file.Directory.FullName, modifiedName);
 			if (file.FullName != newFullName) {
 				// 同名ファイルが存在するかどうかをチェック
 				if (FileUtil.IsPathTooLong(newFullName)) {
@@ -878,7 +878,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 
 			// The new path is built in the same parent, so a rename never moves the folder to
 			// another level.
-			string newFullName = directory.Parent.FullName + "\\" + modifiedName;
+			string newFullName = Path.Combine(directory.Parent.FullName, modifiedName);
 			if (directory.FullName != newFullName) {
 				// 同名ファイルが存在するかどうかをチェック
 				if (FileUtil.IsPathTooLong(newFullName)) {
@@ -1087,7 +1087,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 			}
 
 			// 保存ディレクトリ
-			saveFileName = CurrentFolder.FullName + "\\" + fileName;
+			saveFileName = Path.Combine(CurrentFolder.FullName, fileName);
 			// ビュー設定が260文字以上ならエラー
 			if (FileUtil.IsPathTooLong(saveFileName)) {
 				MessageUtil.ShowInformationMessage(this, Resources.VIEWER_MSG_VIEW_SETTING_SAVE_NAME_TOO_LONG);
@@ -1145,7 +1145,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 		private void CreateFolder(DirectoryInfo directory)
 		{
 			// 新規フォルダ作成時の階層制限を超えていないかのチェック
-			int folderNest = directory.FullName.Substring(rootFolderPath.Length).Split(new char[] { '\\' }).Length;
+			int folderNest = directory.FullName.Substring(rootFolderPath.Length).Split(new char[] { Path.DirectorySeparatorChar }).Length;
 			// This uses the same nest count as the combo box: root is 1, one level down is 2, two
 			// levels down is 3. With maxFolderDepth at 3, new folders can only be created in the
 			// root or its direct subfolders, so no folder is made more than two levels below the
@@ -1199,7 +1199,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 
 			DirectoryInfo targetDirectory = option as DirectoryInfo;
 			string parent = targetDirectory.FullName;
-			string newFolderFullName = parent + "\\" + folderName;
+			string newFolderFullName = Path.Combine(parent, folderName);
 
 			// 同名フォルダ存在のチェック
 			if (FileUtil.IsPathTooLong(newFolderFullName)) {
