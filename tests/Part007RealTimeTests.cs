@@ -8,6 +8,7 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
 using Xunit;
 
@@ -130,6 +131,26 @@ namespace GLViewer.Tests
             location.LoggingSettingNo = 3;
             Assert.True(new EventSettingReader().CheckEventCondition(location, null));
             Assert.Equal("Alarms", location.LoggingSettingName);
+        }
+
+        [Fact]
+        public void FX5CPUDeviceChecker_ReadsDXNumbersInHexadecimal()
+        {
+            DeviceInfo info;
+            string end;
+            Assert.True(FX5CPUDeviceChecker.GetInstance().CheckDeviceName("DX1F", 2, CommonDeviceChecker.DeviceCheckMode.Mid, out info, out end));
+            Assert.Equal(0x1F, info.IDeviceNo);
+            Assert.Equal("DX20", end);
+        }
+
+        [Fact]
+        public void RCPUDeviceChecker_RefusesAnUnknownDeviceName()
+        {
+            DeviceInfo info;
+            string end;
+            Assert.True(RCPUDeviceChecker.GetInstance().CheckDeviceName("D100", 1, CommonDeviceChecker.DeviceCheckMode.Mid, out info, out end));
+            Assert.Equal(DeviceInfo.deviceType.Word, info.DeviceType);
+            Assert.False(RCPUDeviceChecker.GetInstance().CheckDeviceName("QQ12", 1, CommonDeviceChecker.DeviceCheckMode.Mid, out info, out end));
         }
     }
 }
