@@ -208,7 +208,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
                     }
                     catch (Exception ex)
                     {
-                        UnitClientMessage.ShowConnectMessage(ownerForm, ex, connectUnit);
+                        UnitClientMessageRDL.ShowConnectMessage(ownerForm, ex, connectUnit);
                         return null;
                     }
                     try

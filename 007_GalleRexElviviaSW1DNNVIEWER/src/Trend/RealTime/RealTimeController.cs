@@ -521,7 +521,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                     unitClientRDL.Dispose();
                     unitClientRDL = null;
                 }
-                UnitClientMessage.ShowExecRequestMessage(owner, ex, this.unitInfo);
+                UnitClientMessageRDL.ShowExecRequestMessage(owner, ex, this.unitInfo);
                 return false;
             }
             if (!ret_beginDistrib)
