@@ -150,7 +150,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
         /// <summary>入力中のテキストボックスがあるかどうか</summary>
         public bool IsEditing()
         {
-            return this.ActiveControl is ContainerControl ? false : this.ContainsFocus && FindFocused(this) is CustomTextBox;
+            return this.ContainsFocus && FindFocused(this) is CustomTextBox;
         }
 
         private static Control FindFocused(Control parent)
