@@ -34,6 +34,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                 Rectangle rect = new Rectangle(0, 0, (int)form.Width, (int)form.Height);
 
                 form.DrawToBitmap(bmp, rect);
+                // Mono's DrawToBitmap leaves the form's controls out, so there the shown form is
+                // copied from the screen.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    Application.DoEvents();
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.CopyFromScreen(form.Parent == null ? form.Location : form.Parent.PointToScreen(form.Location), Point.Empty, rect.Size);
+                    }
+                }
 
                 bool closeDialog = false;
 
