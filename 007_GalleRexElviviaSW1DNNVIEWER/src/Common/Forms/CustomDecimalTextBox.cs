@@ -1,6 +1,7 @@
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
 {
     using System.Windows.Forms;
+    using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.CustomControl;
 
 	/// <summary>
 	/// 10進数入力ボックスを実現するカスタムテキストボックス。

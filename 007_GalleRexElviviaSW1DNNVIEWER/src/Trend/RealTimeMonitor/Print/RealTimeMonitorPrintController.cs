@@ -12,7 +12,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Print
 	/// <summary>
 	/// Trend画面印刷用の印刷管理クラス
 	/// </summary>
-	public class RealTimeMonitorPrintController : PrintController
+	public class RealTimeMonitorPrintController : Trend.Print.PrintController
 	{
 		#region Constructor
 		/// <summary>
