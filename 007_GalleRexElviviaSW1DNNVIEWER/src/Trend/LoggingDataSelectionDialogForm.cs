@@ -1,8 +1,12 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.Definition;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
@@ -10,7 +14,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 	/// <summary>
 	/// ロギングデータ選択画面: a tree of the files and their graphable signals; the checked signals
 	/// are the shown ones. OK writes the choice into the given settings (copies made by the window);
-	/// a file left with no shown signal stays in the map with none.
+	/// a file left with no shown signal stays in the map with none. Adding a logging file with
+	/// date-times puts every file on one time axis (time-interval plot); a file can be taken out.
 	/// </summary>
 	public class LoggingDataSelectionDialogForm : Form
 	{
@@ -39,23 +44,17 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			tree.AfterCheck += Tree_AfterCheck;
 			foreach (KeyValuePair<string, GraphInfo> pair in graphInfoMap)
 			{
-				TreeNode fileNode = tree.Nodes.Add(pair.Key);
-				fileNode.Tag = pair.Value.Setting;
-				bool any = false;
-				foreach (SignalSetting ss in pair.Value.Setting.AllSignals)
-				{
-					if (!Define.IsShowGraph(ss.Config.DataType))
-					{
-						continue;
-					}
-					TreeNode node = fileNode.Nodes.Add(ss.Config.Name);
-					node.Tag = ss;
-					node.Checked = ss.IsShow;
-					any |= ss.IsShow;
-				}
-				fileNode.Checked = any;
-				fileNode.Expand();
+				AddNode(pair.Key, pair.Value.Setting);
 			}
+			Button add = new Button(), remove = new Button();
+			add.Text = "Add File...";
+			remove.Text = "Remove File";
+			add.SetBounds(10, 385, 100, 25);
+			remove.SetBounds(115, 385, 100, 25);
+			add.Anchor = remove.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			add.Click += delegate { AddFile(); };
+			remove.Click += delegate { RemoveFile(); };
+			Controls.AddRange(new Control[] { add, remove });
 			Button ok = new Button(), cancel = new Button();
 			ok.Text = "OK";
 			cancel.Text = "Cancel";
@@ -70,6 +69,125 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 		}
 
 		private bool checking;
+
+		private void AddNode(string key, GroupSetting gs)
+		{
+			TreeNode fileNode = tree.Nodes.Add(key);
+			fileNode.Tag = gs;
+			bool any = false;
+			foreach (SignalSetting ss in gs.AllSignals)
+			{
+				if (!Define.IsShowGraph(ss.Config.DataType))
+				{
+					continue;
+				}
+				TreeNode node = fileNode.Nodes.Add(ss.Config.Name);
+				node.Tag = ss;
+				node.Checked = ss.IsShow;
+				any |= ss.IsShow;
+			}
+			fileNode.Checked = any;
+			fileNode.Expand();
+		}
+
+		private void Refuse(string message)
+		{
+			MessageBoxEx.Show(this, message, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+		}
+
+		/// <summary>Reads a logging file as Open does and adds it for the time-interval plot.</summary>
+		private void AddFile()
+		{
+			string path;
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				path = dialog.FileName;
+			}
+			byte[] data = File.ReadAllBytes(path);
+			GraphInfo added = null;
+			try
+			{
+				foreach (HistFileAccessor reader in new HistFileAccessor[] { new LoggingCsvReader(), new LoggingTsvReader(), new LoggingBinaryReader() })
+				{
+					if (reader.IsMatch(data))
+					{
+						added = reader.ToObject(data) as GraphInfo;
+						break;
+					}
+				}
+			}
+			catch (System.Exception e)
+			{
+				Refuse(e.Message);
+				return;
+			}
+			if (added == null || added.PlotInfo == null || added.PlotInfo.AllDataLength == 0)
+			{
+				Refuse(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_NOT_CONTAIN_DATA);
+				return;
+			}
+			if (!added.PlotInfo.IsValidDateTime)
+			{
+				Refuse(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_NOT_CONTAIN_DATETIME);
+				return;
+			}
+			if (GraphPlotInfoManagerConverter.ExistInvaridDateTimePlot(added.PlotInfo))
+			{
+				Refuse(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_CONTAIN_INVALID_DATETIME);
+				return;
+			}
+			foreach (GraphInfo info in GraphInfoMap.Values)
+			{
+				if (info.PlotInfoForTI == null && info.PlotInfo != null && !info.PlotInfo.IsValidDateTime)
+				{
+					Refuse(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_NOT_CONTAIN_DATETIME_DEFAULT);
+					return;
+				}
+			}
+			LoggingConfig config = added.Setting.Config as LoggingConfig;
+			if (config != null)
+			{
+				config.FilePath1 = path;
+				config.StorageMedium = Define.LOGGING_STORAGE_MEDIUM.PC;
+			}
+			string key = GetKeyFileName != null ? GetKeyFileName(added.Setting) : path;
+			if (GraphInfoMap.ContainsKey(key))
+			{
+				return;
+			}
+			foreach (GraphInfo info in GraphInfoMap.Values)
+			{
+				if (info.PlotInfoForTI == null && info.PlotInfo != null)
+				{
+					info.PlotInfoForTI = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(info.PlotInfo, info.Setting);
+				}
+			}
+			added.PlotInfoForTI = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(added.PlotInfo, added.Setting);
+			GraphInfoMap.Add(key, added);
+			AddNode(key, added.Setting);
+			PlotFormat = GraphPlotFormat.TimeInterval;
+		}
+
+		/// <summary>Takes the selected file out of the view.</summary>
+		private void RemoveFile()
+		{
+			TreeNode node = tree.SelectedNode;
+			while (node != null && node.Parent != null)
+			{
+				node = node.Parent;
+			}
+			if (node == null || tree.Nodes.Count < 2)
+			{
+				return;
+			}
+			GraphInfoMap.Remove(node.Text);
+			tree.Nodes.Remove(node);
+			IsDelete = true;
+		}
 
 		/// <summary>Checking a file checks or clears all its signals.</summary>
 		private void Tree_AfterCheck(object sender, TreeViewEventArgs e)
