@@ -69,9 +69,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             this.UpdateLoggingListForTimeInterval(true);
 
             GroupSetting groupSetting = this.graphInfoMap[keyFileName].Setting;
-            // FocusSignalNo is 1-based. A value of 3 reads AllSignals[2].
-            SignalSetting signalSetting = groupSetting.AllSignals[(int)groupSetting.UserSetting.FocusSignalNo - 1] as SignalSetting;
-            int rowIndex = this.GetGridDataRowIndex(keyFileName, signalSetting);
+            // FocusSignalNo is 1-based. A value of 3 reads AllSignals[2]; -1 means none is focused.
+            SignalSetting signalSetting = groupSetting.UserSetting.FocusSignalNo < 1 ? null : groupSetting.AllSignals[(int)groupSetting.UserSetting.FocusSignalNo - 1] as SignalSetting;
+            int rowIndex = signalSetting == null ? -1 : this.GetGridDataRowIndex(keyFileName, signalSetting);
             // When the focused signal has no row in the grid, row 1 is selected instead of leaving
             // the selection empty.
             if (rowIndex <= -1)
