@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
+using System.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
@@ -79,6 +81,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
             string module = config.ModuleInfo == null ? string.Empty : config.ModuleInfo.Title;
             string file = string.IsNullOrEmpty(config.FilePath2) ? config.FilePath1 : config.FilePath1 + " + " + config.FilePath2;
             return string.IsNullOrEmpty(module) ? file : module + " : " + file;
+        }
+
+        /// <summary>
+        /// The window as the favorite and recent-window readers take it back: a Trend node with
+        /// position, file locations and group setting. A time-interval plot is not kept.
+        /// </summary>
+        public override XmlDocument GetRecoveryFormat()
+        {
+            if (groupSetting == null || locations.Count == 0)
+            {
+                throw new NotAllowRecovertException();
+            }
+            XmlDocument document = new XmlDocument();
+            new WindowSettingWriter(new TrendWindowSetting()).AppendChildTrend(document,
+                WindowState == FormWindowState.Normal ? Bounds : RestoreBounds, locations, groupSetting);
+            return document;
         }
 
         public override string RecentTitile
