@@ -83,6 +83,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
             Controls.Add(statusStrip);
             Size = new Size(800, 400);
 
+            // このウィンドウに無いメニュー項目（グラフ・オンライン等）は表示しない・使えない状態にする
+            foreach (System.Reflection.PropertyInfo property in typeof(AbsMonitorWindow).GetProperties())
+            {
+                if (property.PropertyType == typeof(MenuItemStatus))
+                {
+                    property.SetValue(this, new MenuItemStatus { Enable = false, Visible = false, SelectedIndex = -1 }, null);
+                }
+            }
             EventMenuItemStatus = new MenuItemStatus();
             EventFilterMenuItemStatus = NewStatus(delegate { FilterVisible = !FilterVisible; });
             EventSortMenuItemStatus = new MenuItemStatus();
