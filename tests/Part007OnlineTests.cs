@@ -31,13 +31,13 @@ namespace GLViewer.Tests
             return dir;
         }
 
-        static LoggerUnitInfo Unit(LOGGING_OBJECT selectObject, UNIT_CONNECTION_TYPE connectionType, string address)
+        internal static LoggerUnitInfo Unit(LOGGING_OBJECT selectObject, UNIT_CONNECTION_TYPE connectionType, string address)
         {
             // As ConnectionSettingForm makes it from the "Connection via Hub" choice.
             return new LoggerUnitInfo { SelectObject = selectObject, ConnectionType = connectionType, IPAddress = IPAddress.Parse(address) };
         }
 
-        static T Connected<T>(T client) where T : UnitClient
+        internal static T Connected<T>(T client) where T : UnitClient
         {
             for (int i = 0; ; i++)
             {

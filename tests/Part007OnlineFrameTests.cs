@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using GalleRex.Elvivia.SW1DNN_VIEWER;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
+using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
+using Xunit;
+
+namespace GLViewer.Tests
+{
+    /// <summary>
+    /// Download (job 18) and recent unit folders (job 23) through the main frame's controller, against
+    /// the logger-unit stand-in that Part007OnlineTests starts.
+    /// </summary>
+    public class Part007OnlineFrameTests
+    {
+        [Fact]
+        public void FileDownloader_SavesTwoFilesOfTheUnitToAFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dl" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            LoggerUnitInfo unit = Part007OnlineTests.Unit(LOGGING_OBJECT.LOGGER_UNIT, UNIT_CONNECTION_TYPE.IP_ADDRESS, "127.0.0.1");
+            using (UnitClient client = Part007OnlineTests.Connected(new UnitClient(unit)))
+            using (FileDownloader downloader = new FileDownloader(null, client))
+            {
+                FileDownloadEventArgs done = null;
+                downloader.DownloadCompleted += (s, e) => done = e;
+                string[] saved = { Path.Combine(folder, "a.csv"), Path.Combine(folder, "b.csv") };
+                Assert.True(downloader.Download(new[] { "/CF/LOG/a.csv", "/CF/LOG/b.csv" }, saved));
+                Assert.True(done.Result);
+                Assert.Equal(saved, done.FileDownloadInfos.Select(i => i.DestinationFileName));
+                Assert.Equal("t,v\n3,4\n5,6\n", File.ReadAllText(saved[1]));
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void RecentUnitFolders_ListTheFoldersOfFilesOpenedFromUnits()
+        {
+            MainFrameController controller = new MainFrameController();
+            foreach (string path in new[] { "/CF/LOG/a.csv", "/CF/OLD/x.csv", "/CF/LOG/b.csv" })
+            {
+                // As HistoricalWindowArgs makes the location of a file read from a unit.
+                LocationOfFile location = new LocationOfFile { Path = path, ServerAddress = IPAddress.Loopback, ConnectionType = UNIT_CONNECTION_TYPE.IP_ADDRESS,
+                    SelectObject = LOGGING_OBJECT.LOGGER_UNIT, StorageMedium = LOGGING_STORAGE_MEDIUM.LOGGER_UNIT };
+                controller.AddRecentFolder(new[] { location });
+            }
+            ToolStripMenuItem menu = new ToolStripMenuItem();
+            controller.OpenRecentUnitFolder(menu);
+            // The folder used last comes first; a folder used again is not listed twice.
+            Assert.Equal(new[] { "&1 High-Speed Data Logger Unit(127.0.0.1):/LOG", "&2 High-Speed Data Logger Unit(127.0.0.1):/OLD" },
+                menu.DropDownItems.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
+        }
+    }
+}
