@@ -50,6 +50,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.CustomCon
             return CommonChecker.ErrCheckNum.NoErr;
         }
 
+        /// <summary>入力できる文字かどうか（派生クラスが絞ります）。</summary>
+        protected virtual bool CheckKey(char c)
+        {
+            return true;
+        }
+
+        /// <summary>CheckKeyが受け付けない文字を入力させません（制御文字は通します）。</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (!char.IsControl(e.KeyChar) && !CheckKey(e.KeyChar))
+            {
+                e.Handled = true;
+            }
+            base.OnKeyPress(e);
+        }
+
         /// <summary>控えの値に戻します。</summary>
         public void RollbackText()
         {
