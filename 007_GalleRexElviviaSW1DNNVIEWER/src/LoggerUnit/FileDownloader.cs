@@ -161,16 +161,21 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             progressLabel = new Label { Text = Resources.VIEWER_DOWNLOAD_TOTAL_DESCRIPTION, Location = new System.Drawing.Point(12, 12), Size = new System.Drawing.Size(376, 20) };
             progressBar = new ProgressBar { Location = new System.Drawing.Point(12, 40), Size = new System.Drawing.Size(376, 20) };
             Button cancelButton = new Button { Text = "Cancel", Location = new System.Drawing.Point(313, 72) };
-            cancelButton.Click += (s, e) =>
-            {
-                canceled = true;
-                if (lcpuClient != null)
-                {
-                    lcpuClient.CancelFlag = true;
-                }
-            };
+            cancelButton.Click += (s, e) => CancelDownload();
             progressForm.Controls.AddRange(new Control[] { progressLabel, progressBar, cancelButton });
             progressForm.Show(mainFrame);
+        }
+
+        /// <summary>
+        /// 受信を中止します。
+        /// </summary>
+        public void CancelDownload()
+        {
+            canceled = true;
+            if (lcpuClient != null)
+            {
+                lcpuClient.CancelFlag = true;
+            }
         }
 
         /// <summary>
