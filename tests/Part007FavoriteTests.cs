@@ -13,8 +13,16 @@ using Xunit;
 namespace GLViewer.Tests
 {
     // Part 007's workspace favorites and settings import / export.
-    public class Part007FavoriteTests
+    public class Part007FavoriteTests : IDisposable
     {
+        // The tests point the settings folder (LocalApplicationData) at temp folders: put it back.
+        readonly string dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+        }
+
         static string TempFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
