@@ -75,6 +75,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             return labelNos.Length > 0 && labelNos.Length <= labelGroupInfo.LabelNumber;
         }
 
+        /// <summary>登録したラベルのストリーミング分配を開始します</summary>
+        public bool BeginDistributeStreamingData(GroupConfig config, out ushort errCode)
+        {
+            errCode = ExecRequest(REQUEST_BEGIN_DISTRIBUTE, (int)config.No, config.DistributionCycle == 0 ? 1000 : (int)config.DistributionCycle);
+            return errCode == 0;
+        }
+
         protected override Exception Translate(Rdl.UnitManageClientException e)
         {
             return new UnitManageClientException(e.Message, (UnitManageClientError)(int)e.ErrorCode, e);

@@ -28,6 +28,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         protected const ushort REQUEST_BEGIN_DISTRIBUTE = 10;
         protected const ushort REQUEST_END_DISTRIBUTE = 11;
 
+        /// <summary>ユニットのイベント設定の状態</summary>
+        public class EventCondition
+        {
+            public int No { get; set; }
+            public string Name { get; set; }
+            public bool Enable { get; set; }
+        }
+
         public delegate void DistributeDataReceivedEventHandler(byte[] data);
         public delegate void UnitStatusChangedEventHandler(ushort status, int optionValue);
 
@@ -144,6 +152,18 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         {
             int codePage;
             return ReadSettings(REQUEST_EVENT_SETTING, Define.LOGGING_SETTING_KIND.EVENT_SETTING, out eventSetting, out codePage);
+        }
+
+        /// <summary>指定番号のイベント設定の状態（読めないときは null、無いときは Enable が false）</summary>
+        public EventCondition GetEventCondition(int eventSettingNo)
+        {
+            LoggingSettingInfo[] settings;
+            if (!GetEventSetting(out settings))
+            {
+                return null;
+            }
+            LoggingSettingInfo setting = Array.Find(settings, info => info.No == eventSettingNo);
+            return new EventCondition { No = eventSettingNo, Name = setting == null ? string.Empty : setting.Name, Enable = setting != null && setting.Enabled };
         }
 
         private bool ReadSettings(ushort requestCode, Define.LOGGING_SETTING_KIND kind, out LoggingSettingInfo[] settings, out int codePage)

@@ -43,6 +43,20 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             return true;
         }
 
+        /// <summary>フロー設定のデータ一覧</summary>
+        public bool GetDataScienceFlowDataList(int settingNo, DATA_SCIENCE_FLOW_SETTING_TYPE settingType, out ArrayList list, out int codePage)
+        {
+            return GetDetectionTargetDataList(settingNo, out list, out codePage);
+        }
+
+        /// <summary>類似波形認識の検出対象データ一覧</summary>
+        public bool GetDetectionTargetDataList(int settingNo, out ArrayList list, out int codePage)
+        {
+            LoggingSettingInfo[] settings;
+            list = null;
+            return GetLoggingSetting(out settings, out codePage) && GetLoggingDataList(settingNo, out list);
+        }
+
         public bool BeginDistributeDataScienceFlowData(DATA_SCIENCE_FLOW_SETTING_TYPE settingType, int settingNo, int[] signalNos, ArrayList signals, out ushort errCode)
         {
             return BeginDistributeLoggingData(settingNo, signalNos, signals, out errCode);

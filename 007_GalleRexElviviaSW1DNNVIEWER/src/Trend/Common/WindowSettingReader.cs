@@ -15,7 +15,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 	/// GroupSetting (user setting, shown signals). Signals are matched to the group's signals by
 	/// number, name and data type; a saved signal with no match is reported as a conflict.
 	/// </summary>
-	public class WindowSettingReader
+	public partial class WindowSettingReader
 	{
 		[Flags]
 		public enum Conflict

@@ -14,7 +14,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
     /// <summary>
     /// リアルタイムロギングコントローラクラス
     /// </summary>
-    public class RealTimeController
+    public partial class RealTimeController
     {
         #region constructor
 
