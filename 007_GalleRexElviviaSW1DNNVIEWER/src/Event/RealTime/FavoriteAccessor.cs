@@ -1,6 +1,7 @@
 using System;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using System.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;

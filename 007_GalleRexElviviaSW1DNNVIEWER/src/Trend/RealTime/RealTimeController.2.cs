@@ -6,7 +6,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
     /// <summary>
     /// リアルタイムイベントの保存情報を復元する前に、ユニットのイベント設定を確かめる。
     /// </summary>
-    public partial class RealTimeController
+    public partial class RealTimeController : System.IDisposable
     {
         /// <summary>保存先のユニットに接続します（失敗は例外）</summary>
         public void Connect(LocationOfFile file)
