@@ -119,6 +119,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
         {
             switch (type)
             {
+                case DATA_TYPE.BIT: return (byte)(BitConverter.ToUInt16(data, pos) != 0 ? 1 : 0);
                 case DATA_TYPE.USHORT: return BitConverter.ToUInt16(data, pos);
                 case DATA_TYPE.LONG: return BitConverter.ToInt32(data, pos);
                 case DATA_TYPE.ULONG: return BitConverter.ToUInt32(data, pos);

@@ -163,7 +163,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
         {
             switch (type)
             {
-                case DeviceType.BoolType: return (short)(BitConverter.ToUInt16(data, pos) != 0 ? 1 : 0);
+                case DeviceType.BoolType: return (byte)(BitConverter.ToUInt16(data, pos) != 0 ? 1 : 0);
                 case DeviceType.WordType: return BitConverter.ToInt16(data, pos);
                 case DeviceType.IntType: return BitConverter.ToUInt16(data, pos);
                 case DeviceType.DWordType: return BitConverter.ToInt32(data, pos);
