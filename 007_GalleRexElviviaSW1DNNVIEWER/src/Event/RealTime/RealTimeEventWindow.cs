@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using BaseExtensions;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
@@ -18,30 +19,40 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
     public class RealTimeEventWindow : AbsEventWindow
     {
         private UnitClient unitClient;
-        private bool isPausing;
+        private Define.MONITOR_MODE monitorMode = Define.MONITOR_MODE.STOPPING;
 
         /// <summary>モニタするユニットとイベント設定</summary>
         public LocationOfFile File { get; set; }
 
         public RealTimeEventWindow()
         {
-            OnBeginMonitor += delegate { if (unitClient != null || StartDistribute()) SetMode(false); };
-            OnRestartMonitor += delegate { SetMode(false); };
-            OnPauseMonitor += delegate { SetMode(true); };
-            OnEndMonitor += delegate { StopDistribute(); SetMode(false); };
-            Shown += delegate { Text = File == null ? string.Empty : File.LoggingSettingName; };
+            OnlineMenuItemStatus = new MenuItemStatus();
+            OnlineBeginMonitorMenuItemStatus = new MenuItemStatus();
+            OnlinePauseMonitorMenuItemStatus = new MenuItemStatus();
+            OnlineRestartMonitorMenuItemStatus = new MenuItemStatus();
+            OnlineEndMonitorMenuItemStatus = new MenuItemStatus();
+            OnBeginMonitor += delegate { if (unitClient != null || StartDistribute()) SetMode(Define.MONITOR_MODE.PLAYING); };
+            OnRestartMonitor += delegate { SetMode(Define.MONITOR_MODE.PLAYING); };
+            OnPauseMonitor += delegate { SetMode(Define.MONITOR_MODE.PAUSING); };
+            OnEndMonitor += delegate { StopDistribute(); SetMode(Define.MONITOR_MODE.STOPPING); };
+            Shown += delegate { SetMode(monitorMode); };
         }
 
-        private void SetMode(bool pausing)
+        /// <summary>モニタ状態に合わせてタイトル・状態表示・モニタのメニューを切り替えます</summary>
+        private void SetMode(Define.MONITOR_MODE mode)
         {
-            isPausing = pausing;
+            monitorMode = mode;
+            OnlineBeginMonitorMenuItemStatus.Enable = mode == Define.MONITOR_MODE.STOPPING;
+            OnlinePauseMonitorMenuItemStatus.Enable = mode == Define.MONITOR_MODE.PLAYING;
+            OnlineRestartMonitorMenuItemStatus.Enable = mode == Define.MONITOR_MODE.PAUSING;
+            OnlineEndMonitorMenuItemStatus.Enable = mode != Define.MONITOR_MODE.STOPPING;
             Text = File == null ? string.Empty : File.LoggingSettingName;
             ChangeMenuItemStatus();
         }
 
         protected override string StatusText
         {
-            get { return unitClient != null && !isPausing ? Resources.OnlineStatus : Resources.OfflineStatus; }
+            get { return monitorMode == Define.MONITOR_MODE.PLAYING ? Resources.OnlineStatus : Resources.OfflineStatus; }
         }
 
         /// <summary>ユニットに接続し、イベント設定のデータの分配を開始します</summary>
@@ -94,7 +105,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
         /// <summary>分配されたイベントを一覧に加えます（一時停止中・終了後は捨てます）</summary>
         private void DistributeDataReceived(byte[] data)
         {
-            if (unitClient == null || isPausing)
+            if (monitorMode != Define.MONITOR_MODE.PLAYING)
             {
                 return;
             }

@@ -40,10 +40,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 config.ConnectionType = e.Location.ConnectionType;
             }
             this.groupSetting = info.Setting;
+            // リアルタイムの値は表示信号の順に持つので、型も表示順に並べる
             DATA_TYPE[] types = new DATA_TYPE[this.groupSetting.AllSignalCount];
-            for (int i = 0; i < types.Length; i++)
+            for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
             {
-                types[i] = ((SignalSetting)this.groupSetting.AllSignals[i]).Config.DataType;
+                types[i] = this.groupSetting[i].Config.DataType;
             }
             this.graphPlotInfoManager = info.PlotInfo ?? new GraphPlotInfoManager(400);
             this.graphPlotInfoManager.PlotInfoBase = new GraphPlotInfoBase(this.groupSetting.AllSignalCount, this.groupSetting.ShowSignalCount, types);
@@ -92,7 +93,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 {
                     return;
                 }
-                info.Add(this.groupSetting.AllSignals.IndexOf(this.groupSetting[i]), ReadValue(config.DataType, data, pos), DATA_STATUS.OK);
+                info.Add(i, ReadValue(config.DataType, data, pos), DATA_STATUS.OK);
                 pos += size;
             }
             this.graphPlotInfoManager.AddInfo(info);
