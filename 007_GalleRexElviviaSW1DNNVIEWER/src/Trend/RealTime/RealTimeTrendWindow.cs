@@ -32,22 +32,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 throw new Historical.InvalidDataForAddFileException(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_NOT_CONTAIN_DATA, string.Empty);
             }
             this.location = e.Location;
-            LoggingConfig config = info.Setting.Config as LoggingConfig;
-            if (config != null && e.Location != null)
-            {
-                config.HostName = e.Location.HostName;
-                config.IPAddress = e.Location.ServerAddress;
-                config.ConnectionType = e.Location.ConnectionType;
-            }
             this.groupSetting = info.Setting;
-            // リアルタイムの値は表示信号の順に持つので、型も表示順に並べる
-            DATA_TYPE[] types = new DATA_TYPE[this.groupSetting.AllSignalCount];
-            for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
-            {
-                types[i] = this.groupSetting[i].Config.DataType;
-            }
             this.graphPlotInfoManager = info.PlotInfo ?? new GraphPlotInfoManager(400);
-            this.graphPlotInfoManager.PlotInfoBase = new GraphPlotInfoBase(this.groupSetting.AllSignalCount, this.groupSetting.ShowSignalCount, types);
+            ResetPlotInfoBase();
             this.graphPlotInfoManager.CurrentCodePage = this.groupSetting.CurrentCodePage;
             SetGroupSetting(this.groupSetting);
             ReflectGroupUserSetting(this.groupSetting.UserSetting);
@@ -56,9 +43,24 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             AlignGraph();
         }
 
+        /// <summary>
+        /// リアルタイムの値は表示信号の順に持つので、型も表示順に並べます（表示信号を変えるとモニタは終わるので、開始毎に作り直す）
+        /// </summary>
+        private void ResetPlotInfoBase()
+        {
+            DATA_TYPE[] types = new DATA_TYPE[this.groupSetting.AllSignalCount];
+            for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
+            {
+                types[i] = this.groupSetting[i].Config.DataType;
+            }
+            this.graphPlotInfoManager.PlotInfoBase = new GraphPlotInfoBase(this.groupSetting.AllSignalCount, this.groupSetting.ShowSignalCount, types);
+            this.graphPlotInfoManager.PlotInfoBase.RestructIndexes(this.groupSetting, false);
+        }
+
         /// <summary>ユニットの種類に合った分配を開始します</summary>
         private bool StartCollection()
         {
+            ResetPlotInfoBase();
             this.controller = new RealTimeController(this);
             this.controller.DataReceivedAction = DistributeDataReceived;
             LOGGING_OBJECT target = this.location == null ? LOGGING_OBJECT.LOGGER_UNIT : this.location.SelectObject;
