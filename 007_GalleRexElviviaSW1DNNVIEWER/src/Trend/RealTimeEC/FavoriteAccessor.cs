@@ -176,7 +176,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
                 case DataScienceFlowSettingReader.ReadResult.DataScienceFlowSettingNotFound:
                     // The format takes the setting name, the destination string, and the setting
                     // name again.
-                    GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                    MessageBoxEx.Show(
                         Program.ThisApplication,
                         string.Format(GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources.VIEWER_MSG_LOGGING_SETTING_NOT_FOUND, location.LoggingSettingName, GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.UnitClientMessage.GetDestinationString(unitInfo), location.LoggingSettingName),
                         GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -185,7 +185,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
                     return null;
 
                 case DataScienceFlowSettingReader.ReadResult.DataScienceFlowDataNotFound:
-                    GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                    MessageBoxEx.Show(
                         Program.ThisApplication,
                         string.Format(GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources.VIEWER_MSG_LOGGING_DATA_NOT_FOUND, GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.UnitClientMessage.GetDestinationString(unitInfo), location.LoggingSettingName),
                         GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -194,7 +194,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
                     return null;
 
                 case DataScienceFlowSettingReader.ReadResult.ShowSignalsNotFound:
-                    GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                    MessageBoxEx.Show(
                         Program.ThisApplication,
                         GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources.VIEWER_MSG_SHOW_SIGNALS_NOT_FOUND,
                         GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -203,7 +203,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
                     return null;
 
                 case DataScienceFlowSettingReader.ReadResult.DisabledDisplayVersion:
-                    GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                    MessageBoxEx.Show(
                         Program.ThisApplication,
                         string.Format(GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources.VIEWER_MSG_ILLEGAL_LOGGING_SETTING_VERSION, location.LoggingSettingName),
                         GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -228,7 +228,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
             // opened.
             if (graphInfo.Setting.ShowSignalCount < 1)
             {
-                GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                MessageBoxEx.Show(
                     Program.ThisApplication,
                     GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources.VIEWER_MSG_SHOW_SIGNALS_NOT_FOUND,
                     GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
@@ -242,7 +242,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
             if ((conflict & GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.WindowSettingReader.Conflict.All) != 0)
             {
                 string msg = string.Format(GalleRex.Elvivia.SW1DNN_VIEWER.Properties.Resources.VIEWER_MSG_FAVORITE_LOGGING_CONFLICT, graphInfo.Setting.Config.Name);
-                GalleRex.Elvivia.SW1DNN_VIEWER.Common.MessageBoxEx.Show(
+                MessageBoxEx.Show(
                     Program.ThisApplication,
                     msg,
                     GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define.VIEWER_TITLE,
