@@ -384,7 +384,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Loggic
 			// eight-digit hex number, 5 is the suffix and 6 is the extension. Callers match with
 			// RightToLeft, so the last backslash-separated pair of segments is taken.
 			string pattern = @"(^.+)\\([^\\]+)\\([^\\]*)([0-9a-fA-F]{8})(|_NC|_CS|_SC|_SS)(\.*\.[^\.]+$)";
-			return pattern;
+			return System.IO.Path.DirectorySeparatorChar == '/' ? GetOnLineFilePattern() : pattern;
 		}
 
 		/// <summary>
