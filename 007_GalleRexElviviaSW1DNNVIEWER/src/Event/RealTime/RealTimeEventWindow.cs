@@ -1,10 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Forms;
 using System.Xml;
-using BaseExtensions;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
@@ -12,139 +9,131 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
 {
     /// <summary>
-    /// ロギングユニットのイベント設定のリアルタイムイベント一覧ウィンドウ。モニタ開始でユニットに分配を要求し、
-    /// 分配されたデータ（バイナリヘッダーと件数分のレコード: 時刻(1970年からの秒 Int32), イベント番号, 状態,
-    /// イベント名, コメント, 読込データ（各 UInt16 のバイト数とバイト列））を一覧の末尾に加えます。
+    /// ロギングユニットが分配するイベントのリアルタイム一覧。分配レコードは BinaryHeader の後に、件数分の
+    /// （時刻 Int64 (DateTime.ToBinary), イベント番号 Int16, 状態 Int16, 名称とコメント: UInt16 の長さ + バイト列）。
     /// </summary>
     public class RealTimeEventWindow : AbsEventWindow
     {
         private UnitClient unitClient;
         private Define.MONITOR_MODE monitorMode = Define.MONITOR_MODE.STOPPING;
-
-        /// <summary>モニタするユニットとイベント設定</summary>
-        public LocationOfFile File { get; set; }
+        private readonly List<DataColumnInfo> pausedData = new List<DataColumnInfo>();
 
         public RealTimeEventWindow()
         {
-            OnlineMenuItemStatus = new MenuItemStatus();
-            OnlineBeginMonitorMenuItemStatus = new MenuItemStatus();
-            OnlinePauseMonitorMenuItemStatus = new MenuItemStatus();
-            OnlineRestartMonitorMenuItemStatus = new MenuItemStatus();
-            OnlineEndMonitorMenuItemStatus = new MenuItemStatus();
-            OnBeginMonitor += delegate { if (unitClient != null || StartDistribute()) SetMode(Define.MONITOR_MODE.PLAYING); };
-            OnRestartMonitor += delegate { SetMode(Define.MONITOR_MODE.PLAYING); };
+            OnBeginMonitor += delegate { Begin(); };
+            OnRestartMonitor += delegate { SetMode(Define.MONITOR_MODE.PLAYING); AddData(pausedData); pausedData.Clear(); };
             OnPauseMonitor += delegate { SetMode(Define.MONITOR_MODE.PAUSING); };
-            OnEndMonitor += delegate { StopDistribute(); SetMode(Define.MONITOR_MODE.STOPPING); };
-            Shown += delegate { SetMode(monitorMode); };
+            OnEndMonitor += delegate { End(); };
+            OnlineClearGraphMenuItemStatus.OnCallMenuItem += delegate { ClearData(); };
+            SetMode(Define.MONITOR_MODE.STOPPING);
         }
 
-        /// <summary>モニタ状態に合わせてタイトル・状態表示・モニタのメニューを切り替えます</summary>
+        /// <summary>モニタするユニットのイベント設定</summary>
+        public LocationOfFile File { get; set; }
+
         private void SetMode(Define.MONITOR_MODE mode)
         {
-            monitorMode = mode;
+            this.monitorMode = mode;
             OnlineBeginMonitorMenuItemStatus.Enable = mode == Define.MONITOR_MODE.STOPPING;
             OnlinePauseMonitorMenuItemStatus.Enable = mode == Define.MONITOR_MODE.PLAYING;
             OnlineRestartMonitorMenuItemStatus.Enable = mode == Define.MONITOR_MODE.PAUSING;
             OnlineEndMonitorMenuItemStatus.Enable = mode != Define.MONITOR_MODE.STOPPING;
-            Text = File == null ? string.Empty : File.LoggingSettingName;
+            OnlineClearGraphMenuItemStatus.Enable = true;
+            Text = "Real-Time Event - " + (File == null ? string.Empty : File.LoggingSettingName) + " [" + mode + "]";
             ChangeMenuItemStatus();
         }
 
-        protected override string StatusText
-        {
-            get { return monitorMode == Define.MONITOR_MODE.PLAYING ? Resources.OnlineStatus : Resources.OfflineStatus; }
-        }
-
-        /// <summary>ユニットに接続し、イベント設定のデータの分配を開始します</summary>
-        private bool StartDistribute()
+        /// <summary>ユニットに接続し、イベント設定の分配を始めます</summary>
+        private void Begin()
         {
             LoggerUnitInfo info = new LoggerUnitInfo();
             info.HostName = File.HostName;
             info.IPAddress = File.ServerAddress;
             info.ConnectionType = File.ConnectionType;
             info.SelectObject = File.SelectObject;
-            UnitClient client = File.SelectObject == Define.LOGGING_OBJECT.NZ2DL_UNIT ? new UnitClient_nz(info)
+            unitClient = File.SelectObject == Define.LOGGING_OBJECT.NZ2DL_UNIT ? new UnitClient_nz(info)
                 : File.SelectObject == Define.LOGGING_OBJECT.RDL ? new UnitClientRDL(info) : new UnitClient(info);
+            unitClient.DistributeDataReceived += data => BeginInvoke(new Action<byte[]>(DistributeDataReceived), data);
+            unitClient.UnitStatusChanged += (status, option) => { if (status == 0) BeginInvoke(new Action(EndMonitor)); };
             try
             {
                 ushort errCode;
-                client.DistributeDataReceived += data => { try { BeginInvoke(new Action<byte[]>(DistributeDataReceived), data); } catch (Exception) { } };
-                if (!client.Connect() || !client.BeginDistributeLoggingData(File.LoggingSettingNo, new int[0], new ArrayList(), out errCode))
+                if (unitClient.Connect() && unitClient.BeginDistributeLoggingData(File.LoggingSettingNo, new int[0], new System.Collections.ArrayList(), out errCode))
                 {
-                    client.Dispose();
-                    return false;
+                    SetMode(Define.MONITOR_MODE.PLAYING);
+                    return;
                 }
+                MessageUtil.ShowInformationMessage(this, string.Format(Properties.Resources.VIEWER_MSG_BEGIN_DISTRIBUTE_EVENT_FAILED, File.LoggingSettingNo, File.LoggingSettingName));
             }
-            catch (Exception ex)
+            catch (Exception e)
             {
-                client.Dispose();
-                UnitClientMessage.ShowExecRequestMessage(this, ex, info);
-                return false;
-            }
-            unitClient = client;
-            return true;
-        }
-
-        private void StopDistribute()
-        {
-            if (unitClient == null)
-            {
-                return;
-            }
-            try
-            {
-                unitClient.EndDistributeLoggingData();
-            }
-            catch (Exception)
-            {
+                UnitClientMessage.ShowExecRequestMessage(this, e, info);
             }
             unitClient.Dispose();
             unitClient = null;
         }
 
-        /// <summary>分配されたイベントを一覧に加えます（一時停止中・終了後は捨てます）</summary>
-        private void DistributeDataReceived(byte[] data)
+        private void End()
         {
-            if (monitorMode != Define.MONITOR_MODE.PLAYING)
-            {
-                return;
-            }
-            List<DataColumnInfo> events = new List<DataColumnInfo>();
-            using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
+            if (unitClient != null)
             {
                 try
+                {
+                    unitClient.EndDistributeLoggingData();
+                }
+                catch (Exception)
+                {
+                }
+                unitClient.Dispose();
+                unitClient = null;
+            }
+            SetMode(Define.MONITOR_MODE.STOPPING);
+        }
+
+        private void DistributeDataReceived(byte[] data)
+        {
+            List<DataColumnInfo> events = new List<DataColumnInfo>();
+            try
+            {
+                using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
                 {
                     BinaryHeader header = new BinaryHeaderReader(reader).ReadHeader();
                     if (header.Result != BinaryHeader.ResultType.Success || header.Type != BinaryHeader.FormatType.EventData)
                     {
                         return;
                     }
-                    if (eventData.Count == 0)
-                    {
-                        CurrentCodePage = header.CodePage;
-                    }
+                    CurrentCodePage = header.CodePage;
                     for (int i = 0; i < header.RecordCount; i++)
                     {
                         DataColumnInfo info = new DataColumnInfo();
-                        info.DataColumnLogTime = new DateTime(1970, 1, 1).AddSeconds(reader.ReadInt32());
-                        info.DataColumnEventNum = string.Format("{0:000}", reader.ReadUInt16());
-                        info.DataColumnStaus = reader.ReadUInt16().ToString();
+                        info.DataColumnLogTime = DateTime.FromBinary(reader.ReadInt64());
+                        info.DataColumnEventNum = reader.ReadInt16().ToString();
+                        info.DataColumnStaus = reader.ReadInt16() == 0 ? "ON" : "OFF";
                         info.DataColumnEventName = reader.ReadBytes(reader.ReadUInt16());
                         info.DataColumnComment = reader.ReadBytes(reader.ReadUInt16());
-                        info.DataColumnReadData = reader.ReadBytes(reader.ReadUInt16());
+                        info.DataColumnReadData = new byte[0];
                         events.Add(info);
                     }
                 }
-                catch (Exception)
-                {
-                    // 壊れたデータ: 読めたレコードまでを加える
-                }
             }
-            if (eventData.Count + events.Count > Definition.MaxRecord)
+            catch (Exception)
             {
-                ClearData();
+                return;
             }
-            AddData(events);
+            if (monitorMode == Define.MONITOR_MODE.PLAYING)
+            {
+                AddData(events);
+            }
+            else if (monitorMode == Define.MONITOR_MODE.PAUSING)
+            {
+                pausedData.AddRange(events);
+            }
+        }
+
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
+        {
+            End();
+            base.OnFormClosed(e);
         }
 
         protected override void WriteRecoveryFormat(XmlElement eventNode)
@@ -152,19 +141,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
             eventNode.SetAttribute("version", Definition.Version);
             eventNode.SetAttribute("type", Definition.EventType);
             XmlElement node = AppendElement(AppendElement(eventNode, "locations"), "location");
+            node.SetAttribute("storagemedium", File.StorageMedium.ToString());
             node.SetAttribute("connectiontype", File.ConnectionType.ToString());
             node.SetAttribute("server", File.ServerAddress == null ? "null" : File.ServerAddress.ToString());
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            StopDistribute();
-            base.OnFormClosed(e);
+            node.SetAttribute("path", File.LoggingSettingNo.ToString());
         }
 
         public override string RecentTitile
         {
-            get { return Text; }
+            get { return File == null ? Text : File.LoggingSettingName; }
         }
     }
 }

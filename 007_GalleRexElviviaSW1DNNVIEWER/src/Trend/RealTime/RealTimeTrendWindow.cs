@@ -1,6 +1,4 @@
 using System;
-using System.Windows.Forms;
-using System.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
@@ -11,13 +9,13 @@ using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
 {
     /// <summary>
-    /// ロギングユニットのリアルタイムトレンド画面。モニタ開始でユニットに分配を要求し、
-    /// 分配された1レコード（表示信号の値を表示順に各信号のデータサイズ分）毎にグラフに足します。
+    /// ロギングユニットが分配するロギングデータのリアルタイムトレンド画面。分配レコードは
+    /// 時刻（DateTime.ToBinary の Int64）の後に、表示信号の値が信号の順にデータサイズずつ並びます。
     /// </summary>
     public class RealTimeTrendWindow : AbsTrendWindow
     {
-        private RealTimeController controller;
-        private LocationOfFile location;
+        protected RealTimeController controller;
+        protected LocationOfFile location;
 
         public RealTimeTrendWindow()
         {
@@ -29,13 +27,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             GraphInfo info = e.Data as GraphInfo;
             if (info == null || info.Setting == null || this.groupSetting != null)
             {
-                throw new Historical.InvalidDataForAddFileException(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_NOT_CONTAIN_DATA, string.Empty);
+                throw new Historical.InvalidDataForAddFileException(Resources.VIEWER_MSG_COULD_NOT_ADD_FILE_RTM_WINDOW, string.Empty);
             }
             this.location = e.Location;
             this.groupSetting = info.Setting;
-            this.graphPlotInfoManager = info.PlotInfo ?? new GraphPlotInfoManager(400);
-            ResetPlotInfoBase();
-            this.graphPlotInfoManager.CurrentCodePage = this.groupSetting.CurrentCodePage;
+            this.graphPlotInfoManager = info.PlotInfo;
+            if (this.graphPlotInfoManager == null)
+            {
+                DATA_TYPE[] types = new DATA_TYPE[info.Setting.AllSignalCount];
+                for (int i = 0; i < types.Length; i++)
+                {
+                    types[i] = ((SignalSetting)info.Setting.AllSignals[i]).Config.DataType;
+                }
+                this.graphPlotInfoManager = new GraphPlotInfoManager(400);
+                this.graphPlotInfoManager.PlotInfoBase = new GraphPlotInfoBase(info.Setting.AllSignalCount, info.Setting.ShowSignalCount, types);
+                this.graphPlotInfoManager.CurrentCodePage = info.Setting.CurrentCodePage;
+            }
             SetGroupSetting(this.groupSetting);
             ReflectGroupUserSetting(this.groupSetting.UserSetting);
             ChangeGroupShowSignals(this.groupSetting);
@@ -43,60 +50,62 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             AlignGraph();
         }
 
-        /// <summary>
-        /// リアルタイムの値は表示信号の順に持つので、型も表示順に並べます（表示信号を変えるとモニタは終わるので、開始毎に作り直す）
-        /// </summary>
-        private void ResetPlotInfoBase()
+        /// <summary>モニタ開始: ユニットに分配を求めます（失敗したら始めない）</summary>
+        protected override void AbsTrendWindow_OnBeginMonitor(object sender, MonitorEventArgs e)
         {
-            DATA_TYPE[] types = new DATA_TYPE[this.groupSetting.AllSignalCount];
-            for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
+            if (this.controller == null)
             {
-                types[i] = this.groupSetting[i].Config.DataType;
+                this.controller = new RealTimeController(this);
+                this.controller.DataReceivedAction = DistributeDataReceived;
+                this.controller.UnitStatusChangedAction = (status, option) => { if (status == 0 && this.monitorMode != MONITOR_MODE.STOPPING) EndMonitor(); };
+                bool started;
+                switch (this.groupSetting.Config.LoggingObject)
+                {
+                    case LOGGING_OBJECT.NZ2DL_UNIT: started = this.controller.StartCollection_nz(this.groupSetting); break;
+                    case LOGGING_OBJECT.RDL: started = this.controller.StartCollectionRDL(this.groupSetting); break;
+                    case LOGGING_OBJECT.HSDC_UNIT: started = this.controller.StartStreeming(this.groupSetting); break;
+                    default: started = this.controller.StartCollection(this.groupSetting); break;
+                }
+                if (!started)
+                {
+                    this.controller.Dispose();
+                    this.controller = null;
+                    return;
+                }
             }
-            this.graphPlotInfoManager.PlotInfoBase = new GraphPlotInfoBase(this.groupSetting.AllSignalCount, this.groupSetting.ShowSignalCount, types);
-            this.graphPlotInfoManager.PlotInfoBase.RestructIndexes(this.groupSetting, false);
+            base.AbsTrendWindow_OnBeginMonitor(sender, e);
         }
 
-        /// <summary>ユニットの種類に合った分配を開始します</summary>
-        private bool StartCollection()
+        protected override void AbsTrendWindow_OnEndMonitor(object sender, MonitorEventArgs e)
         {
-            ResetPlotInfoBase();
-            this.controller = new RealTimeController(this);
-            this.controller.DataReceivedAction = DistributeDataReceived;
-            LOGGING_OBJECT target = this.location == null ? LOGGING_OBJECT.LOGGER_UNIT : this.location.SelectObject;
-            bool started = target == LOGGING_OBJECT.NZ2DL_UNIT ? this.controller.StartCollection_nz(this.groupSetting)
-                : target == LOGGING_OBJECT.RDL ? this.controller.StartCollectionRDL(this.groupSetting)
-                : target == LOGGING_OBJECT.HSDC_UNIT ? this.controller.StartStreeming(this.groupSetting)
-                : this.controller.StartCollection(this.groupSetting);
-            if (!started)
+            if (this.controller != null)
             {
                 this.controller.Dispose();
                 this.controller = null;
             }
-            return started;
+            base.AbsTrendWindow_OnEndMonitor(sender, e);
         }
 
-        /// <summary>分配された1レコードの値（表示信号順、各信号のデータサイズ分）をグラフに足します</summary>
-        private void DistributeDataReceived(byte[] data)
+        /// <summary>分配レコードを1件グラフに足します（一時停止中は表示を更新しない）</summary>
+        protected virtual void DistributeDataReceived(byte[] data)
         {
-            if (this.monitorMode == MONITOR_MODE.STOPPING || this.groupSetting == null)
+            if (this.monitorMode == MONITOR_MODE.STOPPING || data == null || data.Length < 8)
             {
                 return;
             }
             GraphPlotInfo info = new GraphPlotInfo(this.graphPlotInfoManager.PlotInfoBase);
-            info.DateTime = DateTime.Now;
+            info.DateTime = DateTime.FromBinary(BitConverter.ToInt64(data, 0));
             info.IsValidDateTime = true;
-            int pos = 0;
+            int pos = 8;
             for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
             {
                 SignalConfig config = this.groupSetting[i].Config;
-                int size = (int)config.DataSize;
-                if (pos + size > data.Length)
+                if (pos + config.DataSize > data.Length)
                 {
-                    return;
+                    break;
                 }
-                info.Add(i, ReadValue(config.DataType, data, pos), DATA_STATUS.OK);
-                pos += size;
+                info.Add(this.groupSetting.AllSignals.IndexOf(this.groupSetting[i]), ReadValue(config.DataType, data, pos), DATA_STATUS.OK);
+                pos += config.DataSize;
             }
             this.graphPlotInfoManager.AddInfo(info);
             if (this.monitorMode == MONITOR_MODE.PLAYING)
@@ -110,37 +119,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
         {
             switch (type)
             {
-                case DATA_TYPE.BIT: return data[pos];
-                case DATA_TYPE.SHORT: return BitConverter.ToInt16(data, pos);
-                case DATA_TYPE.USHORT:
-                case DATA_TYPE.BCD16: return BitConverter.ToUInt16(data, pos);
+                case DATA_TYPE.USHORT: return BitConverter.ToUInt16(data, pos);
                 case DATA_TYPE.LONG: return BitConverter.ToInt32(data, pos);
-                case DATA_TYPE.ULONG:
-                case DATA_TYPE.BCD32: return BitConverter.ToUInt32(data, pos);
+                case DATA_TYPE.ULONG: return BitConverter.ToUInt32(data, pos);
                 case DATA_TYPE.FLOAT: return BitConverter.ToSingle(data, pos);
                 case DATA_TYPE.DOUBLE: return BitConverter.ToDouble(data, pos);
-                default: return null;
+                default: return BitConverter.ToInt16(data, pos);
             }
-        }
-
-        /// <summary>モニタ開始: 停止中なら分配を開始します（一時停止からの再開はそのまま）</summary>
-        protected override void AbsTrendWindow_OnBeginMonitor(object sender, MonitorEventArgs e)
-        {
-            if (this.controller == null && !StartCollection())
-            {
-                return;
-            }
-            base.AbsTrendWindow_OnBeginMonitor(sender, e);
-        }
-
-        protected override void AbsTrendWindow_OnEndMonitor(object sender, MonitorEventArgs e)
-        {
-            if (this.controller != null)
-            {
-                this.controller.Dispose();
-                this.controller = null;
-            }
-            base.AbsTrendWindow_OnEndMonitor(sender, e);
         }
 
         public override void ClearGraph()
@@ -157,7 +142,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             }
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
         {
             if (this.controller != null)
             {
@@ -166,34 +151,20 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             base.OnFormClosed(e);
         }
 
-        /// <summary>"Real-time Trend - group name"</summary>
         protected override string StringBuildTrendWindowTitle(GroupSetting gs)
         {
-            return Resources.VIEWER_REALTIME_TREND_WINDOW_TITLE + " - " + GetFileNameFromGroupSetting(gs);
+            return gs == null ? Resources.VIEWER_REALTIME_TREND_WINDOW_TITLE : Resources.VIEWER_REALTIME_TREND_WINDOW_TITLE + " - " + gs.Config.Name;
         }
 
         protected override string StringBuildTrendWindowStatus(GroupConfig gc)
         {
             LoggingConfig config = gc as LoggingConfig;
-            return config == null ? string.Empty : config.IPAddress != null ? config.IPAddress.ToString() : config.HostName;
-        }
-
-        /// <summary>お気に入り・最近使ったウィンドウに保存する書式（位置・接続先・グループ設定）</summary>
-        public override XmlDocument GetRecoveryFormat()
-        {
-            if (this.groupSetting == null || this.location == null)
-            {
-                throw new NotAllowRecovertException();
-            }
-            XmlDocument document = new XmlDocument();
-            new WindowSettingWriter(new TrendWindowSetting()).AppendChildTrend(document,
-                WindowState == FormWindowState.Normal ? Bounds : RestoreBounds, new System.Collections.Generic.List<LocationOfFile> { this.location }, this.groupSetting);
-            return document;
+            return config == null || config.IPAddress == null ? string.Empty : config.IPAddress.ToString();
         }
 
         public override string RecentTitile
         {
-            get { return GetFileNameFromGroupSetting(this.groupSetting); }
+            get { return this.groupSetting == null ? Text : this.groupSetting.Config.Name; }
         }
     }
 }

@@ -108,8 +108,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
                     {
                         // This connection only checks that the unit is reachable and records it as
                         // the previous unit; it is closed again right after.
-                        bool result = client.Connect();
-                        if (result)
+                        bool connected = client.Connect();
+                        if (connected)
                         {
                             // The previous unit is stored in the application, in the registry and
                             // as common connect data only after a successful connect.

@@ -1,36 +1,27 @@
-using System.Drawing;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime;
 using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
 {
     /// <summary>
-    /// データサイエンスフローのリアルタイムトレンド画面。IsExistsECBSCurrentVersion() が常に false なので
-    /// 開かれることはなく、呼び出し元が使うメンバだけを持ちます。
+    /// データサイエンス（ECBS）ユニットのリアルタイムトレンド画面（ECBS の版が無いと開かれない）。
     /// </summary>
-    public class RealTimeTrendWindowEC : AbsTrendWindow
+    public class RealTimeTrendWindowEC : RealTimeTrendWindow
     {
-        /// <summary>モニタ種別</summary>
         public DATA_SCIENCE_MONITOR_TYPE MonitorType { get; set; }
 
-        /// <summary>データサイエンスフロー設定種別</summary>
         public DATA_SCIENCE_FLOW_SETTING_TYPE SettingType { get; set; }
 
-        /// <summary>グラフ表示設定に使うグループ設定</summary>
+        /// <summary>グラフ表示プロパティ（保存情報から）</summary>
         public GroupSetting GraphPropGroupSetting { get; set; }
 
-        /// <summary>履歴監視ダイアログの位置</summary>
-        private Rectangle historyWindowRectangle;
+        /// <summary>履歴監視ダイアログの位置（保存情報から）</summary>
+        public System.Drawing.Rectangle HistoryWindowRectangle { get; private set; }
 
-        public void SetHistoryWindowRectangle(Rectangle rectangle)
+        public void SetHistoryWindowRectangle(System.Drawing.Rectangle rectangle)
         {
-            this.historyWindowRectangle = rectangle;
-        }
-
-        protected override string StringBuildTrendWindowTitle(GroupSetting gs)
-        {
-            return Resources.VIEWER_REALTIME_TREND_WINDOW_TITLE;
+            this.HistoryWindowRectangle = rectangle;
         }
     }
 }
