@@ -22,6 +22,8 @@ namespace GLViewer.Tests
         static Part007TrendTests()
         {
             Activator.CreateInstance(typeof(Part007Tests)); // loads the shipped ModuleInfo
+            // the windows report to the main frame, as in the program
+            typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").SetValue(null, new GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame());
             EncodingUtil.DefaultEncoding = Encoding.GetEncoding(1252);
             EncodingUtil.PreviousEncoding = EncodingUtil.DefaultEncoding;
         }

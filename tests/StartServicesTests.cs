@@ -22,6 +22,7 @@ namespace GLViewer.Tests
         {
             string[] received = null;
             var done = new ManualResetEvent(false);
+            StartServiceCtrl.GetInstance().SetControl(null); // a main frame of another test may have set it
             StartServiceCtrl.GetInstance().StartServiceEvent += (s, e) => { received = e.Args; done.Set(); };
             Assert.True(new StartServiceUtil(Port, "GLViewer.rem").Start());
 
