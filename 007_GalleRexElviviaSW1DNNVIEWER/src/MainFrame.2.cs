@@ -123,7 +123,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             TempPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // The definition is joined as a relative path; its backslashes are taken as separators,
             // so "\\X\\Y" gives "<LocalAppData>/X/Y" on any system.
-            TempPath = Path.Combine(TempPath, definition.TrimStart('\\').Replace('\\', Path.DirectorySeparatorChar));
+            TempPath = Path.Combine(TempPath, definition.TrimStart('\\', '/').Replace('\\', Path.DirectorySeparatorChar));
 
             // An existing folder is returned without any further check. Only a missing one is
             // created.

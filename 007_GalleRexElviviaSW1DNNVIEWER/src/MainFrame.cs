@@ -327,7 +327,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 // The return value is not checked, so a failed call yields a rectangle from the
                 // zero-filled structure.
                 try { Win32.GetWindowPlacement(Handle, ref windowPlacement); }
-                catch (DllNotFoundException) { return RestoreBounds; } // no user32 on Mono
+                catch (TypeLoadException) { return RestoreBounds; } // no user32 on Mono (DllNotFound or EntryPointNotFound)
                 return Win32.RectCoverter.ToRectangle(windowPlacement.NormalPosition);
             }
         }
