@@ -145,6 +145,21 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void NextAndPreviousEventFile()
+        {
+            // The unit's folder layout: EVENT/<folder number>/<prefix><8-digit file number>.
+            string dir = Path.Combine(Path.GetDirectoryName(TempFile("x", new byte[0])), "EVENT", "00000001");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "EV00000001.csv"), CsvText);
+            File.WriteAllText(Path.Combine(dir, "EV00000002.csv"), CsvText.Replace("Alarm", "Second"));
+            HistoricalEventWindow window = Open(Path.Combine(dir, "EV00000001.csv"));
+            window.EventShowNextEventMenuItemStatus.Call(null);
+            Assert.Equal("Second", Column(window, "eventname")[2]);
+            window.EventShowPreviousEventMenuItemStatus.Call(null);
+            Assert.Equal("Alarm", Column(window, "eventname")[2]);
+        }
+
+        [Fact]
         public void NonEventFileIsRefused()
         {
             Assert.Null(Open(TempFile("x.csv", Encoding.ASCII.GetBytes("[LOGGING],1,2,3,4\r\nTIME,a\r\n"))));
