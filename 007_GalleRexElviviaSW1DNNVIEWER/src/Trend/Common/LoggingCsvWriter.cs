@@ -227,9 +227,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                     // depends on that read code page, not on the output encoding.
                     if ((65001 == readCodePage))//codepageがUTF-8の場合
                     {
-                        // The preamble bytes are decoded to a string here and prefixed to the
-                        // first line only. They are written through the writer's own encoding.
-                        strHeader = outputEncoding.GetString(abPreamble);
+                        // The preamble bytes go out as they are, before the first line (decoded
+                        // through the output encoding they did not come back as EF BB BF).
+                        writer.BaseStream.Write(abPreamble, 0, abPreamble.Length);
                     }
                     //ヘッダ
                     if (loggingConfig.ModuleInfo.Type.Equals("LCPU"))
