@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml;
@@ -130,6 +131,20 @@ namespace GLViewer.Tests
             GraphInfo again = Read(new LoggingTsvReader(), File.ReadAllBytes(saved));
             Assert.Equal(8, again.PlotInfo.AllDataLength);
             Assert.Equal(35.0, again.PlotInfo.GetAllPeriodSignalInfoByIndex(7).GetValueReal(0));
+        }
+
+        [Fact]
+        public void Utf8CsvFileIsSavedWithItsMarkAndOpensAgain()
+        {
+            string text = "[LOGGING],1,2,3,4\r\nDATETIME[YYYY/MM/DD hh:mm:ss.000],INDEX,SHORT[DEC.0]\r\nTIME,INDEX,Level\r\n2024/01/02 10:00:00.000,1,10\r\n2024/01/02 10:00:01.000,2,20\r\n";
+            GraphInfo info = Read(new LoggingCsvReader(), new byte[] { 0xEF, 0xBB, 0xBF }.Concat(Encoding.ASCII.GetBytes(text)).ToArray());
+            Type type = typeof(LoggingTsvWriter).Assembly.GetType(typeof(LoggingTsvWriter).FullName.Replace("Tsv", "Csv"));
+            object writer = Activator.CreateInstance(type, true);
+            type.GetField("groupSetting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, info.Setting);
+            type.GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, info.PlotInfo);
+            string saved = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".csv");
+            Assert.True((bool)type.GetMethod("WriteCsvFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(writer, new object[] { saved }));
+            Assert.Equal(2, Read(new LoggingCsvReader(), File.ReadAllBytes(saved)).PlotInfo.AllDataLength);
         }
 
         [Fact]
