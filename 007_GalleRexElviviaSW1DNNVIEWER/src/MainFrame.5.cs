@@ -495,6 +495,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             // often that child is reactivated.
             this.ActiveMdiChild.TextChanged -= new EventHandler(ActiveMdiChild_TextChanged);
             this.ActiveMdiChild.TextChanged += new EventHandler(ActiveMdiChild_TextChanged);
+            // Mono raises no MdiChildActivate when the last child closes: the menus are reset here then.
+            activeChild.FormClosed += delegate { if (this.ActiveMdiChild == null) MainFrame_MdiChildActivate(this, EventArgs.Empty); };
 
             // The saved maximized state is applied only to the first child shown after startup or
             // after the last window closed; later activations keep whatever state the user gives
