@@ -165,6 +165,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 
 		private void graphArea_MouseMove(object sender, MouseEventArgs e)
 		{
+			// Mono still delivers a move queued before the switch to the time-interval plot hid this area (and cleared groupSetting).
+			if (!this.graphArea.Visible) return;
 			float draw_height = this.graphArea.Height - this.graphArea.GetTopOffset() - this.graphArea.GetBottomOffset(); //描画可能領域の高さ
 			float draw_ytop = this.graphArea.GetTopOffset();//描画可能領域のｙ座標開始値
 
