@@ -233,10 +233,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         public bool BeginDistributeLoggingData(int loggingSettingNo, int[] signalNos, ArrayList signals, out ushort errCode)
         {
             errCode = 0;
-            ArrayList all;
+            ArrayList all = new ArrayList();
             LoggingSettingInfo[] settings;
             int codePage;
-            if (!GetLoggingDataList(loggingSettingNo, out all) || !GetLoggingSetting(out settings, out codePage))
+            // An event setting asks for no signals and has no data list.
+            if ((signalNos.Length > 0 && !GetLoggingDataList(loggingSettingNo, out all)) || !GetLoggingSetting(out settings, out codePage))
             {
                 return false;
             }

@@ -25,6 +25,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
             OnPauseMonitor += delegate { SetMode(Define.MONITOR_MODE.PAUSING); };
             OnEndMonitor += delegate { End(); };
             OnlineClearGraphMenuItemStatus.OnCallMenuItem += delegate { ClearData(); };
+            // AbsEventWindow hides the Online items; this window has them.
+            OnlineBeginMonitorMenuItemStatus.Visible = OnlinePauseMonitorMenuItemStatus.Visible = OnlineRestartMonitorMenuItemStatus.Visible = OnlineEndMonitorMenuItemStatus.Visible = OnlineClearGraphMenuItemStatus.Visible = true;
             SetMode(Define.MONITOR_MODE.STOPPING);
         }
 
