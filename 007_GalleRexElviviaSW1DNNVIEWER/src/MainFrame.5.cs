@@ -539,7 +539,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 {
                     // MDIが一つの場合とMDIが複数ある場合では挙動が異なるため、
                     // 場合わけが必要
-                    this.ActivateMdiChild(null);
+                    // Mono's MdiClient throws NullReferenceException on a null child.
+                    if (Type.GetType("Mono.Runtime") == null) this.ActivateMdiChild(null);
                 }
                 else
                 {

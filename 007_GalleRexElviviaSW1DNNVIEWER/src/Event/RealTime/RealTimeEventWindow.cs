@@ -42,6 +42,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
             OnlineEndMonitorMenuItemStatus.Enable = mode != Define.MONITOR_MODE.STOPPING;
             OnlineClearGraphMenuItemStatus.Enable = true;
             Text = "Real-Time Event - " + (File == null ? string.Empty : File.LoggingSettingName) + " [" + mode + "]";
+            AddData(new DataColumnInfo[0]);   // shows the new state in the status bar
             ChangeMenuItemStatus();
         }
 
@@ -147,6 +148,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
             node.SetAttribute("connectiontype", File.ConnectionType.ToString());
             node.SetAttribute("server", File.ServerAddress == null ? "null" : File.ServerAddress.ToString());
             node.SetAttribute("path", File.LoggingSettingNo.ToString());
+        }
+
+        protected override string StatusText
+        {
+            get { return monitorMode == Define.MONITOR_MODE.STOPPING ? base.StatusText : Resources.OnlineStatus; }
         }
 
         public override string RecentTitile
