@@ -134,6 +134,20 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void UnitClient_DistributesAnEventSettingThatHasNoDataList()
+        {
+            using (UnitClient client = ConnectedUnit())
+            {
+                // one record: the event binary header with no events
+                byte[] header = { 12, 0, 0, 0, 0, 0, 0xE9, 0xFD, 0, 0, 2, 0, 0, 0, 0, 0 };
+                File.WriteAllBytes(Path.Combine(Part007OnlineTests.unitDir, "_unit", "distribute_3.bin"), header);
+                ushort errCode;
+                Assert.True(client.BeginDistributeLoggingData(3, new int[0], new ArrayList(), out errCode));
+                Assert.True(client.EndDistributeLoggingData());
+            }
+        }
+
+        [Fact]
         public void FX5CPUDeviceChecker_ReadsDXNumbersInHexadecimal()
         {
             DeviceInfo info;
