@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
@@ -49,20 +52,27 @@ namespace GLViewer.Tests
         }
 
         [Fact]
-        public void Exit_ClosesAnEmptyFrameAndItsToolbarLayoutIsRestoredAtTheNextStart()
+        public void Exit_ClosesTheFrameAndItsToolbarLayoutIsRestoredAtTheNextStart()
         {
+            // With a handle, Close sends the close message that runs CanCloseMainFrame.
             var frame = new MainFrame();
-            frame.CreateControl();
+            Assert.NotEqual(IntPtr.Zero, frame.Handle);
+            MenuItem(frame, "toolStripMenuItem_online").PerformClick();
+            frame.GetToolStripPanelByDock(DockStyle.Left).Controls.Add(frame.GetToolStripByName("toolStrip_window"));
             MenuItem(frame, "toolStripMenuItem_exit").PerformClick();
             Assert.True(frame.IsDisposed);
+            string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GLViewer");
+            Assert.True(File.Exists(Path.Combine(data, "ToolStrip.xml")));
 
             // The layout file holds two records back to back; both are read again.
             using (var next = new MainFrame())
             {
-                ToolStripManagerEx.LoadSettings(next);
-                ToolStrip standard = (ToolStrip)next.Controls.Find("toolStrip_standard", true)[0];
-                Assert.IsType<ToolStripPanel>(standard.Parent);
+                typeof(MainFrame).GetMethod("MainFrame_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(next, new object[] { next, EventArgs.Empty });
+                Assert.Equal(DockStyle.Left, ((ToolStripPanel)next.GetToolStripByName("toolStrip_window").Parent).Dock);
                 Assert.Equal(6, next.Controls.OfType<ToolStripPanel>().Sum(p => p.Controls.Count));
+                Assert.False(MenuItem(next, "toolStripMenuItem_online").Checked);
+                Assert.True(MenuItem(next, "toolStripMenuItem_standard").Checked);
+                Assert.Equal(Path.Combine(data, "Favorite"), Define.FAVORITE_FOLDER);
             }
         }
     }

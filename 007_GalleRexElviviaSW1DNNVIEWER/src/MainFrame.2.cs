@@ -44,8 +44,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             // ワークスペースフォルダ初期化部分
             string WorkSpace = "";
             // GetApplicationTempPath returns an empty string if the folder cannot be created, and
-            // the workspace menu then gets an empty RootFolder.
-            WorkSpace = this.GetApplicationTempPath(Common.Define.FAVORITE_FOLDER);
+            // the workspace menu then gets an empty RootFolder. The folder is named from
+            // APP_DATA_FOLDER, as FAVORITE_FOLDER holds a full path once a frame has started.
+            WorkSpace = this.GetApplicationTempPath(Path.Combine(Common.Define.APP_DATA_FOLDER, "Favorite"));
             this.toolStripMenuItem_workspace.ApplicationTitle = Common.Define.VIEWER_TITLE;
             this.toolStripMenuItem_workspace.RootFolder = WorkSpace;
             this.toolStripMenuItem_workspace.FileExtension = Common.Define.FAVORITE_EXTENSION;

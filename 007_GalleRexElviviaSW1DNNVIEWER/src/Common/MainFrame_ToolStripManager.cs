@@ -19,7 +19,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         /// One settings file shared by SaveSettings, LoadSettings, ExportSetting and ImportSetting,
         /// kept under the user's local application data folder.
         /// </summary>
-        private static string FILE_NAME = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Define.APP_DATA_FOLDER.TrimStart('\\'), "ToolStrip.xml");
+        private static string FILE_NAME = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Define.APP_DATA_FOLDER + Path.DirectorySeparatorChar + "ToolStrip.xml";
 
         /// <summary>
         /// ツールバーの配置情報を保存する
