@@ -177,6 +177,16 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void RecentViewSettingShowsItsPathBelowTheViewSettingFolder()
+        {
+            RecentViewSettingController recent = new RecentViewSettingController(new GalleRex.Elvivia.SW1DNN_VIEWER.MainFrameController());
+            recent.SaveRecentViewSetting(Path.Combine(ViewSettingDefine.GetRootFolderPath(), "Line", "a.xml"));
+            System.Windows.Forms.ToolStripMenuItem menu = new System.Windows.Forms.ToolStripMenuItem();
+            recent.LoadMenu(menu);
+            Assert.Equal(Path.Combine("Line", "a.xml"), menu.DropDownItems[0].ToolTipText);
+        }
+
+        [Fact]
         public void TimeIntervalPlotReachesTheEndOfItsShownPeriod()
         {
             GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));

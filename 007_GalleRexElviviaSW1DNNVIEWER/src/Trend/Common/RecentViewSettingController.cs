@@ -221,8 +221,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 menuItems.Add(m);
 
                 #region ToolTipに表示する文字に整形
-                int index = folderLists[i].Text.IndexOf(Define.APP_DATA_FOLDER + @"\" + "ViewSetting");
-                string path = Define.APP_DATA_FOLDER + @"\" + "ViewSetting";
+                int index = folderLists[i].Text.IndexOf(Define.APP_DATA_FOLDER + Path.DirectorySeparatorChar + "ViewSetting");
+                string path = Define.APP_DATA_FOLDER + Path.DirectorySeparatorChar + "ViewSetting";
                 // The tooltip keeps the part after the ViewSetting folder and its separator. If
                 // that folder is not in the path, IndexOf returns -1 and tipIndex becomes
                 // path.Length, so that many leading characters are cut instead.
