@@ -5,8 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using System.Xml;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
@@ -62,6 +64,22 @@ namespace GLViewer.Tests
             // as the window does when it takes the group (SetGroupSetting)
             info.PlotInfo.PlotInfoBase.RestructIndexes(info.Setting, true);
             return info;
+        }
+
+        // As the files: 60 records at 100 ms of Pump (bit), Level (short), Temp (float),
+        // Valve (bit) and Count (long), opened in a trend window as Open does (no base setting).
+        static HistoricalTrendWindow Window()
+        {
+            StringBuilder s = new StringBuilder("[LOGGING],1,2,3,4\r\nDATETIME[YYYY/MM/DD hh:mm:ss.sss],INDEX,BIT[ON;OFF],SHORT[DEC.0],FLOAT[DEC.2],BIT[ON;OFF],LONG[DEC.0]\r\nTIME,INDEX,Pump,Level,Temp,Valve,Count\r\n");
+            for (int i = 0; i < 60; i++)
+            {
+                s.AppendFormat("2024/01/02 10:00:{0:00}.{1}00,{2},{3},{4},{5}.5,{6},{7}\r\n", i / 10, i % 10, i + 1, i / 10 % 2 == 0 ? "ON" : "OFF", i * 3, 20 + i % 7, i / 7 % 2 == 0 ? "OFF" : "ON", 1000 + i * 25);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".csv");
+            File.WriteAllText(path, s.ToString());
+            LoggingCsvReader reader = new LoggingCsvReader();
+            reader.IsApplyBaseSetting = false;
+            return (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs(path), Read(reader, File.ReadAllBytes(path)));
         }
 
         static string Tsv()
@@ -188,6 +206,26 @@ namespace GLViewer.Tests
                 List<GraphLine> lines = ti.GetPointsList(g, info.Setting[0], 1000, 500, 400, 50, 100);
                 Assert.Single(lines);
                 Assert.InRange(lines[0][lines[0].Count - 1].X, 790f, 810f);
+            }
+        }
+
+        [Fact]
+        public void ShowNextAndPreviousGraphMoveThePageOfTheTimeAxis()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    window.TrendChangeTimeRangeExpansionMenuItemStatus.Call(null);
+                }
+                ScrollBar bar = ((HScrollBarAndButton)typeof(AbsTrendWindow).GetField("hScrollBar_graph", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).hScrollBar;
+                int shown = bar.Value;
+                Assert.True(shown + bar.LargeChange * 2 < bar.Maximum);
+                // a page on, the page's last sample first, and back
+                window.TrendShowNextGraphMenuItemStatus.Call(null);
+                Assert.Equal(shown + bar.LargeChange - 1, bar.Value);
+                window.TrendShowPreviousGraphMenuItemStatus.Call(null);
+                Assert.Equal(shown, bar.Value);
             }
         }
     }

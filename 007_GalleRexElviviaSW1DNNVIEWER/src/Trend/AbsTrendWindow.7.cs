@@ -491,6 +491,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         }
 
         /// <summary>
+        /// 前のグラフを表示: the previous page, as the PageUp key shows it in either plot format.
+        /// </summary>
+        protected virtual void TrendShowPreviousGraphMenuItemStatus_OnCallMenuItem(object sender, CallMenuItemEventArgs e)
+        {
+            this.OnKeyDown(new KeyEventArgs(Keys.Prior));
+        }
+
+        /// <summary>
+        /// 次のグラフを表示: the next page, as the PageDown key shows it in either plot format.
+        /// </summary>
+        protected virtual void TrendShowNextGraphMenuItemStatus_OnCallMenuItem(object sender, CallMenuItemEventArgs e)
+        {
+            this.OnKeyDown(new KeyEventArgs(Keys.Next));
+        }
+
+        /// <summary>
         /// Moves the main cursor by distance points, clamped to 0 to AllDataLength - 1. In double
         /// mode the clamp uses whichever cursor leads in that direction, so neither cursor leaves
         /// the data.

@@ -295,6 +295,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             this.OnlineClearGraphMenuItemStatus.OnCallMenuItem += this.OnlineClearGraphMenuItemStatus_OnCallMenuItem;
             this.TrendMoveLeftGraphMenuItemStatus.OnCallMenuItem += this.TrendMoveLeftGraphMenuItemStatus_OnCallMenuItem;
             this.TrendMoveRightGraphMenuItemStatus.OnCallMenuItem += this.TrendMoveRightGraphMenuItemStatus_OnCallMenuItem;
+            this.TrendShowPreviousGraphMenuItemStatus.OnCallMenuItem += this.TrendShowPreviousGraphMenuItemStatus_OnCallMenuItem;
+            this.TrendShowNextGraphMenuItemStatus.OnCallMenuItem += this.TrendShowNextGraphMenuItemStatus_OnCallMenuItem;
 
             // 表示時間幅
             this.Trend_1ms_MenuItemStatus.OnCallMenuItem += this.Trend_1ms_MenuItemStatus_OnCallMenuItem;
