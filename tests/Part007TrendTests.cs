@@ -228,5 +228,28 @@ namespace GLViewer.Tests
                 Assert.Equal(shown, bar.Value);
             }
         }
+
+        [Fact]
+        public void AppliedViewSettingReachesTheWindowsGroupSetting()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                window.groupSetting.UserSetting.IsBoldLine = false;
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml("<ViewSettings/>");
+                Assert.True(new ViewSettingWriter(doc).WriteTrend(window.groupSetting));
+                string file = Path.Combine(Path.GetTempPath(), "SupThin-" + Guid.NewGuid());
+                doc.Save(file);
+                window.groupSetting.UserSetting.IsBoldLine = true;
+                // as the setting list's Apply button, on the group setting the window gave it
+                using (ViewSettingListForm form = new ViewSettingListForm(window.groupSetting))
+                {
+                    Assert.True((bool)typeof(ViewSettingListForm).GetMethod("Apply", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new ViewSettingApply(), new FileInfo(file) }));
+                    window.ReflectAllViewSetting(form.IsNeedClearGraph);
+                }
+                Assert.False(window.groupSetting.UserSetting.IsBoldLine);
+                Assert.False(window.ViewBoldLineMenuItemStatus.Checked);
+            }
+        }
     }
 }

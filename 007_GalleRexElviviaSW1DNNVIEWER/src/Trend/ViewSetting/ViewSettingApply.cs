@@ -9,9 +9,9 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 {
 	/// <summary>
-	/// グラフ設定の反映: reads a view setting file onto a copy of the group setting and hands the
-	/// copy back only when reading succeeded. A setting that shows other signals needs the graph
-	/// cleared, which the user confirms first.
+	/// グラフ設定の反映: reads a view setting file onto a copy of the group setting and copies it
+	/// into the given group setting, which the window holds, only when reading succeeded. A setting
+	/// that shows other signals needs the graph cleared, which the user confirms first.
 	/// </summary>
 	public class ViewSettingApply
 	{
@@ -36,7 +36,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 			{
 				MessageBoxEx.Show(owner, Resources.VIEWER_MSG_VIEW_SETTING_CONFLICT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
-			groupSetting = copy;
+			groupSetting.Copy(copy);
 			return true;
 		}
 
@@ -52,7 +52,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting
 			{
 				MessageBoxEx.Show(owner, Resources.VIEWER_MSG_VIEW_SETTING_CONFLICT, Define.VIEWER_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
-			graphPropGroupSetting = copy;
+			graphPropGroupSetting.Copy(copy);
 			return true;
 		}
 
