@@ -1,3 +1,7 @@
+// The DEBUG boxes below are the maker's debugging aids. Apply runs on the file-reading thread,
+// where no box may be shown (a box there is never answered under Mono and reading never ends), so
+// they stay out of this build; the results the methods return report the failure instead.
+#undef DEBUG
 using System;
 using System.Collections;
 using System.Drawing;
@@ -152,10 +156,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.BaseSetting
 		public const string ELEMENTNAME_SCALING_VALUE_2 = "ScalingValue2";
 
 		/// <summary> 保存ファイル名フォルダ </summary>
-		public static readonly string BASESETTING_SAVE_FOLDER_NAME = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Define.APP_DATA_FOLDER + @"\BaseSetting";
+		public static readonly string BASESETTING_SAVE_FOLDER_NAME = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Define.APP_DATA_FOLDER + Path.DirectorySeparatorChar + "BaseSetting";
 
 		/// <summary> 保存ファイル名 </summary>
-		public static readonly string BASESETTING_SAVE_FILE_NAME = BASESETTING_SAVE_FOLDER_NAME + @"\BaseSettings";
+		public static readonly string BASESETTING_SAVE_FILE_NAME = BASESETTING_SAVE_FOLDER_NAME + Path.DirectorySeparatorChar + "BaseSettings";
 
 	////////////////////////////////////////////////////////////////////////////////
 	// 列挙型
