@@ -410,6 +410,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 c1FlexGrid_loggingList.Select(gridSelectRow, LEGENDS_COL_NUM_SELECT);
 
                 ChangeShowSignals();
+                // The caller asks with isNeedAlignGraph for the signals to be laid out again.
+                if (isNeedAlignGraph)
+                {
+                    AlignGraph();
+                }
                 graphUpdateOK = true;
                 UpdateDisplay();
             }
