@@ -32,7 +32,7 @@ namespace GLViewer.Tests
 
         // Runs start; each modal form that opens meanwhile (a dialog or a message box) goes to the
         // next step. Returns the texts of the message boxes seen.
-        static List<string> Modal(Action start, params Action<Form>[] steps)
+        internal static List<string> Modal(Action start, params Action<Form>[] steps)
         {
             List<string> messages = new List<string>();
             int next = 0;

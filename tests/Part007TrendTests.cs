@@ -251,5 +251,27 @@ namespace GLViewer.Tests
                 Assert.False(window.ViewBoldLineMenuItemStatus.Checked);
             }
         }
+
+        [Fact]
+        public void SelectLoggingDataTicksOnlyTheShownSignals()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                Func<Form, TreeNode> count = form => form.Controls.OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Count");
+                bool? ticked = null;
+                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
+                {
+                    count(form).Checked = false;
+                    ((Button)form.AcceptButton).PerformClick();
+                });
+                Assert.Equal(4, window.groupSetting.ShowSignalCount);
+                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
+                {
+                    ticked = count(form).Checked;
+                    ((Button)form.CancelButton).PerformClick();
+                });
+                Assert.False(ticked);
+            }
+        }
     }
 }

@@ -86,7 +86,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 				node.Checked = ss.IsShow;
 				any |= ss.IsShow;
 			}
+			// The file's box follows its signals here; checking it must not check them all.
+			checking = true;
 			fileNode.Checked = any;
+			checking = false;
 			fileNode.Expand();
 		}
 
