@@ -33,7 +33,7 @@ namespace C1.Win.C1FlexGrid
 		public CellStyle Highlight { get { return this[CellStyleEnum.Highlight]; } }
 		public CellStyle EmptyArea { get { return this[CellStyleEnum.EmptyArea]; } }
 		public CellStyle Frozen { get { return this[CellStyleEnum.Frozen]; } }
-		/// <summary>A named style starts as a copy of Normal, so its font is never null (part 006 measures text with it).</summary>
+		/// <summary>A named style is based on Normal: its font is Normal's, the grid's, until it gets its own, so it is never null (part 006 measures text with it).</summary>
 		public CellStyle Add(string name)
 		{
 			return Add(name, Normal);
