@@ -35,8 +35,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
         protected override void OnShown(System.EventArgs e)
         {
             base.OnShown(e);
-            // 起動処理の間も描画されるように、表示直後に描画しておく
-            Refresh();
+            // 起動処理の間も描画されるように、表示直後にラベルまで描画しておく（Refresh ではフォーム自身しか描かれない）
+            Application.DoEvents();
         }
     }
 }
