@@ -11,6 +11,7 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.ViewSetting;
 using Xunit;
 
@@ -131,6 +132,39 @@ namespace GLViewer.Tests
             GraphInfo again = Read(new LoggingTsvReader(), File.ReadAllBytes(saved));
             Assert.Equal(8, again.PlotInfo.AllDataLength);
             Assert.Equal(35.0, again.PlotInfo.GetAllPeriodSignalInfoByIndex(7).GetValueReal(0));
+        }
+
+        [Fact]
+        public void PrintedGraphWithTheDefaultReversedColoursIsDrawn()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            using (HistoricalTrendWindow window = (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs("trend.txt"), info))
+            using (Bitmap bmp = new Bitmap(600, 400))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                AbstractGraphArea area = (AbstractGraphArea)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.Trend.AbsTrendWindow).GetField("graphArea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                // As PrintController.PrintGraph draws the page's graph while PrintPage has "Reverse colours" (the print form's default) on.
+                DrawUtil.SetReverseColor(true);
+                try
+                {
+                    using (GraphPrintArea print = new GraphPrintArea(area, g))
+                    {
+                        print.SetCanvasSize(600, 400);
+                        print.UpdateGraph(window.groupSetting, info.PlotInfo);
+                    }
+                }
+                finally
+                {
+                    DrawUtil.SetReverseColor(false);
+                }
+                // The first signal's line is drawn in its reversed colour.
+                int line = ~info.Setting[0].LineColorNum & 0xFFFFFF, lined = 0;
+                for (int y = 0; y < bmp.Height; y++)
+                    for (int x = 0; x < bmp.Width; x++)
+                        lined += (bmp.GetPixel(x, y).ToArgb() & 0xFFFFFF) == line ? 1 : 0;
+                Assert.True(lined > 100, "line pixels: " + lined);
+            }
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
             {
                 return group == ColorGroup.ForeColor ? Color.Black : Color.White;
             }
-            return Color.FromArgb(reverseColor && group != ColorGroup.None ? ~rgb & 0xFFFFFF : rgb & 0xFFFFFF | unchecked((int)0xFF000000));
+            return Color.FromArgb((reverseColor && group != ColorGroup.None ? ~rgb & 0xFFFFFF : rgb & 0xFFFFFF) | unchecked((int)0xFF000000));
         }
 
         /// <summary>反転した色を返す</summary>
