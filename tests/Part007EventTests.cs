@@ -218,6 +218,36 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void InvalidTimeIsShownAsDashesAndSavedAsInvalidAgain()
+        {
+            string text = CsvText + "2025/13/45 08:06:10,000000,4,Bad time,0,Line C,\r\n";
+            HistoricalEventWindow window = Open(TempFile("EV.csv", Encoding.ASCII.GetBytes(text)));
+            foreach (string path in new[] { null, Path.Combine(Path.GetDirectoryName(TempFile("x", new byte[0])), "out.csv") })
+            {
+                if (path != null)
+                {
+                    window.WriteFile(path, false);
+                    window = Open(path);
+                }
+                // The grid draws its cells through the filter row, as on screen.
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsEventWindow)
+                    .GetField("flexGrid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
+                Dictionary<string, string> shown = new Dictionary<string, string>();
+                grid.OwnerDrawCell += (sender, e) =>
+                {
+                    if (e.Col == 0 && e.Row >= grid.Rows.Fixed)
+                        shown[(string)grid[e.Row, 2]] = e.Text;
+                };
+                using (Bitmap bmp = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bmp, new Rectangle(0, 0, grid.Width, grid.Height));
+                }
+                Assert.Equal(C1FlexExtensions.DateUtil.InvalidDateTimeStringWithMillisecond, shown["Bad time"]);
+                Assert.Equal(C1FlexExtensions.DateUtil.MakeDateTimeStringWithMillisecond(new DateTime(2024, 1, 2, 10, 0, 3)), shown["Alarm"]);
+            }
+        }
+
+        [Fact]
         public void PrintPageDrawsTheList()
         {
             HistoricalEventWindow window = Open(TempFile("EV.csv", Encoding.ASCII.GetBytes(CsvText)));

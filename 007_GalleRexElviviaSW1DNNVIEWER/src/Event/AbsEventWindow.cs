@@ -207,7 +207,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
         private object[] ToRow(int index)
         {
             DataColumnInfo info = eventData[index];
-            return new object[] { info.DataColumnLogTime, info.DataColumnEventNum, Decode(info.DataColumnEventName),
+            // 読めなかった時刻（ファイル読込で未設定のまま）は空にして、一覧に「--/--/----」と出す
+            object logTime = info.DataColumnLogTime == default(DateTime) ? (object)DBNull.Value : info.DataColumnLogTime;
+            return new object[] { logTime, info.DataColumnEventNum, Decode(info.DataColumnEventName),
                 info.DataColumnStaus, Decode(info.DataColumnComment), Decode(info.DataColumnReadData), info.DataColumnTemp, index };
         }
 
@@ -465,7 +467,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
         {
             foreach (DataRowView row in table.DefaultView)
             {
-                yield return new string[] { ((DateTime)row["logtime"]).ToString(dateTimeFormat, System.Globalization.CultureInfo.InvariantCulture), row["eventnum"] as string,
+                // 時刻の無い行は、トレンドの保存と同じく数字を「*」にして書く（開き直すと再び読めない時刻になる）
+                string logTime = row["logtime"] is DateTime ? ((DateTime)row["logtime"]).ToString(dateTimeFormat, System.Globalization.CultureInfo.InvariantCulture)
+                    : System.Text.RegularExpressions.Regex.Replace(dateTimeFormat, "[a-zA-Z]", "*");
+                yield return new string[] { logTime, row["eventnum"] as string,
                     row["eventname"] as string, row["status"] as string, row["comment"] as string, row["logdata"] as string };
             }
         }
@@ -567,7 +572,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event
                             continue;
                         }
                         object value = flexGrid[row, c];
-                        string text = value is DateTime ? Common.DateUtil.MakeDateTimeStringWithMillisecond((DateTime)value) : flexGrid.GetDataDisplay(row, c);
+                        string text = value is DateTime ? Common.DateUtil.MakeDateTimeStringWithMillisecond((DateTime)value)
+                            : value == null && flexGrid.Cols[c].DataType == typeof(DateTime) ? Common.DateUtil.InvalidDateTimeStringWithMillisecond : flexGrid.GetDataDisplay(row, c);
                         RectangleF rc = new RectangleF(x, y, flexGrid.Cols[c].Width, lineHeight);
                         e.Graphics.DrawString(text, font, Brushes.Black, rc);
                         x += flexGrid.Cols[c].Width;
