@@ -41,7 +41,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                 {
                     folder.LoggerUnitInfo.ConnectCommonData = connectCommonData;
                 }
-                list.Add(folder);
+                // 表示文字列（CPUは接続文字列を含む）は接続データを読んだあとで作り直す
+                list.Add(new RecentUnitFolderInfo(folder.LoggerUnitInfo, folder.DirName));
             }
             return list.ToArray();
         }
