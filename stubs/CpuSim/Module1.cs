@@ -65,6 +65,7 @@ public static unsafe class Module1
 		SimSession old;
 		if (loadSaved && saved.TryGetValue(plcType, out old))
 		{
+			session.UnitType = old.UnitType;
 			session.Host = old.Host;
 			session.TimeOut = old.TimeOut;
 		}

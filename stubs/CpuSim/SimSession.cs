@@ -12,6 +12,8 @@ public class SimSession
 	public uint LastError;
 	public ushort Drive;
 	public string Password = "";
+	/// <summary>The connection's unit type (direct or IP address), kept with the host.</summary>
+	public int UnitType;
 	public string Host = "";
 	public int TimeOut = 5000;
 	private byte[] file;

@@ -178,6 +178,7 @@ namespace GalleRex.Elvivia
 			{
 				return false;
 			}
+			session.UnitType = cnctData.lUnitType;
 			session.Host = cnctData.szHostAddress ?? "";
 			session.TimeOut = cnctData.lTimeOut;
 			this.m_lRetryCount = cnctData.lRetryCount;
@@ -193,6 +194,7 @@ namespace GalleRex.Elvivia
 				return false;
 			}
 			cnctData.lCpuType = (int)session.PlcType;
+			cnctData.lUnitType = session.UnitType;
 			cnctData.szHostAddress = session.Host;
 			cnctData.lTimeOut = session.TimeOut;
 			cnctData.lRetryCount = this.m_lRetryCount;
