@@ -64,6 +64,37 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void AQcpuAtaCardListsItsFilesByTheNamesTheDownloadAndOpenTake()
+        {
+            File.WriteAllText(Path.Combine(card, "ROOT.CSV"), "r\n");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "QCPU");
+            using (Lib qcpu = new Lib())
+            {
+                try
+                {
+                    Assert.Equal(CDZClientlib.Success, qcpu.Attach());
+                    Assert.Equal(CDZClientlib.Success, qcpu.CreateProject((PLC_TYPE)CDZClientlib.QCpuType, (MEMORY_CARD_TYPE)CDZClientlib.ATACard));
+                    UnitFileInfo[] files = new UnitFileInfo[0];
+                    int count = 0, size = 0;
+                    Assert.True(qcpu.GetAllPlcFileList(CDZClientlib.extendRom, ref files, ref count));
+                    Assert.Equal(new[] { "ROOT.CSV" }, files.Select(f => f.Name));
+                    // Part 007's download (FileDownloadController.SelectDestination) refuses a name that is no file name.
+                    Assert.DoesNotContain(files, f => GalleRex.Elvivia.SW1DNN_VIEWER.Common.FileUtil.ContainsInvalidFileNameChars(f.Name));
+                    // Open, as QCPUClient.GetFile names the file of the card's root folder "/ATA".
+                    string path = GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.UnitClientMessage.GetPathWithoutATA("/ATA/" + files[0].Name).TrimStart('/');
+                    Assert.True(qcpu.Open(ref size, CDZClientlib.modeRead, path, CDZClientlib.sysFilePcGroupGen, "", CDZClientlib.filePcGroupPc));
+                    Assert.Equal(2, size);
+                    Assert.True(qcpu.Close());
+                }
+                finally
+                {
+                    qcpu.CloseProject();
+                    Environment.SetEnvironmentVariable("CPUSIM_MODEL", "LCPU");
+                }
+            }
+        }
+
+        [Fact]
         public void AMissingFileAnotherCpuModelOrNoPasswordGiveTheLibrarysErrors()
         {
             int size = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using GalleRex.HsDataLoggerUnit;
@@ -209,7 +210,8 @@ namespace GalleRex.Elvivia
 		}
 
 		/// <summary>
-		/// Every file of the drive, named by its path from the root with '/'.
+		/// Every file of the drive, named by its path from the root with '/'. An ATA card (QCPU) holds its
+		/// files in its root only: there the root's files, by name, as QCPUClient opens and downloads them.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool GetAllPlcFileList(int lDriveNo, ref UnitFileInfo[] fileInfos, ref int lCount)
@@ -220,14 +222,14 @@ namespace GalleRex.Elvivia
 				return false;
 			}
 			List<UnitFileInfo> list = new List<UnitFileInfo>();
-			FileSystemInfo[] files = session.List("", true);
+			FileSystemInfo[] files = session.List("", session.CardType != ATACard);
 			if (files == null)
 			{
 				return this.Check(session, false);
 			}
-			foreach (FileSystemInfo file in files)
+			foreach (FileInfo file in files.OfType<FileInfo>())
 			{
-				list.Add(new UnitFileInfo(SimSession.RelativeName(file), ((FileInfo)file).Length, file.LastWriteTime, UnitFileAttributes.ArchiveFile));
+				list.Add(new UnitFileInfo(SimSession.RelativeName(file), file.Length, file.LastWriteTime, UnitFileAttributes.ArchiveFile));
 			}
 			fileInfos = list.ToArray();
 			lCount = fileInfos.Length;
