@@ -77,13 +77,14 @@ namespace GLViewer.Tests
                     UnitFileInfo[] files = new UnitFileInfo[0];
                     int count = 0, size = 0;
                     Assert.True(qcpu.GetAllPlcFileList(CDZClientlib.extendRom, ref files, ref count));
-                    Assert.Equal(new[] { "ROOT.CSV" }, files.Select(f => f.Name));
+                    // The card has no folders: the files below LOGGING/LOG01 are named as those of its root.
+                    Assert.Equal(new[] { "00000001.CSV", "00000002.BIN", "ROOT.CSV" }, files.Select(f => f.Name));
                     // Part 007's download (FileDownloadController.SelectDestination) refuses a name that is no file name.
                     Assert.DoesNotContain(files, f => GalleRex.Elvivia.SW1DNN_VIEWER.Common.FileUtil.ContainsInvalidFileNameChars(f.Name));
                     // Open, as QCPUClient.GetFile names the file of the card's root folder "/ATA".
                     string path = GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.UnitClientMessage.GetPathWithoutATA("/ATA/" + files[0].Name).TrimStart('/');
                     Assert.True(qcpu.Open(ref size, CDZClientlib.modeRead, path, CDZClientlib.sysFilePcGroupGen, "", CDZClientlib.filePcGroupPc));
-                    Assert.Equal(2, size);
+                    Assert.Equal(8, size);
                     Assert.True(qcpu.Close());
                 }
                 finally

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Windows.Forms;
 using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER;
@@ -39,46 +38,17 @@ namespace GLViewer.Tests
             Directory.Delete(folder, true);
         }
 
-        // Mono keeps the user's registry under ~/.mono/registry: the action runs with the current user's
-        // hive in a folder of the test's own.
-        static void WithOwnRegistry(Action action)
-        {
-            Type handler = typeof(Microsoft.Win32.RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
-            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-            FieldInfo store = handler.GetField("user_store", flags);
-            System.Collections.Hashtable handlers = (System.Collections.Hashtable)handler.GetField("key_to_handler", flags).GetValue(null);
-            object oldStore = store.GetValue(null), oldRoot = handlers[Microsoft.Win32.Registry.CurrentUser];
-            string dir = Path.Combine(Path.GetTempPath(), "reg" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            store.SetValue(null, dir);
-            handlers.Remove(Microsoft.Win32.Registry.CurrentUser);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                store.SetValue(null, oldStore);
-                handlers.Remove(Microsoft.Win32.Registry.CurrentUser);
-                if (oldRoot != null)
-                    handlers[Microsoft.Win32.Registry.CurrentUser] = oldRoot;
-            }
-        }
-
         [Fact]
         public void RecentUnitFolders_ShowTheAddressOfACpuReadBackWithItsConnectionData()
         {
-            WithOwnRegistry(() =>
-            {
-                MainFrameController controller = new MainFrameController();
-                // As the file select controller makes the location of a file opened from the LCPU over Ethernet.
-                CDZCnctData data = new CDZCnctData { lUnitType = 44, szHostAddress = "127.0.0.1", lTimeOut = 5000 };
-                controller.AddRecentFolder(new[] { new HistFileAccessor.HistoricalWindowArgs("/SD/LOGGING/LOG01/A.CSV", "127.0.0.1",
-                    UNIT_CONNECTION_TYPE.LCPU_IP_ADDRESS, data, null, "127.0.0.1").FileLocation });
-                ToolStripMenuItem menu = new ToolStripMenuItem();
-                controller.OpenRecentUnitFolder(menu);
-                Assert.Equal("&1 LCPU(127.0.0.1):/LOGGING/LOG01", menu.DropDownItems[0].Text);
-            });
+            MainFrameController controller = new MainFrameController();
+            // As the file select controller makes the location of a file opened from the LCPU over Ethernet.
+            CDZCnctData data = new CDZCnctData { lUnitType = 44, szHostAddress = "127.0.0.1", lTimeOut = 5000 };
+            controller.AddRecentFolder(new[] { new HistFileAccessor.HistoricalWindowArgs("/SD/LOGGING/LOG01/A.CSV", "127.0.0.1",
+                UNIT_CONNECTION_TYPE.LCPU_IP_ADDRESS, data, null, "127.0.0.1").FileLocation });
+            ToolStripMenuItem menu = new ToolStripMenuItem();
+            controller.OpenRecentUnitFolder(menu);
+            Assert.Equal("&1 LCPU(127.0.0.1):/LOGGING/LOG01", menu.DropDownItems[0].Text);
         }
 
         [Fact]

@@ -69,6 +69,9 @@ public class SimSession
 	{
 		if (!WhoAreYou()) return false;
 		string full = Path.Combine(SimCpu.CardFolder, (path ?? "").Replace('\\', '/').TrimStart('/'));
+		// An ATA card (3) has no folders: a name is that of any file in the card folder.
+		if (!File.Exists(full) && CardType == 3 && Directory.Exists(SimCpu.CardFolder))
+			full = Directory.GetFiles(SimCpu.CardFolder, Path.GetFileName(full), SearchOption.AllDirectories).OrderBy(f => f).FirstOrDefault() ?? full;
 		if (!File.Exists(full)) return Fail(SimCpu.ErrNoFile);
 		file = File.ReadAllBytes(full);
 		filePos = 0;

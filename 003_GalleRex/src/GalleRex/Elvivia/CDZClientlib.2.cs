@@ -210,8 +210,8 @@ namespace GalleRex.Elvivia
 		}
 
 		/// <summary>
-		/// Every file of the drive, named by its path from the root with '/'. An ATA card (QCPU) holds its
-		/// files in its root only: there the root's files, by name, as QCPUClient opens and downloads them.
+		/// Every file of the drive, named by its path from the root with '/'. An ATA card (QCPU) has no
+		/// folders: there each file is named by its name alone, as QCPUClient opens and downloads them.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool GetAllPlcFileList(int lDriveNo, ref UnitFileInfo[] fileInfos, ref int lCount)
@@ -222,14 +222,14 @@ namespace GalleRex.Elvivia
 				return false;
 			}
 			List<UnitFileInfo> list = new List<UnitFileInfo>();
-			FileSystemInfo[] files = session.List("", session.CardType != ATACard);
+			FileSystemInfo[] files = session.List("", true);
 			if (files == null)
 			{
 				return this.Check(session, false);
 			}
 			foreach (FileInfo file in files.OfType<FileInfo>())
 			{
-				list.Add(new UnitFileInfo(SimSession.RelativeName(file), file.Length, file.LastWriteTime, UnitFileAttributes.ArchiveFile));
+				list.Add(new UnitFileInfo(session.CardType == ATACard ? file.Name : SimSession.RelativeName(file), file.Length, file.LastWriteTime, UnitFileAttributes.ArchiveFile));
 			}
 			fileInfos = list.ToArray();
 			lCount = fileInfos.Length;
