@@ -133,6 +133,7 @@ namespace GLViewer.Tests
             Assert.True(lib.RealTimeMonOpen());
             Assert.True(lib.RealTimeMonRegistData(0, (byte)CDZClientlib.RealTime_Mon_Progression, (byte)CDZClientlib.RealTime_Mon_Scan_Run, info, ref start));
             Assert.Equal(DateTime.Now.Year % 100, int.Parse(start.ucYear.ToString("X")));
+            System.Threading.Thread.Sleep(200);   // the CPU scans every 10 ms from the start
             Assert.True(lib.RealTimeMonRun(10));
             CDZRealTimeMonData result = new CDZRealTimeMonData();
             ushort size = 0;

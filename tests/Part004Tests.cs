@@ -107,6 +107,7 @@ namespace GLViewer.Tests
             Assert.True(lib.RealTimeMonOpen());
             Assert.True(lib.RealTimeMonRegistData(0, 0, 0, info, ref start));
             Assert.Equal(DateTime.Now.Year, int.Parse(start.usYear.ToString("X")));
+            System.Threading.Thread.Sleep(200);   // the CPU scans every 10 ms from the start
             Assert.True(lib.RealTimeMonRun(6));
             Esa.STREALTIMEMON_DATA_ESA result = new Esa.STREALTIMEMON_DATA_ESA();
             ushort size = 0;

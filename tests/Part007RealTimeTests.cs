@@ -1,8 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
+using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
@@ -144,6 +148,54 @@ namespace GLViewer.Tests
                 ushort errCode;
                 Assert.True(client.BeginDistributeLoggingData(3, new int[0], new ArrayList(), out errCode));
                 Assert.True(client.EndDistributeLoggingData());
+            }
+        }
+
+        // The CPU stand-in as an RCPU scans every 10 ms from the monitor's start; the viewer's client
+        // asks for one scan at a time, as often as it can.
+        [Fact]
+        public void RcpuClient_ReceivesEachScanTheCpuMadeOnceWithItsValues()
+        {
+            string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "RCPU");
+            RealTimeMonitorSettingInfo setting = TwoDeviceSetting();
+            LoggerUnitInfo cpu = new LoggerUnitInfo { SelectObject = Define.LOGGING_OBJECT.RCPU, DzConnectData = new CDZCnctData { szHostAddress = "127.0.0.1", lTimeOut = 5000 } };
+            List<short> d100 = new List<short>();
+            bool bitsFollow = true;
+            try
+            {
+                using (RCPUClient client = new RCPUClient(null, cpu))
+                {
+                    // a scan is D100 (word) then M0 (bit, 2 bytes): D100 counts up from 100, M0 toggles every 5 scans
+                    client.RealTimeMonitorDataReceived += (count, data) =>
+                    {
+                        lock (d100)
+                            for (int s = 0; s < count; s++)
+                            {
+                                d100.Add(BitConverter.ToInt16(data, s * 4));
+                                bitsFollow &= BitConverter.ToInt16(data, s * 4 + 2) == (d100[d100.Count - 1] - 100) / 5 % 2;
+                            }
+                    };
+                    DateTime start;
+                    Assert.True(client.Connect());
+                    Assert.True(client.SetRealTimeMonitorCondition(setting, out start));
+                    Stopwatch watch = Stopwatch.StartNew();
+                    Assert.True(client.StartRealTimeMonitor());
+                    Thread.Sleep(500);
+                    Assert.True(client.StopRealTimeMonitor(setting));
+                    long made = watch.ElapsedMilliseconds / 10 + 1;
+                    lock (d100)
+                    {
+                        Assert.InRange(d100.Count, 10, made);
+                        Assert.Equal(100, d100[0]);
+                        Assert.Empty(d100.Where((v, i) => i > 0 && v <= d100[i - 1]));
+                        Assert.True(bitsFollow);
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
             }
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for one connection of the native DZ client library / ES objects to the simulated CPU
-// (SimCpu): memory-card file access, remote password and the real-time monitor, scan by scan.
+// (SimCpu): memory-card file access, remote password and the real-time monitor, scan by scan on the
+// CPU's own clock.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -127,23 +128,28 @@ public class SimSession
 		return devices.Count > 0 || Fail(SimCpu.ErrArgument);
 	}
 
-	/// <summary>Runs count scans of the CPU (as many as fit bufferSize) and keeps their device values,
-	/// packed scan after scan, in Result.</summary>
+	/// <summary>The CPU scans on its own clock, one scan each ScanTime from the monitor's start.</summary>
+	public static readonly TimeSpan ScanTime = TimeSpan.FromMilliseconds(10);
+
+	/// <summary>Keeps in Result the device values, packed scan after scan, of the scans the CPU made since
+	/// the last request: none when none, at most count (and as many as fit bufferSize), the first ones.</summary>
 	public bool MonRun(int count, int bufferSize)
 	{
 		ResultScanSize = devices.Sum(d => d.Size);
 		if (!monOpen || ResultScanSize == 0) return Fail(SimCpu.ErrMonitor);
-		ResultScans = Math.Min(count, bufferSize / ResultScanSize);
+		int made = (int)((DateTime.Now - MonStart).Ticks / ScanTime.Ticks);
+		ResultScans = Math.Max(0, Math.Min(made - scan, Math.Min(count, bufferSize / ResultScanSize)));
 		Result = new byte[ResultScans * ResultScanSize];
 		int pos = 0;
-		for (int s = 0; s < ResultScans; s++, scan++)
+		for (int s = scan; s < scan + ResultScans; s++)
 		{
 			foreach (SimMonDevice d in devices)
 			{
-				d.Write(scan, Result, pos);
+				d.Write(s, Result, pos);
 				pos += d.Size;
 			}
 		}
+		scan = Math.Max(scan, made);
 		return true;
 	}
 
