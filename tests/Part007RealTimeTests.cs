@@ -5,12 +5,18 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
 using GalleRex.Elvivia;
+using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayData;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
@@ -195,6 +201,43 @@ namespace GLViewer.Tests
             }
             finally
             {
+                Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
+            }
+        }
+
+        [Fact]
+        public void RcpuMonitorWindow_NamesItsSignalsAfterTheDevices()
+        {
+            // As Program.Main's ModuleInfoManagement.Load, the real-time modules from the test's folder
+            IList modules = (IList)typeof(ModuleInfoManagement).GetField("realTimeList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            XmlDocument document = new XmlDocument();
+            document.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModuleInfo", "ModuleInfo_en-US.xml"));
+            if (modules.Count == 0)
+                foreach (XmlNode node in document.DocumentElement.SelectNodes(ModuleInfoManagement.NODENAME_REALTIME))
+                    modules.Add(new ModuleInfo(node));
+            FieldInfo application = typeof(MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication");
+            if (application.GetValue(null) == null)
+                application.SetValue(null, new MainFrame());   // the windows report to the main frame, as in the program
+            // The CPU is an LCPU: it refuses the RCPU monitor (whose message is closed as a user would),
+            // so that only the window's own set-up runs.
+            string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "LCPU");
+            System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 100 };
+            ok.Tick += delegate { foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) form.Close(); };
+            ok.Start();
+            try
+            {
+                RealTimeMonitorSettingInfo setting = TwoDeviceSetting();
+                LocationOfFile cpu = new LocationOfFile { SelectObject = Define.LOGGING_OBJECT.RCPU, DzConnectData = new CDZCnctData { szHostAddress = "127.0.0.1", lTimeOut = 5000 } };
+                RealTimeMonitorTrendWindow window = (RealTimeMonitorTrendWindow)typeof(MainFrameController).GetMethod("GetRealTimeMonitorTrendWindow", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new MainFrameController(), new object[] { cpu, setting, new DisplayRealTimeData() });
+                // as the settings form's Start Monitor does
+                Assert.False((bool)typeof(RealTimeMonitorTrendWindow).GetMethod("StartMonitor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { setting }));
+                Assert.Equal(new[] { "D100", "M0" }, window.groupSetting.AllSignals.Cast<SignalSetting>().Select(s => s.Config.Name));
+            }
+            finally
+            {
+                ok.Dispose();
                 Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
             }
         }

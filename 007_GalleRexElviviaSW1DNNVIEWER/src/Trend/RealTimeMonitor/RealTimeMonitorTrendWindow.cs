@@ -78,7 +78,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             {
                 SignalConfig config = new SignalConfig();
                 config.No = signals.Count + 1;
-                config.Name = device.DeviceName;
+                config.RawName = this.groupSetting.GetCurrentEncoding().GetBytes(device.DeviceName);   // as the new group decodes it
                 config.DataType = ToDataType(device.DeviceType);
                 config.DataSize = DataSize(device.DeviceType);
                 signals.Add(config);
