@@ -144,16 +144,27 @@ namespace GLViewer.Tests
         }
 
         [Fact]
-        public void UnitClient_DistributesAnEventSettingThatHasNoDataList()
+        public void UnitClient_DistributesAnEventSettingThatHasNoDataListAtItsOwnCycle()
         {
             using (UnitClient client = ConnectedUnit())
             {
+                // event setting 3 distributes every 2 s; the logging settings have no number 3
+                File.WriteAllText(Path.Combine(Part007OnlineTests.unitDir, "_unit", "event.txt"), "65001\n3\t1\tAlarms\t1\t0\t0\t0\t2\n");
                 // one record: the event binary header with no events
                 byte[] header = { 12, 0, 0, 0, 0, 0, 0xE9, 0xFD, 0, 0, 2, 0, 0, 0, 0, 0 };
                 File.WriteAllBytes(Path.Combine(Part007OnlineTests.unitDir, "_unit", "distribute_3.bin"), header);
+                List<long> received = new List<long>();
+                Stopwatch watch = Stopwatch.StartNew();
+                client.DistributeDataReceived += data => { lock (received) received.Add(watch.ElapsedMilliseconds); };
                 ushort errCode;
                 Assert.True(client.BeginDistributeLoggingData(3, new int[0], new ArrayList(), out errCode));
+                for (int i = 0; i < 60 && received.Count < 2; i++) Thread.Sleep(100);
                 Assert.True(client.EndDistributeLoggingData());
+                lock (received)
+                {
+                    Assert.True(received.Count >= 2);
+                    Assert.InRange(received[1] - received[0], 1700, 4000);
+                }
             }
         }
 

@@ -236,8 +236,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             ArrayList all = new ArrayList();
             LoggingSettingInfo[] settings;
             int codePage;
-            // An event setting asks for no signals and has no data list.
-            if ((signalNos.Length > 0 && !GetLoggingDataList(loggingSettingNo, out all)) || !GetLoggingSetting(out settings, out codePage))
+            // An event setting asks for no signals and has no data list; its cycle is among the event settings.
+            if ((signalNos.Length > 0 && !GetLoggingDataList(loggingSettingNo, out all)) || !(signalNos.Length > 0 ? GetLoggingSetting(out settings, out codePage) : GetEventSetting(out settings)))
             {
                 return false;
             }

@@ -30,8 +30,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
             SetMode(Define.MONITOR_MODE.STOPPING);
         }
 
-        /// <summary>モニタするユニットのイベント設定</summary>
-        public LocationOfFile File { get; set; }
+        private LocationOfFile file;
+
+        /// <summary>モニタするユニットのイベント設定（タイトルに出します）</summary>
+        public LocationOfFile File
+        {
+            get { return file; }
+            set { file = value; SetMode(monitorMode); }
+        }
 
         private void SetMode(Define.MONITOR_MODE mode)
         {
