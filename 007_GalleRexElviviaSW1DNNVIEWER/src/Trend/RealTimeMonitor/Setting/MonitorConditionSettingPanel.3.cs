@@ -309,7 +309,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
         /// <summary>条件のデバイスの読込方法（データタイプ未選択ならデバイスの種類から）</summary>
         private DeviceType GetConditionDeviceType(CustomComboBox dataType, string device, CommonDeviceChecker.DeviceCheckMode mode)
         {
-            switch ((DataType)dataType.IntValue)
+            switch (dataType.SelectedIndex < 0 ? (DataType)(-1) : (DataType)dataType.IntValue)
             {
                 case DataType.Bit: return DeviceType.BoolType;
                 case DataType.Short: return DeviceType.WordType;

@@ -36,7 +36,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.CustomCon
             }
         }
 
-        /// <summary>選択中のキー（未選択は-1）</summary>
+        private int intValue;
+
+        /// <summary>選択中のキー（未選択の間は最後に設定したキー: デザイナーは一覧が無いうちに 0 を設定します）</summary>
         public int IntValue
         {
             get
@@ -49,10 +51,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.CustomCon
                         return (int)entry.Key;
                     }
                 }
-                return -1;
+                return this.intValue;
             }
             set
             {
+                this.intValue = value;
                 int index = 0;
                 foreach (DictionaryEntry entry in this.dataMap)
                 {
