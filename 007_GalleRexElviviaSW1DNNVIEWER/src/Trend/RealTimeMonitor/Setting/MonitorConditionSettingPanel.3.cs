@@ -232,6 +232,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
             this.chkTimingDevice.Checked = timing.SpecifiedDevice;
             this.txtTimingDevice.StringValue = timing.Device;
             SetDataTypeCombo(this.cmbTimingDataType, timing.DeviceType);
+            this.cmbTimingConditionFormula.SelectedIndex = -1;   // so that the formula's handler sets the radix and value for the read formula
             this.cmbTimingConditionFormula.IntValue = (int)timing.ConditionFormula;
             this.cmbTimingRadix.IntValue = (int)timing.Radix;
             this.txtTimingValue.IsEnableHex = timing.Radix == TimingSetting.TimingRadix.Hex;
@@ -246,6 +247,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
             this.chkTriggerDevice.Checked = trigger.SpecifiedDevice;
             this.txtTriggerDevice.StringValue = trigger.Device;
             SetDataTypeCombo(this.cmbTriggerDataType, trigger.DeviceType);
+            this.cmbTriggerConditionFormula.SelectedIndex = -1;   // likewise
             this.cmbTriggerConditionFormula.IntValue = (int)trigger.ConditionFormula;
             this.cmbTriggerRadix.IntValue = (int)trigger.Radix;
             this.txtTriggerValue.IsEnableHex = trigger.Radix == TriggerSetting.TriggerRadix.Hex;
