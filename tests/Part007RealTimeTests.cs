@@ -1,12 +1,22 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using GalleRex.Elvivia;
+using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayData;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
@@ -134,16 +144,112 @@ namespace GLViewer.Tests
         }
 
         [Fact]
-        public void UnitClient_DistributesAnEventSettingThatHasNoDataList()
+        public void UnitClient_DistributesAnEventSettingThatHasNoDataListAtItsOwnCycle()
         {
             using (UnitClient client = ConnectedUnit())
             {
+                // event setting 3 distributes every 2 s; the logging settings have no number 3
+                File.WriteAllText(Path.Combine(Part007OnlineTests.unitDir, "_unit", "event.txt"), "65001\n3\t1\tAlarms\t1\t0\t0\t0\t2\n");
                 // one record: the event binary header with no events
                 byte[] header = { 12, 0, 0, 0, 0, 0, 0xE9, 0xFD, 0, 0, 2, 0, 0, 0, 0, 0 };
                 File.WriteAllBytes(Path.Combine(Part007OnlineTests.unitDir, "_unit", "distribute_3.bin"), header);
+                List<long> received = new List<long>();
+                Stopwatch watch = Stopwatch.StartNew();
+                client.DistributeDataReceived += data => { lock (received) received.Add(watch.ElapsedMilliseconds); };
                 ushort errCode;
                 Assert.True(client.BeginDistributeLoggingData(3, new int[0], new ArrayList(), out errCode));
+                for (int i = 0; i < 60 && received.Count < 2; i++) Thread.Sleep(100);
                 Assert.True(client.EndDistributeLoggingData());
+                lock (received)
+                {
+                    Assert.True(received.Count >= 2);
+                    Assert.InRange(received[1] - received[0], 1700, 4000);
+                }
+            }
+        }
+
+        // The CPU stand-in as an RCPU scans every 10 ms from the monitor's start; the viewer's client
+        // asks for one scan at a time, as often as it can.
+        [Fact]
+        public void RcpuClient_ReceivesEachScanTheCpuMadeOnceWithItsValues()
+        {
+            string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "RCPU");
+            RealTimeMonitorSettingInfo setting = TwoDeviceSetting();
+            LoggerUnitInfo cpu = new LoggerUnitInfo { SelectObject = Define.LOGGING_OBJECT.RCPU, DzConnectData = new CDZCnctData { szHostAddress = "127.0.0.1", lTimeOut = 5000 } };
+            List<short> d100 = new List<short>();
+            bool bitsFollow = true;
+            try
+            {
+                using (RCPUClient client = new RCPUClient(null, cpu))
+                {
+                    // a scan is D100 (word) then M0 (bit, 2 bytes): D100 counts up from 100, M0 toggles every 5 scans
+                    client.RealTimeMonitorDataReceived += (count, data) =>
+                    {
+                        lock (d100)
+                            for (int s = 0; s < count; s++)
+                            {
+                                d100.Add(BitConverter.ToInt16(data, s * 4));
+                                bitsFollow &= BitConverter.ToInt16(data, s * 4 + 2) == (d100[d100.Count - 1] - 100) / 5 % 2;
+                            }
+                    };
+                    DateTime start;
+                    Assert.True(client.Connect());
+                    Assert.True(client.SetRealTimeMonitorCondition(setting, out start));
+                    Stopwatch watch = Stopwatch.StartNew();
+                    Assert.True(client.StartRealTimeMonitor());
+                    Thread.Sleep(500);
+                    Assert.True(client.StopRealTimeMonitor(setting));
+                    long made = watch.ElapsedMilliseconds / 10 + 1;
+                    lock (d100)
+                    {
+                        Assert.InRange(d100.Count, 10, made);
+                        Assert.Equal(100, d100[0]);
+                        Assert.Empty(d100.Where((v, i) => i > 0 && v <= d100[i - 1]));
+                        Assert.True(bitsFollow);
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
+            }
+        }
+
+        [Fact]
+        public void RcpuMonitorWindow_NamesItsSignalsAfterTheDevices()
+        {
+            // As Program.Main's ModuleInfoManagement.Load, the real-time modules from the test's folder
+            IList modules = (IList)typeof(ModuleInfoManagement).GetField("realTimeList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            XmlDocument document = new XmlDocument();
+            document.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModuleInfo", "ModuleInfo_en-US.xml"));
+            if (modules.Count == 0)
+                foreach (XmlNode node in document.DocumentElement.SelectNodes(ModuleInfoManagement.NODENAME_REALTIME))
+                    modules.Add(new ModuleInfo(node));
+            FieldInfo application = typeof(MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication");
+            if (application.GetValue(null) == null)
+                application.SetValue(null, new MainFrame());   // the windows report to the main frame, as in the program
+            // The CPU is an LCPU: it refuses the RCPU monitor (whose message is closed as a user would),
+            // so that only the window's own set-up runs.
+            string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "LCPU");
+            System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 100 };
+            ok.Tick += delegate { foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) form.Close(); };
+            ok.Start();
+            try
+            {
+                RealTimeMonitorSettingInfo setting = TwoDeviceSetting();
+                LocationOfFile cpu = new LocationOfFile { SelectObject = Define.LOGGING_OBJECT.RCPU, DzConnectData = new CDZCnctData { szHostAddress = "127.0.0.1", lTimeOut = 5000 } };
+                RealTimeMonitorTrendWindow window = (RealTimeMonitorTrendWindow)typeof(MainFrameController).GetMethod("GetRealTimeMonitorTrendWindow", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new MainFrameController(), new object[] { cpu, setting, new DisplayRealTimeData() });
+                // as the settings form's Start Monitor does
+                Assert.False((bool)typeof(RealTimeMonitorTrendWindow).GetMethod("StartMonitor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { setting }));
+                Assert.Equal(new[] { "D100", "M0" }, window.groupSetting.AllSignals.Cast<SignalSetting>().Select(s => s.Config.Name));
+            }
+            finally
+            {
+                ok.Dispose();
+                Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
             }
         }
 
