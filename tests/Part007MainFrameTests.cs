@@ -10,8 +10,8 @@ using Xunit;
 
 namespace GLViewer.Tests
 {
-    // Part 007: the main frame's own jobs (1, 8). The frame gets a window handle but is not shown,
-    // so MainFrame_Shown does not take the test host's command line for a file to open.
+    // Part 007: the main frame's own jobs (1, 8). A frame gets a window handle, or is shown without
+    // MainFrame_Shown, which would take the test host's command line for a file to open.
     public class Part007MainFrameTests
     {
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
@@ -67,12 +67,27 @@ namespace GLViewer.Tests
             // The layout file holds two records back to back; both are read again.
             using (var next = new MainFrame())
             {
-                typeof(MainFrame).GetMethod("MainFrame_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(next, new object[] { next, EventArgs.Empty });
+                ShowWithToolbarsInPlace(next);
                 Assert.Equal(DockStyle.Left, ((ToolStripPanel)next.GetToolStripByName("toolStrip_window").Parent).Dock);
                 Assert.Equal(6, next.Controls.OfType<ToolStripPanel>().Sum(p => p.Controls.Count));
                 Assert.False(MenuItem(next, "toolStripMenuItem_online").Checked);
                 Assert.True(MenuItem(next, "toolStripMenuItem_standard").Checked);
                 Assert.Equal(Path.Combine(data, "Favorite"), Define.FAVORITE_FOLDER);
+            }
+        }
+
+        // Shows the frame and checks that every shown toolbar lies whole inside its panel, beside the
+        // others.
+        private static void ShowWithToolbarsInPlace(MainFrame frame)
+        {
+            frame.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), frame, typeof(MainFrame).GetMethod("MainFrame_Shown", BindingFlags.NonPublic | BindingFlags.Instance));
+            frame.Show();
+            Application.DoEvents();
+            foreach (ToolStripPanel panel in frame.Controls.OfType<ToolStripPanel>())
+            {
+                var shown = panel.Controls.OfType<ToolStrip>().Where(s => s.Visible).ToList();
+                Assert.All(shown, s => Assert.True(panel.ClientRectangle.Contains(s.Bounds), s.Name + " " + s.Bounds + " outside " + panel.ClientRectangle));
+                Assert.All(shown, s => Assert.DoesNotContain(shown, o => o != s && o.Bounds.IntersectsWith(s.Bounds)));
             }
         }
     }

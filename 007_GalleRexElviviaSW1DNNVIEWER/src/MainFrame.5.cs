@@ -139,6 +139,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                 this.toolStrip_graphView.Visible = toolStripMenuItem_graphView.Checked = RegistryAccessor.GetGraphViewToolbarVisibled();
                 this.toolStrip_event.Visible = toolStripMenuItem_event.Checked = RegistryAccessor.GetEventToolbarVisibled();
                 this.toolStrip_window.Visible = toolStripMenuItem_window.Checked = RegistryAccessor.GetWindowToolbarVisibled();
+
+                // Mono keeps a hidden strip's place in a panel's rows but sizes an AutoSize panel to the
+                // shown strips alone, cutting off the last row; there each panel takes its rows' height.
+                foreach (ToolStripPanel panel in this.Controls.OfType<ToolStripPanel>())
+                {
+                    panel.AutoSize = Type.GetType("Mono.Runtime") == null;
+                }
             }
             finally
             {
