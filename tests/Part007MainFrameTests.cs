@@ -76,6 +76,17 @@ namespace GLViewer.Tests
             }
         }
 
+        [Fact]
+        public void Start_WithoutALayoutFile_ShowsEveryToolbarInItsOwnPlace()
+        {
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GLViewer", "ToolStrip.xml"));
+            RegistryAccessor.SetOnlineToolbarVisibled(true);
+            using (var frame = new MainFrame())
+            {
+                ShowWithToolbarsInPlace(frame);
+            }
+        }
+
         // Shows the frame and checks that every shown toolbar lies whole inside its panel, beside the
         // others.
         private static void ShowWithToolbarsInPlace(MainFrame frame)
