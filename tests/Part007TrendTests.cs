@@ -11,6 +11,7 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print;
@@ -315,6 +316,23 @@ namespace GLViewer.Tests
                     ((Button)form.CancelButton).PerformClick();
                 });
                 Assert.False(ticked);
+            }
+        }
+
+        [Fact]
+        public void SignalsAfterAHiddenOneShowTheirOwnValuesAtTheCursor()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                ((GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).SetCursorPos(30);
+                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
+                {
+                    form.Controls.OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Temp").Checked = false;
+                    ((Button)form.AcceptButton).PerformClick();
+                });
+                // the legend's rows Valve and Count, name and value at the cursor (record 31 of the file)
+                C1.Win.C1FlexGrid.C1FlexGrid legend = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Assert.Equal(new object[] { "Valve", "0", "Count", "1750" }, new[] { legend[3, 4], legend[3, 5], legend[4, 4], legend[4, 5] });
             }
         }
     }

@@ -377,6 +377,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 c1FlexGrid_loggingList.Rows.Count = 1;
 
                 groupSetting.UpdateShowSignals(); 
+                // The plot data finds each shown position's signal through the rebuilt indexes.
+                ReflectScalingInfoToGraph();
                 for (int i = 0; i < gs.ShowSignalCount; i++)
                 {
                     this.AddLoggingData(gs[i]);
