@@ -13,7 +13,9 @@ using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayData;
@@ -216,8 +218,7 @@ namespace GLViewer.Tests
             }
         }
 
-        [Fact]
-        public void RcpuMonitorWindow_NamesItsSignalsAfterTheDevices()
+        private static void AsInTheProgram()
         {
             // As Program.Main's ModuleInfoManagement.Load, the real-time modules from the test's folder
             IList modules = (IList)typeof(ModuleInfoManagement).GetField("realTimeList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -229,6 +230,12 @@ namespace GLViewer.Tests
             FieldInfo application = typeof(MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication");
             if (application.GetValue(null) == null)
                 application.SetValue(null, new MainFrame());   // the windows report to the main frame, as in the program
+        }
+
+        [Fact]
+        public void RcpuMonitorWindow_NamesItsSignalsAfterTheDevices()
+        {
+            AsInTheProgram();
             // The CPU is an LCPU: it refuses the RCPU monitor (whose message is closed as a user would),
             // so that only the window's own set-up runs.
             string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL");
@@ -250,6 +257,39 @@ namespace GLViewer.Tests
             {
                 ok.Dispose();
                 Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
+            }
+        }
+
+        [Fact]
+        public void RealTimeTrendWindow_ShowsEachSignalAfterAHiddenOneWithItsOwnValue()
+        {
+            AsInTheProgram();
+            ConnectedUnit().Dispose();
+            // setting 4 of the unit: Temp (SHORT), Speed (FLOAT), Count (LONG); its record holds 7, 2.5 and 1234
+            string unit = Path.Combine(Part007OnlineTests.unitDir, "_unit");
+            File.WriteAllText(Path.Combine(unit, "logging.txt"), "65001\n4\t1\tLine B\t1\t0\t100\t0\t1\t0\n");
+            File.WriteAllText(Path.Combine(unit, "datalist_4.txt"), "1\tTemp\tSHORT\t2\n2\tSpeed\tFLOAT\t4\n3\tCount\tLONG\t4\n");
+            byte[] record = BitConverter.GetBytes(DateTime.Now.ToBinary()).Concat(BitConverter.GetBytes((short)7)).Concat(BitConverter.GetBytes(2.5f)).Concat(BitConverter.GetBytes(1234)).ToArray();
+            File.WriteAllBytes(Path.Combine(unit, "distribute_4.bin"), BitConverter.GetBytes(record.Length).Concat(record).ToArray());
+            LocationOfFile location = new LocationOfFile { SelectObject = Define.LOGGING_OBJECT.LOGGER_UNIT, ConnectionType = Define.UNIT_CONNECTION_TYPE.IP_ADDRESS, ServerAddress = IPAddress.Loopback, LoggingSettingNo = 4, LoggingSettingName = "Line B" };
+            using (RealTimeTrendWindow window = (RealTimeTrendWindow)typeof(MainFrameController).GetMethod("GetRealTimeTrendWindow", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new MainFrameController(), new object[] { location, new LoggingSettingInfo() }))
+            {
+                Assert.NotEqual(IntPtr.Zero, window.Handle);   // the records reach the window through its handle
+                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
+                {
+                    form.Controls.OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Speed").Checked = false;
+                    ((Button)form.AcceptButton).PerformClick();
+                });
+                window.BeginMonitor();
+                C1.Win.C1FlexGrid.C1FlexGrid legend = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                for (int i = 0; i < 50 && string.IsNullOrEmpty(legend[2, 5] as string); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                window.EndMonitor();
+                Assert.Equal(new object[] { "Temp", "7", "Count", "1234" }, new[] { legend[1, 4], legend[1, 5], legend[2, 4], legend[2, 5] });
             }
         }
 

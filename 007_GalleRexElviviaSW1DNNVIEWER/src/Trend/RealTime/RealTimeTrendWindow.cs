@@ -10,7 +10,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
 {
     /// <summary>
     /// ロギングユニットが分配するロギングデータのリアルタイムトレンド画面。分配レコードは
-    /// 時刻（DateTime.ToBinary の Int64）の後に、表示信号の値が信号の順にデータサイズずつ並びます。
+    /// 時刻（DateTime.ToBinary の Int64）の後に、設定の全信号の値が信号の順にデータサイズずつ並びます。
     /// </summary>
     public class RealTimeTrendWindow : AbsTrendWindow
     {
@@ -97,14 +97,20 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             info.DateTime = DateTime.FromBinary(BitConverter.ToInt64(data, 0));
             info.IsValidDateTime = true;
             int pos = 8;
-            for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
+            int show = 0;
+            foreach (SignalSetting signal in this.groupSetting.AllSignals)
             {
-                SignalConfig config = this.groupSetting[i].Config;
+                SignalConfig config = signal.Config;
                 if (pos + config.DataSize > data.Length)
                 {
                     break;
                 }
-                info.Add(this.groupSetting.AllSignals.IndexOf(this.groupSetting[i]), ReadValue(config.DataType, data, pos), DATA_STATUS.OK);
+                // リアルタイムの値と型は表示位置で持つ（GraphPlotInfoBase.RestructIndexes）
+                if (show < this.groupSetting.ShowSignalCount && this.groupSetting[show] == signal)
+                {
+                    this.graphPlotInfoManager.PlotInfoBase.Types[show] = config.DataType;
+                    info.Add(show++, ReadValue(config.DataType, data, pos), DATA_STATUS.OK);
+                }
                 pos += config.DataSize;
             }
             this.graphPlotInfoManager.AddInfo(info);

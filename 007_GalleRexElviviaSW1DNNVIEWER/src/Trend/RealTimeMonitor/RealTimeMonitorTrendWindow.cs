@@ -140,14 +140,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                 GraphPlotInfo info = new GraphPlotInfo(this.graphPlotInfoManager.PlotInfoBase);
                 info.DateTime = now;
                 info.IsValidDateTime = true;
-                for (int i = 0; i < this.monitoringSetting.DeviceSetting.Devices.Count; i++)
+                for (int i = 0, show = 0; i < this.monitoringSetting.DeviceSetting.Devices.Count; i++)
                 {
                     DeviceType type = this.monitoringSetting.DeviceSetting.Devices[i].DeviceType;
                     if (pos + DataSize(type) > data.Length)
                     {
                         return;
                     }
-                    info.Add(i, ReadValue(type, data, pos), DATA_STATUS.OK);
+                    // リアルタイムの値と型は表示位置で持つ（GraphPlotInfoBase.RestructIndexes）
+                    if (show < this.groupSetting.ShowSignalCount && this.groupSetting[show] == this.groupSetting.AllSignals[i])
+                    {
+                        this.graphPlotInfoManager.PlotInfoBase.Types[show] = ToDataType(type);
+                        info.Add(show++, ReadValue(type, data, pos), DATA_STATUS.OK);
+                    }
                     pos += DataSize(type);
                 }
                 this.graphPlotInfoManager.AddInfo(info);
