@@ -255,6 +255,19 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void JumpCursorFindsTheNextRisingEdgeOfABitSignalInTheTimeIntervalPlot()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            GraphPlotInfoManagerForTimeInterval ti = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(info.PlotInfo, info.Setting);
+            JumpCursorForm.JumpCursorInfoByValue jump = new JumpCursorForm.JumpCursorInfoByValue();
+            jump.Direction = JumpCursorForm.JumpDirection.Next;
+            jump.Type = JumpCursorForm.SearchType.Up;
+            // as OnJumpCursorBySearchValueForTimeInterval: Valve (signal 2) from AllSignals, from the red cursor at the first record
+            SignalSetting valve = (SignalSetting)info.Setting.AllSignals[1];
+            Assert.Equal(new DateTime(2024, 1, 2, 10, 0, 3), new LoggingDataSearcherForTimeInterval(ti).GetJumpPositionDateTimeByValue(jump, valve, valve));
+        }
+
+        [Fact]
         public void ShowNextAndPreviousGraphMoveThePageOfTheTimeAxis()
         {
             using (HistoricalTrendWindow window = Window())

@@ -499,7 +499,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			bool? value = null;
 			object rawValue = infoArray.GetGraphPlotInfo(cursorDTPre).GetRawValue(index, Define.DATA_TYPE.BIT);
 			bool v = false;
-			if (rawValue != null && ConvertToBoolean(rawValue.ToString(), out v))
+			if (rawValue != null && ConvertToBoolean(rawValue, out v))
 			{
 				value = v;
 			}
@@ -523,7 +523,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 				bool? targetDateTimeValue = null;
 				object targetRawValue = graphPlotInfo.GetRawValue(index, Define.DATA_TYPE.BIT);
 				bool tdv = false;
-				if (targetRawValue != null && ConvertToBoolean(targetRawValue.ToString(), out tdv))
+				if (targetRawValue != null && ConvertToBoolean(targetRawValue, out tdv))
 				{
 					targetDateTimeValue = tdv;
 				}
@@ -550,7 +550,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			return infoArray.GraphPlotInfoMap.Keys[returnIndex];
 		}
 
-		private bool ConvertToBoolean(string value, out bool result)
+		private bool ConvertToBoolean(object value, out bool result)
 		{
 			result = false;
 			try
