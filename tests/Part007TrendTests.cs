@@ -320,6 +320,21 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void SelectLoggingDataRefusesAChoiceThatShowsNoSignal()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                List<string> messages = Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
+                {
+                    form.Controls.OfType<TreeView>().First().Nodes[0].Checked = false;
+                    ((Button)form.AcceptButton).PerformClick();
+                }, box => box.Close(), form => ((Button)form.CancelButton).PerformClick());
+                Assert.Equal(new[] { "Select the logging data to show." }, messages);
+                Assert.Equal(5, window.groupSetting.ShowSignalCount);
+            }
+        }
+
+        [Fact]
         public void SignalsAfterAHiddenOneShowTheirOwnValuesAtTheCursor()
         {
             using (HistoricalTrendWindow window = Window())

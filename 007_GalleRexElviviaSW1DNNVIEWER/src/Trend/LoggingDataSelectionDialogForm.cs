@@ -14,8 +14,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 	/// <summary>
 	/// ロギングデータ選択画面: a tree of the files and their graphable signals; the checked signals
 	/// are the shown ones. OK writes the choice into the given settings (copies made by the window);
-	/// a file left with no shown signal stays in the map with none. Adding a logging file with
-	/// date-times puts every file on one time axis (time-interval plot); a file can be taken out.
+	/// a file left with no shown signal stays in the map with none, but OK refuses a choice that
+	/// shows no signal at all. Adding a logging file with date-times puts every file on one time
+	/// axis (time-interval plot); a file can be taken out.
 	/// </summary>
 	public class LoggingDataSelectionDialogForm : Form
 	{
@@ -61,7 +62,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			ok.SetBounds(240, 385, 80, 25);
 			cancel.SetBounds(330, 385, 80, 25);
 			ok.Anchor = cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			ok.Click += delegate { Reflect(); DialogResult = DialogResult.OK; };
+			ok.Click += delegate { if (ShowsNone()) { Refuse(Resources.VIEWER_MSG_SHOW_SIGNAL_NOT_SELECTED); return; } Reflect(); DialogResult = DialogResult.OK; };
 			cancel.DialogResult = DialogResult.Cancel;
 			AcceptButton = ok;
 			CancelButton = cancel;
@@ -205,6 +206,22 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 				child.Checked = e.Node.Checked;
 			}
 			checking = false;
+		}
+
+		/// <summary>True when no file keeps a ticked signal: the window cannot show none.</summary>
+		private bool ShowsNone()
+		{
+			foreach (TreeNode fileNode in tree.Nodes)
+			{
+				foreach (TreeNode node in fileNode.Nodes)
+				{
+					if (node.Checked)
+					{
+						return false;
+					}
+				}
+			}
+			return true;
 		}
 
 		private void Reflect()
