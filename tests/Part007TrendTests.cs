@@ -335,5 +335,21 @@ namespace GLViewer.Tests
                 Assert.Equal(new object[] { "Valve", "0", "Count", "1750" }, new[] { legend[3, 4], legend[3, 5], legend[4, 4], legend[4, 5] });
             }
         }
+
+        [Fact]
+        public void TimeIntervalGraphTakesNoMouseMoveOnceTheEqualIntervalPlotIsBack()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                // joined to the main frame as the program shows its windows
+                GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
+                window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
+                window.ViewEqualIntervalPlotMenuItemStatus.Call(null);
+                // the mouse move Mono still hands the hidden time-interval graph, as its message loop does
+                Control area = (Control)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Message move = Message.Create(area.Handle, 0x0200, IntPtr.Zero, (IntPtr)(200 << 16 | 200));
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(area, new object[] { move });
+            }
+        }
     }
 }

@@ -46,6 +46,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
         }
 
         /// <summary>
+        /// Mono still hands the area a mouse move queued before it was hidden (going back to the
+        /// equal-interval plot hides it and then releases its data); Windows gives a hidden control
+        /// none, so a hidden area takes none here either.
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            if (Visible)
+            {
+                base.OnMouseMove(e);
+            }
+        }
+
+        /// <summary>
         /// Graphics オブジェクトを取得して返します。
         /// </summary>
         /// <returns>Graphics</returns>
