@@ -15,6 +15,7 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
@@ -260,27 +261,40 @@ namespace GLViewer.Tests
             }
         }
 
-        [Fact]
-        public void RealTimeTrendWindow_ShowsEachSignalAfterAHiddenOneWithItsOwnValue()
+        // A logger-unit real-time window on setting 4 of the unit: Temp (SHORT), Speed (FLOAT), Count (LONG);
+        // its record holds 7, 2.5 and 1234
+        private static RealTimeTrendWindow LineBWindow()
         {
             AsInTheProgram();
             ConnectedUnit().Dispose();
-            // setting 4 of the unit: Temp (SHORT), Speed (FLOAT), Count (LONG); its record holds 7, 2.5 and 1234
             string unit = Path.Combine(Part007OnlineTests.unitDir, "_unit");
             File.WriteAllText(Path.Combine(unit, "logging.txt"), "65001\n4\t1\tLine B\t1\t0\t100\t0\t1\t0\n");
             File.WriteAllText(Path.Combine(unit, "datalist_4.txt"), "1\tTemp\tSHORT\t2\n2\tSpeed\tFLOAT\t4\n3\tCount\tLONG\t4\n");
             byte[] record = BitConverter.GetBytes(DateTime.Now.ToBinary()).Concat(BitConverter.GetBytes((short)7)).Concat(BitConverter.GetBytes(2.5f)).Concat(BitConverter.GetBytes(1234)).ToArray();
             File.WriteAllBytes(Path.Combine(unit, "distribute_4.bin"), BitConverter.GetBytes(record.Length).Concat(record).ToArray());
             LocationOfFile location = new LocationOfFile { SelectObject = Define.LOGGING_OBJECT.LOGGER_UNIT, ConnectionType = Define.UNIT_CONNECTION_TYPE.IP_ADDRESS, ServerAddress = IPAddress.Loopback, LoggingSettingNo = 4, LoggingSettingName = "Line B" };
-            using (RealTimeTrendWindow window = (RealTimeTrendWindow)typeof(MainFrameController).GetMethod("GetRealTimeTrendWindow", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(new MainFrameController(), new object[] { location, new LoggingSettingInfo() }))
+            RealTimeTrendWindow window = (RealTimeTrendWindow)typeof(MainFrameController).GetMethod("GetRealTimeTrendWindow", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new MainFrameController(), new object[] { location, new LoggingSettingInfo() });
+            Assert.NotEqual(IntPtr.Zero, window.Handle);   // the records reach the window through its handle
+            return window;
+        }
+
+        // Graph View > Select Logging Data: untick Speed, OK
+        private static void HideSpeed(RealTimeTrendWindow window)
+        {
+            Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
             {
-                Assert.NotEqual(IntPtr.Zero, window.Handle);   // the records reach the window through its handle
-                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null), form =>
-                {
-                    form.Controls.OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Speed").Checked = false;
-                    ((Button)form.AcceptButton).PerformClick();
-                });
+                form.Controls.OfType<TreeView>().First().Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Speed").Checked = false;
+                ((Button)form.AcceptButton).PerformClick();
+            });
+        }
+
+        [Fact]
+        public void RealTimeTrendWindow_ShowsEachSignalAfterAHiddenOneWithItsOwnValue()
+        {
+            using (RealTimeTrendWindow window = LineBWindow())
+            {
+                HideSpeed(window);
                 window.BeginMonitor();
                 C1.Win.C1FlexGrid.C1FlexGrid legend = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 for (int i = 0; i < 50 && string.IsNullOrEmpty(legend[2, 5] as string); i++)
@@ -290,6 +304,27 @@ namespace GLViewer.Tests
                 }
                 window.EndMonitor();
                 Assert.Equal(new object[] { "Temp", "7", "Count", "1234" }, new[] { legend[1, 4], legend[1, 5], legend[2, 4], legend[2, 5] });
+            }
+        }
+
+        // Records are kept by shown position, so the ones drawn before the change would show under another signal.
+        [Fact]
+        public void RealTimeTrendWindow_AcceptedSelectionEndsTheMonitorAndClearsTheFormerRecords()
+        {
+            using (RealTimeTrendWindow window = LineBWindow())
+            {
+                GraphPlotInfoManager records = (GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                window.BeginMonitor();
+                for (int i = 0; i < 50 && records.DataLength == 0; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                Assert.NotEqual(0, records.DataLength);
+                HideSpeed(window);
+                Assert.Equal(Define.MONITOR_MODE.STOPPING, window.GetMonitorMode());
+                Assert.Equal(0, records.DataLength);
+                Assert.Equal(0, records.AllDataLength);   // nor kept for the cursor, the legend or the scroll bar
             }
         }
 

@@ -866,6 +866,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                     graphInfoMap.Add(keyFileName, graphInfo);
                 }
 
+                this.EndMonitorBeforeShowSignalsChange();
                 LoggingDataSelectionDialogClosedProcess(dialog);
             }
         }

@@ -144,16 +144,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 ss.IsShow = true;
             }
-            // A real-time window stops monitoring before the signal set changes. The graph is
-            // cleared only when plot info exists.
-            if (this is RealTimeTrendWindow)
-            {
-                this.EndMonitor();
-                if (this.graphPlotInfoManager != null)
-                {
-                    this.ClearGraph();
-                }
-            }
+            this.EndMonitorBeforeShowSignalsChange();
             // This snapshot holds the signals shown before the change (the first ShowSignalCount
             // entries). It is taken after IsShow was reset, but it reads the indexer, which still
             // reflects the old group order.
@@ -180,6 +171,23 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             // This flag asks the show-signal change to realign the graph.
             this.isNeedAlignGraph = true;
             this.ChangeGroupShowSignals(this.groupSetting);
+        }
+
+        /// <summary>
+        /// A real-time window (the logger unit's or the CPU monitor's) stops monitoring before the
+        /// signal set changes, as its records are kept by shown position. The graph is cleared only
+        /// when plot info exists.
+        /// </summary>
+        private void EndMonitorBeforeShowSignalsChange()
+        {
+            if (this is RealTimeTrendWindow || this is RealTimeMonitor.RealTimeMonitorTrendWindow)
+            {
+                this.EndMonitor();
+                if (this.graphPlotInfoManager != null)
+                {
+                    this.ClearGraph();
+                }
+            }
         }
 
         /// <summary>

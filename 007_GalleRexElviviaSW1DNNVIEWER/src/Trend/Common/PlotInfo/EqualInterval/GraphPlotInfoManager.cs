@@ -352,6 +352,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval
 		public void ClearInfo()
 		{
 			graphPlotInfos.Clear();
+			// all data too: the cursor, the legend and the scroll bar read it
+			allGraphPlotInfos.Clear();
 		}
 		#endregion
 
