@@ -201,7 +201,8 @@ namespace GLViewer.Tests
                     Assert.True(client.SetRealTimeMonitorCondition(setting, out start));
                     Stopwatch watch = Stopwatch.StartNew();
                     Assert.True(client.StartRealTimeMonitor());
-                    Thread.Sleep(500);
+                    for (int i = 0; i < 50 && d100.Count < 10; i++)
+                        Thread.Sleep(100);   // at least 10 scans, however slowly a busy machine runs the worker
                     Assert.True(client.StopRealTimeMonitor(setting));
                     long made = watch.ElapsedMilliseconds / 10 + 1;
                     lock (d100)
@@ -257,6 +258,47 @@ namespace GLViewer.Tests
             finally
             {
                 ok.Dispose();
+                Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
+            }
+        }
+
+        // Online > End Monitor, then Begin Monitor: the CPU monitor starts again with the devices it had
+        [Fact]
+        public void RcpuMonitorWindow_BeginsAgainAfterEndMonitor()
+        {
+            AsInTheProgram();
+            string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "RCPU");
+            try
+            {
+                RealTimeMonitorSettingInfo setting = TwoDeviceSetting();
+                LocationOfFile cpu = new LocationOfFile { SelectObject = Define.LOGGING_OBJECT.RCPU, DzConnectData = new CDZCnctData { szHostAddress = "127.0.0.1", lTimeOut = 5000 } };
+                using (RealTimeMonitorTrendWindow window = (RealTimeMonitorTrendWindow)typeof(MainFrameController).GetMethod("GetRealTimeMonitorTrendWindow", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new MainFrameController(), new object[] { cpu, setting, new DisplayRealTimeData() }))
+                {
+                    Assert.NotEqual(IntPtr.Zero, window.Handle);   // the scans reach the window through its handle
+                    Assert.True((bool)typeof(RealTimeMonitorTrendWindow).GetMethod("StartMonitor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { setting }));
+                    GraphPlotInfoManager records = (GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    for (int round = 0; round < 2; round++)
+                    {
+                        for (int i = 0; i < 50 && records.AllDataLength == 0; i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(100);
+                        }
+                        window.EndMonitor();
+                        Assert.NotEqual(0, records.AllDataLength);
+                        if (round == 0)
+                        {
+                            window.ClearGraph();
+                            window.BeginMonitor();
+                        }
+                    }
+                    Assert.Equal(new[] { "D100", "M0" }, window.groupSetting.AllSignals.Cast<SignalSetting>().Select(s => s.Config.Name));
+                }
+            }
+            finally
+            {
                 Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
             }
         }

@@ -66,30 +66,33 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             AlignGraph();
         }
 
-        /// <summary>設定画面の「モニタ開始」: 登録デバイスを信号にしたグラフでモニタを始めます</summary>
+        /// <summary>設定画面の「モニタ開始」: 登録デバイスを信号にしたグラフでモニタを始めます（モニタ中の設定で再開するときはグラフの信号をそのまま使います）</summary>
         private bool StartMonitor(RealTimeMonitorSettingInfo setting)
         {
             if (setting == null)
             {
                 return false;
             }
-            ArrayList signals = new ArrayList();
-            foreach (Device device in setting.DeviceSetting.Devices)
+            if (setting != this.monitoringSetting)
             {
-                SignalConfig config = new SignalConfig();
-                config.No = signals.Count + 1;
-                config.RawName = this.groupSetting.GetCurrentEncoding().GetBytes(device.DeviceName);   // as the new group decodes it
-                config.DataType = ToDataType(device.DeviceType);
-                config.DataSize = DataSize(device.DeviceType);
-                signals.Add(config);
+                ArrayList signals = new ArrayList();
+                foreach (Device device in setting.DeviceSetting.Devices)
+                {
+                    SignalConfig config = new SignalConfig();
+                    config.No = signals.Count + 1;
+                    config.RawName = this.groupSetting.GetCurrentEncoding().GetBytes(device.DeviceName);   // as the new group decodes it
+                    config.DataType = ToDataType(device.DeviceType);
+                    config.DataSize = DataSize(device.DeviceType);
+                    signals.Add(config);
+                }
+                GroupSetting newSetting = GroupSettingFactory.CreateInstance(signals);
+                newSetting.Config = this.groupSetting.Config;
+                newSetting.Config.RealTimeMonitorSettingInfo.Copy(setting);
+                newSetting.CurrentCodePage = this.groupSetting.CurrentCodePage;
+                newSetting.IsApplyUTF16LE = this.groupSetting.IsApplyUTF16LE;
+                newSetting.UpdateShowSignals();
+                ShowGroupSetting(newSetting);
             }
-            GroupSetting newSetting = GroupSettingFactory.CreateInstance(signals);
-            newSetting.Config = this.groupSetting.Config;
-            newSetting.Config.RealTimeMonitorSettingInfo.Copy(setting);
-            newSetting.CurrentCodePage = this.groupSetting.CurrentCodePage;
-            newSetting.IsApplyUTF16LE = this.groupSetting.IsApplyUTF16LE;
-            newSetting.UpdateShowSignals();
-            ShowGroupSetting(newSetting);
 
             if (this.controller != null)
             {
@@ -103,6 +106,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                 : this.controller.StartRealTimeMonitorLCPU(setting);
             if (!started)
             {
+                this.controller.Dispose();
+                this.controller = null;
                 return false;
             }
             this.monitoringSetting = setting;
@@ -197,12 +202,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             return type == DeviceType.DoubleType ? 8 : type == DeviceType.DWordType || type == DeviceType.DIntType || type == DeviceType.FloatType ? 4 : 2;
         }
 
-        /// <summary>モニタ開始: 設定が無ければ設定画面を開き、あればその設定で始めます</summary>
+        /// <summary>モニタ開始: 設定が無ければ設定画面を開き、あればその設定で始めます（モニタ終了後は終了前の設定と表示信号で）</summary>
         protected override void AbsTrendWindow_OnBeginMonitor(object sender, MonitorEventArgs e)
         {
-            if (this.monitoringSetting == null && this.settingController.TempRealTimeMonitorSettingInfo == null)
+            if (this.controller == null)
             {
-                this.settingController.OpenRealTimeMonitorSettingFormModeless(this.displayRealTimeData.SelectedDeviceNo);
+                if (this.monitoringSetting == null && this.settingController.TempRealTimeMonitorSettingInfo == null)
+                {
+                    this.settingController.OpenRealTimeMonitorSettingFormModeless(this.displayRealTimeData.SelectedDeviceNo);
+                }
+                else
+                {
+                    StartMonitor(this.monitoringSetting ?? this.settingController.TempRealTimeMonitorSettingInfo);
+                }
                 return;
             }
             base.AbsTrendWindow_OnBeginMonitor(sender, e);
@@ -213,11 +225,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
         {
             if (this.controller != null)
             {
+                this.controller.RealTimeMonitorCompletedAction = null;   // the ended monitor's completion comes later and must not end the next one
                 if (this.targetObject == LOGGING_OBJECT.RCPU) this.controller.StopRealTimeMonitorRCPU();
                 else if (this.targetObject == LOGGING_OBJECT.FX5CPU) this.controller.StopRealTimeMonitorFX5CPU();
                 else this.controller.StopRealTimeMonitorLCPU();
+                this.controller.Dispose();
+                this.controller = null;
             }
-            this.monitoringSetting = null;
             base.AbsTrendWindow_OnEndMonitor(sender, e);
             this.settingController.UpdateSettingForm();
         }
