@@ -379,5 +379,28 @@ namespace GLViewer.Tests
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(area, new object[] { move });
             }
         }
+
+        [Fact]
+        public void TimeIntervalGraphDrawsTheBlueCursorWhileMultipleCursorsIsOn()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
+                window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
+                // Cursor 2 at 10:00:03, as Move Blue Cursor Here puts it, then Multiple Cursors on
+                GraphInfo info = ((Dictionary<string, GraphInfo>)typeof(AbsTrendWindow).GetField("graphInfoMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).Values.First();
+                GraphPlotInfoManagerForTimeInterval ti = info.PlotInfoForTI;
+                ti.MultiCursorPositionTime = new DateTime(2024, 1, 2, 10, 0, 3);
+                window.ViewMultipleCursorMenuItemStatus.Call(null);
+                AbstractGraphArea area = (AbstractGraphArea)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Bitmap bmp = (Bitmap)typeof(GraphDisplayAreaForTimeInterval).GetField("graphImageBmp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+                int x = (int)Math.Round(area.LeftOffset + (ti.MultiCursorPositionTime - ti.MinDispDateTime).Ticks * (double)area.GetGraphDrawCanvasWidth() / (ti.MaxDispDateTime - ti.MinDispDateTime).Ticks);
+                int blue = DrawUtil.RgbToColor(info.Setting.MultiCursorColorNum, DrawUtil.ColorGroup.ForeColor).ToArgb(), drawn = 0;
+                for (int y = 0; y < bmp.Height; y++)
+                    for (int dx = -1; dx <= 1; dx++)
+                        drawn += bmp.GetPixel(x + dx, y).ToArgb() == blue ? 1 : 0;
+                Assert.True(drawn > area.GetGraphDrawCanvasHeight() / 2, "blue pixels at Cursor 2: " + drawn);
+            }
+        }
     }
 }

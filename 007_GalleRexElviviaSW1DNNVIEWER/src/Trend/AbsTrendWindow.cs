@@ -244,6 +244,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             this.graphArea.ShowCursorLabelChecker += this.IsShowCursorLabel;
             this.graphArea.ShowVerticalGrid += this.IsShowVerticalGrid;
             this.graphArea.ShowHorizontalGrid += this.IsShowHorizontalGrid;
+            this.graphAreaForTimeInterval.ShowMultiCursorChecker += this.IsShowMultiCursor;
+            this.graphAreaForTimeInterval.ShowCursorLabelChecker += this.IsShowCursorLabel;
 
             // ファイルメニュー
             this.FileSaveCsvFileMenuItemStatus.OnCallMenuItem += this.FileSaveCsvFileMenuItemStatus_OnCallMenuItem;

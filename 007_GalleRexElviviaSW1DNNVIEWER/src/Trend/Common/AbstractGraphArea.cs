@@ -318,6 +318,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
         protected void DrawCursor(Graphics g, int colorNum, float x, GraphPlotInfo info)
         {
+            DrawCursor(g, colorNum, x, info == null ? null
+                : info.IsValidDateTime ? DateUtil.MakeDateTimeStringWithMillisecond(info.DateTime) : info.Index.ToString());
+        }
+
+        /// <summary>A cursor line at x, with its label beside it while Cursor Label is on.</summary>
+        protected void DrawCursor(Graphics g, int colorNum, float x, string label)
+        {
             if (x < leftOffset || x > leftOffset + GetGraphDrawCanvasWidth())
             {
                 return;
@@ -327,12 +334,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
             {
                 g.DrawLine(pen, x, topOffset, x, topOffset + GetGraphDrawCanvasHeight());
             }
-            if (info != null && Ask(ShowCursorLabelChecker, false))
+            if (label != null && Ask(ShowCursorLabelChecker, false))
             {
                 using (Brush brush = new SolidBrush(color))
                 {
-                    g.DrawString(info.IsValidDateTime ? DateUtil.MakeDateTimeStringWithMillisecond(info.DateTime) : info.Index.ToString(),
-                        LabelFont, brush, x + 2, topOffset - LabelFont.Height);
+                    g.DrawString(label, LabelFont, brush, x + 2, topOffset - LabelFont.Height);
                 }
             }
         }

@@ -86,10 +86,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                             info.PlotInfoForTI.GetPointsList(g, ss, width, height, GetSignalCanvasHeight(ss), top, leftOffset));
                     }
                 }
-                DrawCursor(g, selectedSetting.CursorColorNum, GetAxisX(selectedManager, selectedManager.CursorPositionTime), null);
+                DrawCursor(g, selectedSetting.CursorColorNum, GetAxisX(selectedManager, selectedManager.CursorPositionTime),
+                    DateUtil.MakeDateTimeStringWithMillisecond(selectedManager.CursorPositionTime));
                 if (ShowMultiCursorChecker != null && ShowMultiCursorChecker(-1))
                 {
-                    DrawCursor(g, selectedSetting.MultiCursorColorNum, GetAxisX(selectedManager, selectedManager.MultiCursorPositionTime), null);
+                    DrawCursor(g, selectedSetting.MultiCursorColorNum, GetAxisX(selectedManager, selectedManager.MultiCursorPositionTime),
+                        DateUtil.MakeDateTimeStringWithMillisecond(selectedManager.MultiCursorPositionTime));
                 }
                 using (Brush brush = new SolidBrush(DrawUtil.RgbToColor(selectedSetting.GridColorNum, DrawUtil.ColorGroup.ForeColor)))
                 {
