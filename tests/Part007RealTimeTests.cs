@@ -349,6 +349,22 @@ namespace GLViewer.Tests
             }
         }
 
+        // The shown page holds 401 records; the legend follows the newest record past it
+        [Fact]
+        public void RealTimeTrendWindow_LegendShowsTheNewestRecordPastAFullPage()
+        {
+            using (RealTimeTrendWindow window = LineBWindow())
+            {
+                window.BeginMonitor();
+                RealTimeController controller = (RealTimeController)typeof(RealTimeTrendWindow).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                for (short i = 1; i <= 450; i++)   // as the unit's distributed records reach the window, Temp = record number
+                    controller.DataReceivedAction(BitConverter.GetBytes(DateTime.Now.AddSeconds(i).ToBinary()).Concat(BitConverter.GetBytes(i)).Concat(new byte[8]).ToArray());
+                C1.Win.C1FlexGrid.C1FlexGrid legend = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Assert.Equal("450", legend[1, 5]);
+                window.EndMonitor();
+            }
+        }
+
         // Records are kept by shown position, so the ones drawn before the change would show under another signal.
         [Fact]
         public void RealTimeTrendWindow_AcceptedSelectionEndsTheMonitorAndClearsTheFormerRecords()

@@ -765,7 +765,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval
 		/// </summary>
 		public void GotoLastIndex()
 		{
-			SetCursorPos( GetLastIndex() );
+			SetCurrentPosition( AllDataLength - (MaxLength + 1) );
+			SetCursorPos( AllDataLength - 1 );
 		}
 
 		#endregion
