@@ -72,6 +72,14 @@ namespace GLViewer.Tests
         // Valve (bit) and Count (long), opened in a trend window as Open does (no base setting).
         static HistoricalTrendWindow Window()
         {
+            string path = Csv();
+            LoggingCsvReader reader = new LoggingCsvReader();
+            reader.IsApplyBaseSetting = false;
+            return (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs(path), Read(reader, File.ReadAllBytes(path)));
+        }
+
+        static string Csv()
+        {
             StringBuilder s = new StringBuilder("[LOGGING],1,2,3,4\r\nDATETIME[YYYY/MM/DD hh:mm:ss.sss],INDEX,BIT[ON;OFF],SHORT[DEC.0],FLOAT[DEC.2],BIT[ON;OFF],LONG[DEC.0]\r\nTIME,INDEX,Pump,Level,Temp,Valve,Count\r\n");
             for (int i = 0; i < 60; i++)
             {
@@ -79,9 +87,7 @@ namespace GLViewer.Tests
             }
             string path = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".csv");
             File.WriteAllText(path, s.ToString());
-            LoggingCsvReader reader = new LoggingCsvReader();
-            reader.IsApplyBaseSetting = false;
-            return (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs(path), Read(reader, File.ReadAllBytes(path)));
+            return path;
         }
 
         static string Tsv()
@@ -377,6 +383,26 @@ namespace GLViewer.Tests
                 Control area = (Control)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Message move = Message.Create(area.Handle, 0x0200, IntPtr.Zero, (IntPtr)(200 << 16 | 200));
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(area, new object[] { move });
+            }
+        }
+
+        [Fact]
+        public void FileAddedToTheTimeIntervalPlotTakesBoundsFromItsData()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                string added = Csv();
+                GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
+                window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
+                // Select Logging Data > Add File..., the file's name in the file dialog, OK
+                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null),
+                    form => form.Controls.OfType<Button>().First(b => b.Text == "Add File...").PerformClick(),
+                    dialog => { dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = added; ((Button)dialog.AcceptButton).PerformClick(); },
+                    form => ((Button)form.AcceptButton).PerformClick());
+                GroupSetting setting = ((Dictionary<string, GraphInfo>)typeof(AbsTrendWindow).GetField("graphInfoMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window))[added].Setting;
+                // the file's Level runs from 0 to 177, not the short's full range
+                SignalSetting level = setting.AllSignals.Cast<SignalSetting>().First(ss => ss.Config.Name == "Level");
+                Assert.Equal(new[] { 177.0, 0.0 }, new[] { level.UpperLimit, level.LowerLimit });
             }
         }
     }

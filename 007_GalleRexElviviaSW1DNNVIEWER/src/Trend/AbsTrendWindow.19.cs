@@ -43,20 +43,29 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         /// </summary>
         private void AutoAdjustUpperLowerBoundInInitTrendWindow()
         {
-            if (!this.isViewGraphSettingInitializing || this.groupSetting == null || this.graphPlotInfoManager == null)
+            if (!this.isViewGraphSettingInitializing || this.groupSetting == null || this.graphPlotInfoManager == null || !IsAtFullRange(this.groupSetting))
             {
                 return;
             }
-            for (int i = 0; i < this.groupSetting.ShowSignalCount; i++)
+            this.AutoAdjustUpperLowerBound(false, false);
+        }
+
+        /// <summary>
+        /// True while every shown signal of the group is still at its data type's full range (the
+        /// rule above; a file added to the time-interval plot takes its bounds by it too).
+        /// </summary>
+        internal static bool IsAtFullRange(GroupSetting groupSetting)
+        {
+            for (int i = 0; i < groupSetting.ShowSignalCount; i++)
             {
-                SignalSetting ss = this.groupSetting[i];
+                SignalSetting ss = groupSetting[i];
                 SignalSetting defaults = new SignalSetting(0, ss.Config);
                 if (ss.UpperLimit != defaults.UpperLimit || ss.LowerLimit != defaults.LowerLimit)
                 {
-                    return;
+                    return false;
                 }
             }
-            this.AutoAdjustUpperLowerBound(false, false);
+            return true;
         }
     }
 }

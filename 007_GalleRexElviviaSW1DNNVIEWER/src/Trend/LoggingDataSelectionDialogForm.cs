@@ -171,6 +171,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 				}
 			}
 			added.PlotInfoForTI = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(added.PlotInfo, added.Setting);
+			// As a window's first data, the added file's signals still at full range take bounds from all their data.
+			bool isAtFullRange = AbsTrendWindow.IsAtFullRange(added.Setting);
+			for (int i = 0; isAtFullRange && i < added.Setting.ShowSignalCount; i++)
+			{
+				added.PlotInfoForTI.SetUpperLowerLimit(added.Setting[i], false);
+			}
 			GraphInfoMap.Add(key, added);
 			AddNode(key, added.Setting);
 			PlotFormat = GraphPlotFormat.TimeInterval;
