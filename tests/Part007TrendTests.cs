@@ -428,5 +428,32 @@ namespace GLViewer.Tests
                 Assert.Equal(new[] { 177.0, 0.0 }, new[] { level.UpperLimit, level.LowerLimit });
             }
         }
+
+        [Fact]
+        public void TimeIntervalGraphDropsItsVerticalGridWhenVerticalGridIsTurnedOff()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
+                window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
+                GroupSetting gs = ((Dictionary<string, GraphInfo>)typeof(AbsTrendWindow).GetField("graphInfoMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).Values.First().Setting;
+                AbstractGraphArea area = (AbstractGraphArea)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                // grid-coloured pixels on the first vertical grid line
+                Func<int> gridPixels = () =>
+                {
+                    Bitmap bmp = (Bitmap)typeof(GraphDisplayAreaForTimeInterval).GetField("graphImageBmp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+                    int x = (int)Math.Round(area.LeftOffset + area.GetGraphDrawCanvasWidth() / Math.Max(1, gs.VerticalGrids));
+                    int grid = DrawUtil.RgbToColor(gs.GridColorNum, DrawUtil.ColorGroup.ForeColor).ToArgb(), drawn = 0;
+                    for (int y = area.TopOffset + 1; y < area.TopOffset + area.GetGraphDrawCanvasHeight(); y++)
+                        for (int dx = -1; dx <= 1; dx++)
+                            drawn += bmp.GetPixel(x + dx, y).ToArgb() == grid ? 1 : 0;
+                    return drawn;
+                };
+                int before = gridPixels();
+                window.ViewVerticalGridMenuItemStatus.Call(null);
+                Assert.True(before > area.GetGraphDrawCanvasHeight() / 4, "grid pixels with the grid on: " + before);
+                Assert.Equal(0, gridPixels());
+            }
+        }
     }
 }

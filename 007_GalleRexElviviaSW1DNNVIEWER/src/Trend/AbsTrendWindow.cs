@@ -246,6 +246,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             this.graphArea.ShowHorizontalGrid += this.IsShowHorizontalGrid;
             this.graphAreaForTimeInterval.ShowMultiCursorChecker += this.IsShowMultiCursor;
             this.graphAreaForTimeInterval.ShowCursorLabelChecker += this.IsShowCursorLabel;
+            this.graphAreaForTimeInterval.ShowSignalNameChecker += this.IsShowLoggingDataName;
+            this.graphAreaForTimeInterval.ShowVerticalGrid += this.IsShowVerticalGrid;
+            this.graphAreaForTimeInterval.ShowHorizontalGrid += this.IsShowHorizontalGrid;
 
             // ファイルメニュー
             this.FileSaveCsvFileMenuItemStatus.OnCallMenuItem += this.FileSaveCsvFileMenuItemStatus_OnCallMenuItem;

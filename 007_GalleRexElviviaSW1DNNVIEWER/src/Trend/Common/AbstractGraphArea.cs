@@ -109,8 +109,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
         private float GetLineWidth(GroupSetting gs, SignalSetting ss, int index)
         {
+            return GetLineWidth(ss, BoldLineChecker != null && BoldLineChecker(index));
+        }
+
+        /// <summary>The signal's line width, 2 wider while bold.</summary>
+        protected static float GetLineWidth(SignalSetting ss, bool bold)
+        {
             float width = Math.Max(1, ss.LineWidth);
-            return BoldLineChecker != null && BoldLineChecker(index) ? width + 2 : width;
+            return bold ? width + 2 : width;
         }
 
         public bool CanMoveUpGraph(SignalSetting ss) { return ss.RatioOfDrawY > 0.0001f; }
@@ -269,6 +275,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
         protected void DrawSignalName(Graphics g, GroupSetting gs, SignalSetting ss, int index, float signalTop)
         {
+            DrawSignalName(g, gs, ss, signalTop, HightrightChecker != null && HightrightChecker(index));
+        }
+
+        /// <summary>The signal's name above its band, on its line colour while highlighted.</summary>
+        protected void DrawSignalName(Graphics g, GroupSetting gs, SignalSetting ss, float signalTop, bool highlight)
+        {
             if (!Ask(ShowSignalNameChecker, true))
             {
                 return;
@@ -276,7 +288,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
             Color color = DrawUtil.RgbToColor(ss.LineColorNum, DrawUtil.ColorGroup.ForeColor);
             float y = signalTop - LabelFont.Height - Define.DRAW_SIGNAL_NAME_BOTTOM_MARGIN;
             string name = ss.Config.Name;
-            if (HightrightChecker != null && HightrightChecker(index))
+            if (highlight)
             {
                 SizeF size = g.MeasureString(name, LabelFont);
                 using (Brush back = new SolidBrush(color))

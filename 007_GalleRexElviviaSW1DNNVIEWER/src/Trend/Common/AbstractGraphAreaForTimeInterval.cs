@@ -64,7 +64,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
             }
             try
             {
-                DrawFrame(g, selectedSetting);
+                // The frame is drawn for every file so that each file's bands get the horizontal grid.
+                foreach (GraphInfo info in graphInfoMap.Values)
+                {
+                    DrawFrame(g, info.Setting ?? selectedSetting);
+                }
                 float width = GetGraphDrawCanvasWidth(), height = GetGraphDrawCanvasHeight();
                 foreach (GraphInfo info in graphInfoMap.Values)
                 {
@@ -81,8 +85,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                             continue;
                         }
                         float top = GetSignalCanvasTop(ss);
-                        DrawSignalName(g, gs, ss, i, top);
-                        DrawLines(g, ss, GetLineWidth(gs, ss),
+                        // Highlight and Bold Line are stored per file and mark that file's focus signal.
+                        bool focus = ss.Config.No == gs.UserSetting.FocusSignalNo;
+                        DrawSignalName(g, gs, ss, top, focus && gs.UserSetting.IsHightright);
+                        DrawLines(g, ss, GetLineWidth(ss, focus && gs.UserSetting.IsBoldLine),
                             info.PlotInfoForTI.GetPointsList(g, ss, width, height, GetSignalCanvasHeight(ss), top, leftOffset));
                     }
                 }
