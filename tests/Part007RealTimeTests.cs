@@ -365,6 +365,22 @@ namespace GLViewer.Tests
             }
         }
 
+        // The status bar names the cursor's record by its running number in the monitor, as readers number records from 1
+        [Fact]
+        public void RealTimeTrendWindow_StatusBarNamesTheNewestRecordsNumber()
+        {
+            using (RealTimeTrendWindow window = LineBWindow())
+            {
+                window.BeginMonitor();
+                RealTimeController controller = (RealTimeController)typeof(RealTimeTrendWindow).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                for (short i = 1; i <= 3; i++)
+                    controller.DataReceivedAction(BitConverter.GetBytes(DateTime.Now.AddSeconds(i).ToBinary()).Concat(BitConverter.GetBytes(i)).Concat(new byte[8]).ToArray());
+                ToolStripStatusLabel cursorTime = (ToolStripStatusLabel)typeof(AbsTrendWindow).GetField("label_cursorTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Assert.Equal("Index : 3", cursorTime.Text);
+                window.EndMonitor();
+            }
+        }
+
         // Records are kept by shown position, so the ones drawn before the change would show under another signal.
         [Fact]
         public void RealTimeTrendWindow_AcceptedSelectionEndsTheMonitorAndClearsTheFormerRecords()

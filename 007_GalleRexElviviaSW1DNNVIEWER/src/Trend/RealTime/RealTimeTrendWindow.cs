@@ -114,6 +114,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 pos += config.DataSize;
             }
             this.graphPlotInfoManager.AddInfo(info);
+            info.Index = (uint)info.RecordPosition;
             if (this.monitorMode == MONITOR_MODE.PLAYING)
             {
                 this.graphPlotInfoManager.GotoLastIndex();

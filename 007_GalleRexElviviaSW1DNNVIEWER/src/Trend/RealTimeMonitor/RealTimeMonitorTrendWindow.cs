@@ -161,6 +161,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                     pos += DataSize(type);
                 }
                 this.graphPlotInfoManager.AddInfo(info);
+                info.Index = (uint)info.RecordPosition;
             }
             if (this.monitorMode == MONITOR_MODE.PLAYING)
             {
