@@ -430,6 +430,36 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void FileAddedToTheTimeIntervalPlotWhileHighlightIsOffIsDrawnWithoutIt()
+        {
+            using (HistoricalTrendWindow window = Window())
+            {
+                string added = Csv();
+                GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
+                window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
+                window.ViewHighlightMenuItemStatus.Call(null);
+                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null),
+                    form => form.Controls.OfType<Button>().First(b => b.Text == "Add File...").PerformClick(),
+                    dialog => { dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = added; ((Button)dialog.AcceptButton).PerformClick(); },
+                    form => ((Button)form.AcceptButton).PerformClick());
+                // the added file's Temp row selected, as a click on it does
+                GroupSetting gs = ((Dictionary<string, GraphInfo>)typeof(AbsTrendWindow).GetField("graphInfoMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window))[added].Setting;
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingListForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                int temp = Enumerable.Range(0, gs.ShowSignalCount).First(i => gs[i].Config.Name == "Temp");
+                grid.Row = Enumerable.Range(1, grid.Rows.Count - 1).First(r => added == grid[r, 3].ToString()) + 1 + temp;
+                // pixels of Temp's line colour where the highlight box would fill its name's place
+                AbstractGraphArea area = (AbstractGraphArea)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Bitmap bmp = (Bitmap)typeof(GraphDisplayAreaForTimeInterval).GetField("graphImageBmp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+                int top = (int)area.GetSignalCanvasTop(gs[temp]) - Define.DRAW_SIGNAL_NAME_BOTTOM_MARGIN - area.LabelFont.Height;
+                int color = DrawUtil.RgbToColor(gs[temp].LineColorNum, DrawUtil.ColorGroup.ForeColor).ToArgb(), drawn = 0;
+                for (int y = top + 1; y < top + area.LabelFont.Height - 1; y++)
+                    for (int x = area.LeftOffset + 3; x < area.LeftOffset + 20; x++)
+                        drawn += bmp.GetPixel(x, y).ToArgb() == color ? 1 : 0;
+                Assert.True(drawn < 17 * (area.LabelFont.Height - 2) / 4, "Temp-coloured pixels at its name: " + drawn);
+            }
+        }
+
+        [Fact]
         public void TimeIntervalGraphDropsItsVerticalGridWhenVerticalGridIsTurnedOff()
         {
             using (HistoricalTrendWindow window = Window())

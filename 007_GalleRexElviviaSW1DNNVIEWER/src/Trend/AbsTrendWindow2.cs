@@ -206,6 +206,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                         // the dialog's object is taken as is; otherwise only its setting is used
                         // and the already loaded plot data is carried over from the previous maps.
                         info = pair.Value;
+                        // A file the dialog added takes the window's Highlight and Bold Line
+                        // state, as the menu handlers give it to every shown file.
+                        if (!this.graphInfoMap.ContainsKey(pair.Key))
+                        {
+                            userSetting.UserSetting.IsHightright = this.ViewHighlightMenuItemStatus.Checked;
+                            userSetting.UserSetting.IsBoldLine = this.ViewBoldLineMenuItemStatus.Checked;
+                        }
                     }
                     else
                     {
