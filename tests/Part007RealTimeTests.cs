@@ -381,6 +381,30 @@ namespace GLViewer.Tests
             }
         }
 
+        // Records that come while paused are kept aside: a redraw shows the page and the cursor's record of the pause; Restart adds them
+        [Fact]
+        public void RealTimeTrendWindow_PausedGraphKeepsItsPageAndCursorUntilRestart()
+        {
+            using (RealTimeTrendWindow window = LineBWindow())
+            {
+                window.BeginMonitor();
+                RealTimeController controller = (RealTimeController)typeof(RealTimeTrendWindow).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                GraphPlotInfoManager records = (GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                ToolStripStatusLabel cursorTime = (ToolStripStatusLabel)typeof(AbsTrendWindow).GetField("label_cursorTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                for (short i = 1; i <= 480; i++)
+                {
+                    if (i == 451)
+                        window.PauseMonitor();
+                    controller.DataReceivedAction(BitConverter.GetBytes(DateTime.Now.AddSeconds(i).ToBinary()).Concat(BitConverter.GetBytes(i)).Concat(new byte[8]).ToArray());
+                }
+                window.UpdateDisplay();   // as a right click redraws the paused graph
+                Assert.Equal(new object[] { "Index : 450", 50u }, new object[] { cursorTime.Text, records.GetSignalInfoByIndex(0).Index });
+                window.RestartMonitor();
+                Assert.Equal(new object[] { "Index : 480", 80u }, new object[] { cursorTime.Text, records.GetSignalInfoByIndex(0).Index });
+                window.EndMonitor();
+            }
+        }
+
         // Records are kept by shown position, so the ones drawn before the change would show under another signal.
         [Fact]
         public void RealTimeTrendWindow_AcceptedSelectionEndsTheMonitorAndClearsTheFormerRecords()

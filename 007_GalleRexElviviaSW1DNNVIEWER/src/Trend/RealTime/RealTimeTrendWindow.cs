@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Properties;
@@ -16,6 +17,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
     {
         protected RealTimeController controller;
         protected LocationOfFile location;
+        /// <summary>一時停止中に受けたレコード（再開で足します）</summary>
+        private readonly List<GraphPlotInfo> pausedData = new List<GraphPlotInfo>();
 
         public RealTimeTrendWindow()
         {
@@ -76,6 +79,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             base.AbsTrendWindow_OnBeginMonitor(sender, e);
         }
 
+        protected override void AbsTrendWindow_OnRestartMonitor(object sender, MonitorEventArgs e)
+        {
+            base.AbsTrendWindow_OnRestartMonitor(sender, e);
+            AddPausedData();
+            this.graphPlotInfoManager.GotoLastIndex();
+            UpdateDisplay();
+        }
+
         protected override void AbsTrendWindow_OnEndMonitor(object sender, MonitorEventArgs e)
         {
             if (this.controller != null)
@@ -83,10 +94,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 this.controller.Dispose();
                 this.controller = null;
             }
+            AddPausedData();
             base.AbsTrendWindow_OnEndMonitor(sender, e);
         }
 
-        /// <summary>分配レコードを1件グラフに足します（一時停止中は表示を更新しない）</summary>
+        /// <summary>分配レコードを1件グラフに足します（一時停止中は取っておき、再開で足します）</summary>
         protected virtual void DistributeDataReceived(byte[] data)
         {
             if (this.monitorMode == MONITOR_MODE.STOPPING || data == null || data.Length < 8)
@@ -113,6 +125,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 }
                 pos += config.DataSize;
             }
+            if (this.monitorMode == MONITOR_MODE.PAUSING)
+            {
+                this.pausedData.Add(info);
+                return;
+            }
             this.graphPlotInfoManager.AddInfo(info);
             info.Index = (uint)info.RecordPosition;
             if (this.monitorMode == MONITOR_MODE.PLAYING)
@@ -120,6 +137,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 this.graphPlotInfoManager.GotoLastIndex();
                 UpdateDisplay();
             }
+        }
+
+        private void AddPausedData()
+        {
+            foreach (GraphPlotInfo info in this.pausedData)
+            {
+                this.graphPlotInfoManager.AddInfo(info);
+                info.Index = (uint)info.RecordPosition;
+            }
+            this.pausedData.Clear();
         }
 
         private static object ReadValue(DATA_TYPE type, byte[] data, int pos)
@@ -148,6 +175,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
             {
                 this.graphPlotInfoManager.ClearInfo();
             }
+            this.pausedData.Clear();
         }
 
         protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
@@ -24,6 +25,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
         private RealTimeMonitorController controller;
         private LocationOfFile location;
         private RealTimeMonitorSettingInfo monitoringSetting;
+        /// <summary>一時停止中に受けたスキャン（再開で足します）</summary>
+        private readonly List<GraphPlotInfo> pausedData = new List<GraphPlotInfo>();
 
         public RealTimeMonitorTrendWindow(LOGGING_OBJECT targetObject, DisplayRealTimeData displayRealTimeData)
         {
@@ -131,7 +134,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             return info;
         }
 
-        /// <summary>受信したスキャンの値（デバイス順、各デバイスのサイズ分）をグラフに足します</summary>
+        /// <summary>受信したスキャンの値（デバイス順、各デバイスのサイズ分）をグラフに足します（一時停止中は取っておき、再開で足します）</summary>
         private void RealTimeMonitorDataReceived(int scanCount, byte[] data)
         {
             if (this.monitorMode == MONITOR_MODE.STOPPING || this.monitoringSetting == null)
@@ -160,6 +163,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                     }
                     pos += DataSize(type);
                 }
+                if (this.monitorMode == MONITOR_MODE.PAUSING)
+                {
+                    this.pausedData.Add(info);
+                    continue;
+                }
                 this.graphPlotInfoManager.AddInfo(info);
                 info.Index = (uint)info.RecordPosition;
             }
@@ -168,6 +176,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                 this.graphPlotInfoManager.GotoLastIndex();
                 UpdateDisplay();
             }
+        }
+
+        private void AddPausedData()
+        {
+            foreach (GraphPlotInfo info in this.pausedData)
+            {
+                this.graphPlotInfoManager.AddInfo(info);
+                info.Index = (uint)info.RecordPosition;
+            }
+            this.pausedData.Clear();
         }
 
         private static object ReadValue(DeviceType type, byte[] data, int pos)
@@ -222,6 +240,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             this.settingController.UpdateSettingForm();
         }
 
+        protected override void AbsTrendWindow_OnRestartMonitor(object sender, MonitorEventArgs e)
+        {
+            base.AbsTrendWindow_OnRestartMonitor(sender, e);
+            AddPausedData();
+            this.graphPlotInfoManager.GotoLastIndex();
+            UpdateDisplay();
+        }
+
         protected override void AbsTrendWindow_OnEndMonitor(object sender, MonitorEventArgs e)
         {
             if (this.controller != null)
@@ -233,6 +259,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                 this.controller.Dispose();
                 this.controller = null;
             }
+            AddPausedData();
             base.AbsTrendWindow_OnEndMonitor(sender, e);
             this.settingController.UpdateSettingForm();
         }
@@ -254,6 +281,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             {
                 this.graphPlotInfoManager.ClearInfo();
             }
+            this.pausedData.Clear();
         }
 
         protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
