@@ -381,9 +381,9 @@ namespace GLViewer.Tests
             }
         }
 
-        // Records that come while paused are kept aside: a redraw shows the page and the cursor's record of the pause; Restart adds them
+        // Records that come while paused are kept aside: a redraw shows the page and the cursor's record of the pause; Restart or End adds them and goes to the newest
         [Fact]
-        public void RealTimeTrendWindow_PausedGraphKeepsItsPageAndCursorUntilRestart()
+        public void RealTimeTrendWindow_PausedGraphKeepsItsPageAndCursorUntilRestartOrEnd()
         {
             using (RealTimeTrendWindow window = LineBWindow())
             {
@@ -401,7 +401,12 @@ namespace GLViewer.Tests
                 Assert.Equal(new object[] { "Index : 450", 50u }, new object[] { cursorTime.Text, records.GetSignalInfoByIndex(0).Index });
                 window.RestartMonitor();
                 Assert.Equal(new object[] { "Index : 480", 80u }, new object[] { cursorTime.Text, records.GetSignalInfoByIndex(0).Index });
+                window.PauseMonitor();
+                for (short i = 481; i <= 510; i++)
+                    controller.DataReceivedAction(BitConverter.GetBytes(DateTime.Now.AddSeconds(i).ToBinary()).Concat(BitConverter.GetBytes(i)).Concat(new byte[8]).ToArray());
                 window.EndMonitor();
+                window.UpdateDisplay();
+                Assert.Equal(new object[] { "Index : 510", 110u }, new object[] { cursorTime.Text, records.GetSignalInfoByIndex(0).Index });
             }
         }
 

@@ -94,8 +94,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 this.controller.Dispose();
                 this.controller = null;
             }
+            bool paused = this.monitorMode == MONITOR_MODE.PAUSING;
             AddPausedData();
             base.AbsTrendWindow_OnEndMonitor(sender, e);
+            if (paused)
+            {
+                // the kept records join the graph: it goes to the newest, as at Restart, and the scroll bar reaches them
+                SetScrollbar();
+                this.graphPlotInfoManager.GotoLastIndex();
+                AdjustScrollBarMaxPos();
+            }
         }
 
         /// <summary>分配レコードを1件グラフに足します（一時停止中は取っておき、再開で足します）</summary>

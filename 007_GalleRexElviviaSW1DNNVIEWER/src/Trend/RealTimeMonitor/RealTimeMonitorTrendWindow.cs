@@ -259,8 +259,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                 this.controller.Dispose();
                 this.controller = null;
             }
+            bool paused = this.monitorMode == MONITOR_MODE.PAUSING;
             AddPausedData();
             base.AbsTrendWindow_OnEndMonitor(sender, e);
+            if (paused)
+            {
+                // the kept records join the graph: it goes to the newest, as at Restart, and the scroll bar reaches them
+                SetScrollbar();
+                this.graphPlotInfoManager.GotoLastIndex();
+                AdjustScrollBarMaxPos();
+            }
             this.settingController.UpdateSettingForm();
         }
 
