@@ -349,9 +349,9 @@ namespace GLViewer.Tests
             }
         }
 
-        // The shown page holds 401 records; the legend follows the newest record past it
+        // The shown page holds 401 records; the legend follows the newest record past it, and after End the scroll bar reaches every record
         [Fact]
-        public void RealTimeTrendWindow_LegendShowsTheNewestRecordPastAFullPage()
+        public void RealTimeTrendWindow_LegendAndScrollBarAfterEndShowTheNewestRecordPastAFullPage()
         {
             using (RealTimeTrendWindow window = LineBWindow())
             {
@@ -362,6 +362,8 @@ namespace GLViewer.Tests
                 C1.Win.C1FlexGrid.C1FlexGrid legend = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Assert.Equal("450", legend[1, 5]);
                 window.EndMonitor();
+                ScrollBar bar = ((HScrollBarAndButton)typeof(AbsTrendWindow).GetField("hScrollBar_graph", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).hScrollBar;
+                Assert.Equal(new[] { 449, 49 }, new[] { bar.Maximum, bar.Value });   // the last page, records 50..450
             }
         }
 

@@ -259,12 +259,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
                 this.controller.Dispose();
                 this.controller = null;
             }
-            bool paused = this.monitorMode == MONITOR_MODE.PAUSING;
+            bool monitoring = this.monitorMode != MONITOR_MODE.STOPPING && this.graphPlotInfoManager != null;
             AddPausedData();
             base.AbsTrendWindow_OnEndMonitor(sender, e);
-            if (paused)
+            if (monitoring)
             {
-                // the kept records join the graph: it goes to the newest, as at Restart, and the scroll bar reaches them
+                // the graph shows the newest record, with any kept while paused, and the scroll bar reaches every record
                 SetScrollbar();
                 this.graphPlotInfoManager.GotoLastIndex();
                 AdjustScrollBarMaxPos();
