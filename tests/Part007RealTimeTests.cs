@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using System.Windows.Forms;
 using System.Xml;
 using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Event;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
@@ -409,6 +411,42 @@ namespace GLViewer.Tests
                 window.EndMonitor();
                 window.UpdateDisplay();
                 Assert.Equal(new object[] { "Index : 510", 110u }, new object[] { cursorTime.Text, records.GetSignalInfoByIndex(0).Index });
+            }
+        }
+
+        // Events that come while paused are kept aside: End lists them in order, and Clear Graph drops those kept before it
+        [Fact]
+        public void RealTimeEventWindow_EndListsTheEventsKeptWhilePausedAndClearGraphDropsThem()
+        {
+            AsInTheProgram();
+            ConnectedUnit().Dispose();
+            string unit = Path.Combine(Part007OnlineTests.unitDir, "_unit");
+            File.WriteAllText(Path.Combine(unit, "event.txt"), "65001\n5\t1\tAlarms\t1\t0\t1000\t0\t1\t0\n");
+            // one event a record, numbered 1, 2, ...: header (result, code page, type 2, count 1), time, number, status, name, comment
+            File.WriteAllBytes(Path.Combine(unit, "distribute_5.bin"), Enumerable.Range(1, 50).SelectMany(n => BitConverter.GetBytes(28)
+                .Concat(new byte[] { 0, 0, 0xE9, 0xFD, 0, 0, 2, 0, 1, 0, 0, 0 }).Concat(BitConverter.GetBytes(DateTime.Now.ToBinary())).Concat(BitConverter.GetBytes((short)n)).Concat(new byte[6])).ToArray());
+            LocationOfFile location = new LocationOfFile { SelectObject = Define.LOGGING_OBJECT.LOGGER_UNIT, ConnectionType = Define.UNIT_CONNECTION_TYPE.IP_ADDRESS, ServerAddress = IPAddress.Loopback, LoggingSettingNo = 5 };
+            using (RealTimeEventWindow window = (RealTimeEventWindow)typeof(MainFrameController).GetMethod("GetRealTimeEventWindow", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new MainFrameController(), new object[] { location }))
+            {
+                Assert.NotEqual(IntPtr.Zero, window.Handle);   // the events reach the window through its handle
+                DataTable listed = (DataTable)typeof(AbsEventWindow).GetField("table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                IList kept = (IList)typeof(RealTimeEventWindow).GetField("pausedData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Action<Func<bool>> wait = done => { for (int i = 0; i < 50 && !done(); i++) { Application.DoEvents(); Thread.Sleep(100); } };
+                window.BeginMonitor();
+                wait(() => listed.Rows.Count > 0);
+                window.PauseMonitor();
+                wait(() => kept.Count > 1);
+                int count = listed.Rows.Count + kept.Count;
+                window.EndMonitor();
+                Assert.Equal(Enumerable.Range(1, count).Select(n => n.ToString()), listed.Rows.Cast<DataRow>().Select(r => r[1].ToString()));
+                window.BeginMonitor();
+                window.PauseMonitor();
+                wait(() => kept.Count > 0);
+                window.OnlineClearGraphMenuItemStatus.Call(null);   // Clear Graph, Yes
+                window.RestartMonitor();
+                window.EndMonitor();
+                Assert.Equal(0, listed.Rows.Count);
             }
         }
 

@@ -24,7 +24,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
             OnRestartMonitor += delegate { SetMode(Define.MONITOR_MODE.PLAYING); AddData(pausedData); pausedData.Clear(); };
             OnPauseMonitor += delegate { SetMode(Define.MONITOR_MODE.PAUSING); };
             OnEndMonitor += delegate { End(); };
-            OnlineClearGraphMenuItemStatus.OnCallMenuItem += delegate { ClearData(); };
+            OnlineClearGraphMenuItemStatus.OnCallMenuItem += delegate { ClearData(); pausedData.Clear(); };
             // AbsEventWindow hides the Online items; this window has them.
             OnlineBeginMonitorMenuItemStatus.Visible = OnlinePauseMonitorMenuItemStatus.Visible = OnlineRestartMonitorMenuItemStatus.Visible = OnlineEndMonitorMenuItemStatus.Visible = OnlineClearGraphMenuItemStatus.Visible = true;
             SetMode(Define.MONITOR_MODE.STOPPING);
@@ -96,6 +96,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime
                 unitClient.Dispose();
                 unitClient = null;
             }
+            AddData(pausedData);
+            pausedData.Clear();
             SetMode(Define.MONITOR_MODE.STOPPING);
         }
 
