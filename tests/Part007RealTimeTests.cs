@@ -383,6 +383,28 @@ namespace GLViewer.Tests
             }
         }
 
+        // Graph View > Change Plot Format > Time Interval Plot while monitoring is refused with a message; the next record is still added
+        [Fact]
+        public void RealTimeTrendWindow_RefusesTimeIntervalPlotAndGoesOnTakingRecords()
+        {
+            using (RealTimeTrendWindow window = LineBWindow())
+            {
+                GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (MainFrame)typeof(MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));   // joined to the main frame as the program shows it
+                window.BeginMonitor();
+                RealTimeController controller = (RealTimeController)typeof(RealTimeTrendWindow).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                GraphPlotInfoManager records = (GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                controller.DataReceivedAction(BitConverter.GetBytes(DateTime.Now.ToBinary()).Concat(BitConverter.GetBytes((short)1)).Concat(new byte[8]).ToArray());
+                List<string> messages = Part007FavoriteTests.Modal(() => window.ViewTimeIntervalPlotMenuItemStatus.Call(null), form => form.Close());
+                Assert.Equal(new[] { "Time-interval plot cannot be used in a real-time trend window." }, messages);
+                int count = records.AllDataLength;   // with any the unit distributed meanwhile
+                controller.DataReceivedAction(BitConverter.GetBytes(DateTime.Now.AddSeconds(1).ToBinary()).Concat(BitConverter.GetBytes((short)2)).Concat(new byte[8]).ToArray());
+                ToolStripStatusLabel cursorTime = (ToolStripStatusLabel)typeof(AbsTrendWindow).GetField("label_cursorTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Assert.Equal(new object[] { Definition.GraphPlotFormat.EqualInterval, true, 0, count + 1, "Index : " + (count + 1) },
+                    new object[] { window.graphPlotFormat, window.ViewEqualIntervalPlotMenuItemStatus.Checked, window.ViewChangePlotFormatMenuItemStatus.SelectedIndex, records.AllDataLength, cursorTime.Text });
+                window.EndMonitor();
+            }
+        }
+
         // Records that come while paused are kept aside: a redraw shows the page and the cursor's record of the pause; Restart or End adds them and goes to the newest
         [Fact]
         public void RealTimeTrendWindow_PausedGraphKeepsItsPageAndCursorUntilRestartOrEnd()

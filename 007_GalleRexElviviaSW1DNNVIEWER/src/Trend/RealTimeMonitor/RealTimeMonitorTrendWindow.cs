@@ -277,6 +277,17 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             this.settingController.OpenRealTimeMonitorSettingFormModeless(this.displayRealTimeData.SelectedDeviceNo);
         }
 
+        /// <summary>Time Interval Plot is refused: it would release the records and the setting the monitor adds to</summary>
+        protected override bool CheckBeforeDoTimeIntervalDisplay()
+        {
+            MessageBoxEx.Show(Program.ThisApplication,
+                Resources.VIEWER_MSG_COULD_NOT_SHOW_TIME_INTERVAL_RTM_WINDOW,
+                VIEWER_TITLE,
+                System.Windows.Forms.MessageBoxButtons.OK,
+                System.Windows.Forms.MessageBoxIcon.Asterisk);
+            return false;
+        }
+
         public override void ClearGraph()
         {
             ClearGraphWithoutUpdateDisplay();
