@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using System.Xml;
 using GalleRex.Elvivia;
 using GalleRex.Elvivia.SW1DNN_VIEWER;
-using GalleRex.Elvivia.SW1DNN_VIEWER.Event;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.RealTime;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend;
@@ -452,7 +451,7 @@ namespace GLViewer.Tests
                 .Invoke(new MainFrameController(), new object[] { location }))
             {
                 Assert.NotEqual(IntPtr.Zero, window.Handle);   // the events reach the window through its handle
-                DataTable listed = (DataTable)typeof(AbsEventWindow).GetField("table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                DataTable listed = (DataTable)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.Event.AbsEventWindow).GetField("table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 IList kept = (IList)typeof(RealTimeEventWindow).GetField("pausedData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Action<Func<bool>> wait = done => { for (int i = 0; i < 50 && !done(); i++) { Application.DoEvents(); Thread.Sleep(100); } };
                 window.BeginMonitor();
