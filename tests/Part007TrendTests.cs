@@ -383,6 +383,11 @@ namespace GLViewer.Tests
                 Control area = (Control)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Message move = Message.Create(area.Handle, 0x0200, IntPtr.Zero, (IntPtr)(200 << 16 | 200));
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(area, new object[] { move });
+                // and the hidden time-interval list, twice over a signal's name cell, as after the toolbar box's drop-down
+                C1.Win.C1FlexGrid.C1FlexGrid list = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingListForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Rectangle cell = list.GetCellRect(2, 1, false);
+                for (int i = 0; i < 2; i++)
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { Message.Create(list.Handle, 0x0200, IntPtr.Zero, (IntPtr)((cell.Y + 2) << 16 | (cell.X + 20))) });
             }
         }
 

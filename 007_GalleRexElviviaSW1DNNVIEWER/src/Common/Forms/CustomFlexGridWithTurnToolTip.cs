@@ -25,6 +25,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
+			// a hidden grid takes no mouse move, as on Windows (Mono still hands it one queued before it was hidden)
+			if (!Visible)
+			{
+				return;
+			}
 			BeforeMouseMove?.Invoke(this, e);
 			base.OnMouseMove(e);
 			HitTestInfo hit = HitTest(e.X, e.Y);
