@@ -378,13 +378,16 @@ namespace GLViewer.Tests
                 // joined to the main frame as the program shows its windows
                 GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
                 window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
+                // on this first showing the file row (row 1) is drawn on the list's back colour, the graph's, not on white
+                C1.Win.C1FlexGrid.C1FlexGrid list = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingListForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Assert.Equal(list.BackColor.ToArgb(), list.GetCellStyleDisplay(1, 1).BackColor.ToArgb());
+                Assert.NotEqual(Color.White.ToArgb(), list.BackColor.ToArgb());
                 window.ViewEqualIntervalPlotMenuItemStatus.Call(null);
                 // the mouse move Mono still hands the hidden time-interval graph, as its message loop does
                 Control area = (Control)typeof(AbsTrendWindow).GetField("graphAreaForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Message move = Message.Create(area.Handle, 0x0200, IntPtr.Zero, (IntPtr)(200 << 16 | 200));
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(area, new object[] { move });
                 // and the hidden time-interval list, twice over a signal's name cell, as after the toolbar box's drop-down
-                C1.Win.C1FlexGrid.C1FlexGrid list = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(AbsTrendWindow).GetField("c1FlexGrid_loggingListForTimeInterval", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
                 Rectangle cell = list.GetCellRect(2, 1, false);
                 for (int i = 0; i < 2; i++)
                     typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { Message.Create(list.Handle, 0x0200, IntPtr.Zero, (IntPtr)((cell.Y + 2) << 16 | (cell.X + 20))) });
