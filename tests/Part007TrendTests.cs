@@ -422,11 +422,13 @@ namespace GLViewer.Tests
                 string added = Csv();
                 GalleRex.Elvivia.SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.Show(window, (GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame)typeof(GalleRex.Elvivia.SW1DNN_VIEWER.MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication").GetValue(null));
                 window.ViewTimeIntervalPlotMenuItemStatus.Call(null);
-                // Select Logging Data > Add File..., the file's name in the file dialog, OK
-                Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null),
-                    form => form.Controls.OfType<Button>().First(b => b.Text == "Add File...").PerformClick(),
-                    dialog => { dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = added; ((Button)dialog.AcceptButton).PerformClick(); },
+                // Select Logging Data > Add File..., the file's name in the file dialog; the same again is refused, the box closed; OK
+                Action<Form> addFile = form => form.Controls.OfType<Button>().First(b => b.Text == "Add File...").PerformClick();
+                Action<Form> pick = dialog => { dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = added; ((Button)dialog.AcceptButton).PerformClick(); };
+                List<string> messages = Part007FavoriteTests.Modal(() => window.ViewSelectLogginDataMenuItemStatus.Call(null),
+                    addFile, pick, addFile, pick, box => box.Close(),
                     form => ((Button)form.AcceptButton).PerformClick());
+                Assert.Equal(new[] { "The same file is already shown in this window." }, messages);
                 GroupSetting setting = ((Dictionary<string, GraphInfo>)typeof(AbsTrendWindow).GetField("graphInfoMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window))[added].Setting;
                 // the file's Level runs from 0 to 177, not the short's full range
                 SignalSetting level = setting.AllSignals.Cast<SignalSetting>().First(ss => ss.Config.Name == "Level");

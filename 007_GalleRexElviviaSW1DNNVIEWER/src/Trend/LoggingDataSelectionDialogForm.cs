@@ -161,6 +161,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			string key = GetKeyFileName != null ? GetKeyFileName(added.Setting) : path;
 			if (GraphInfoMap.ContainsKey(key))
 			{
+				Refuse(Resources.VIEWER_MSG_COULD_NOT_ADD_SAME_FILE);
 				return;
 			}
 			foreach (GraphInfo info in GraphInfoMap.Values)
