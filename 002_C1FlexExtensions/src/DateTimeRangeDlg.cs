@@ -140,9 +140,9 @@ namespace C1FlexExtensions
 				// hour or minute out of range, throws and is caught below.
 				DateTime begin = new DateTime(this.dateTimePickerBegin.Value.Year, this.dateTimePickerBegin.Value.Month, this.dateTimePickerBegin.Value.Day, Convert.ToInt32(this.comboBoxBeginHour.Text), Convert.ToInt32(this.comboBoxBeginMinute.Text), 0);
 				DateTime end = new DateTime(this.dateTimePickerEnd.Value.Year, this.dateTimePickerEnd.Value.Month, this.dateTimePickerEnd.Value.Day, Convert.ToInt32(this.comboBoxEndHour.Text), Convert.ToInt32(this.comboBoxEndMinute.Text), 0);
-				// Reversed bounds are swapped rather than rejected, e.g. 10:00 to 09:00 becomes
-				// 09:00 to 10:00. Equal bounds are kept as they are.
-				if (begin > end)
+				// When both bounds are enabled, reversed bounds are swapped rather than rejected, e.g.
+				// 10:00 to 09:00 becomes 09:00 to 10:00. Equal bounds are kept as they are.
+				if (this.checkBoxBegin.Checked && this.checkBoxEnd.Checked && begin > end)
 				{
 					DateTime temp = begin;
 					begin = end;
