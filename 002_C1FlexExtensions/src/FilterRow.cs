@@ -207,6 +207,8 @@ namespace C1FlexExtensions
 			for (int i = 0; i < Binding.Cols.Count; i++)
 			{
 				Binding[IndexOfFilter, i] = null;
+				if (Binding.Cols[i].DataType == typeof(DateTime))
+					Binding.Cols[i].UserData = null;
 			}
 			UpdateFilter();
 		}
@@ -487,6 +489,7 @@ namespace C1FlexExtensions
 
 			//フィルターかぶってなきゃ、処理を開始する
 			FilterEventArgs fe = new FilterEventArgs();
+			bool started = false;
 			try
 			{
 				if (_EventBeginFilter != null)
@@ -504,8 +507,9 @@ namespace C1FlexExtensions
 					return;
 				}
 				// IsBusy is set only after the begin event, so a handler that cancels never leaves
-				// the flag set; finally always clears it.
+				// the flag set; finally clears it only in the call that set it.
 				IsBusy = true;
+				started = true;
 				FilterSetter FSetter = new FilterSetter(dt, dv, sb.ToString());
 				// The filter runs on a worker thread, but this thread pumps messages until it
 				// joins, so the grid keeps painting; a reentrant call is stopped by IsBusy.
@@ -530,7 +534,8 @@ namespace C1FlexExtensions
 				{
 					_EventEndFilter(this, fe);
 				}
-				IsBusy = false;
+				if (started)
+					IsBusy = false;
 			}
 			//アクティブな行を移動させる
 			if (Binding.Rows.Count > (IndexOfFilter + 1))
