@@ -454,10 +454,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing == false)
-            {
-                this.Terminate();
-            }
+            this.Terminate();
         }
 
         public void Dispose()
