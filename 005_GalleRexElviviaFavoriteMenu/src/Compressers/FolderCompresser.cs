@@ -143,7 +143,7 @@ namespace GalleRex.Elvivia.FavoriteMenu.Compressers
                 // "Tools/My%20Link.lnk", which is decoded and re-separated to "Tools\My Link.lnk".
                 var rootFolder = new Uri(RootPath);
                 var compressTarget = rootFolder.MakeRelativeUri(new Uri(fulldPath));
-                var temppath = HttpUtility.UrlDecode(compressTarget.ToString());
+                var temppath = Uri.UnescapeDataString(compressTarget.ToString());
                 temppath = temppath.Replace('/', Path.DirectorySeparatorChar);
 
                 // A path that IsContain reports as registered is skipped without error.
@@ -152,6 +152,10 @@ namespace GalleRex.Elvivia.FavoriteMenu.Compressers
                     return;
                 }
 
+                if (Buffer == null)
+                {
+                    Buffer = new MemoryStream();
+                }
                 // Folders get only a table entry with offset 0 and size 0. Only files add data to
                 // Buffer.
                 if (fileType.Equals(FileType.File) == true)
@@ -273,10 +277,10 @@ namespace GalleRex.Elvivia.FavoriteMenu.Compressers
                 bw = new BinaryWriter(File.Open(savePath, FileMode.Create));
 
                 // アーカイブ識別子
-                bw.Write(Definition.CompressIds);
+                bw.Write(compressIds);
 
                 // バージョン
-                bw.Write(Definition.Version);
+                bw.Write(version);
 
                 // ファイル数
                 bw.Write(Compresses.Count);
