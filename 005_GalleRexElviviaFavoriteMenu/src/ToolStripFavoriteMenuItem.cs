@@ -470,6 +470,7 @@ namespace GalleRex.Elvivia.FavoriteMenu
                 }
             }
             menuItem.Text = newName;
+            menuItem.Name = newName;
         }
 
         /// <summary>
