@@ -215,10 +215,13 @@ namespace GalleRex.Elvivia.FileConverter.Info
 			// A fresh instance already starts with its own empty list, so the Clear below has
 			// nothing to remove.
 			DataLoggingRecordInfo refrecord = new DataLoggingRecordInfo();
-			// DataList has no setter and no entries are copied, so the clone always has an empty
-			// data list even though the source list has entries. Copy the byte arrays here if the
-			// clone must carry the data.
+			// DataList has no setter, so each byte array of the source list is copied into the
+			// clone's own list.
 			refrecord.DataList.Clear();							// リストのクリア
+			foreach (byte[] data in this._dataList)
+			{
+				refrecord.DataList.Add(data == null ? null : (byte[])data.Clone());
+			}
 			// The value fields and the string are copied by assignment; strings are immutable, so
 			// sharing the reference is harmless.
 			refrecord.DateTimeSecond = this._dateTimeSecond;
