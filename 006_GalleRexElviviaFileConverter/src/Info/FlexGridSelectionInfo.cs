@@ -90,7 +90,12 @@ namespace GalleRex.Elvivia.FileConverter.Info
             copy.PasteRowList.Clear();
             copy.PasteColList.Clear();
 
-            // The copy gets four new empty lists of its own, so it shares no list instance with
+            copy.SelRowList.AddRange(_selRowList);
+            copy.SelColList.AddRange(_selColList);
+            copy.PasteRowList.AddRange(_pasteRowList);
+            copy.PasteColList.AddRange(_pasteColList);
+
+            // The copy gets four new lists of its own holding the same values, so it shares no list instance with
             // this object.
             return copy;
         }
