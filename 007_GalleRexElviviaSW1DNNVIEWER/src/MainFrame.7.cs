@@ -81,6 +81,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             catch (System.Exception)
             {
             }
+            // A toolbar text that could not be read leaves the strips out of their panels, as at a
+            // start without a layout file, so the defaults are laid out.
+            if (toolStrip_standard.Parent == null || !(toolStrip_standard.Parent is System.Windows.Forms.ToolStripPanel))
+            {
+                DefaultToolbarLocation();
+            }
             // The menu checks are synced from the actual toolbar visibility, which ImportSetting
             // may have changed, and this runs even when the import failed.
             this.toolStripMenuItem_standard.Checked = this.toolStrip_standard.Visible;

@@ -120,7 +120,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                 // Type names are checked by the binder before any object in the file is created.
                 formatter.Binder = new ToolStripSettingsBinder();
 
-                ttt = formatter.Deserialize(stream) as ToolStripDockingInfo;
+                try
+                {
+                    ttt = formatter.Deserialize(stream) as ToolStripDockingInfo;
+                }
+                catch
+                {
+                    ttt = null;
+                }
                 // The second record is optional. A file ending after the first record, or one
                 // whose second record fails to read, leaves rt null, and only the traditional
                 // layout is applied.
@@ -135,6 +142,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                 {
                     rt = null;
                 }
+            }
+
+            // A first record that cannot be read is removed and, as with no file, every strip is
+            // left out of its panel.
+            if (ttt == null)
+            {
+                File.Delete(FILE_NAME);
+                return;
             }
 
             // Docks are processed in this order. The left and top values left over from Top, the
