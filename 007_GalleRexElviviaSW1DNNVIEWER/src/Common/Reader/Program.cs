@@ -142,9 +142,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader
             ReadingThreadArgs args = thread_result[1] as ReadingThreadArgs;
             try
             {
-                // A LOGGER_UNIT medium already has its bytes in args.Data from ReadUnitFile; only
-                // the parse step remains.
-                if (args.File.StorageMedium == Define.LOGGING_STORAGE_MEDIUM.LOGGER_UNIT)
+                // A file on a non-local server already has its bytes in args.Data from ReadUnitFile;
+                // only the parse step remains.
+                if (!LocationOfFile.IsLocal(args.File.ServerAddress))
                 {
                     //ユニットからファイルリード
                     this.DoReadUnitFile(args);
@@ -912,7 +912,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader
                                 System.Threading.Thread.Sleep(100);
                                 // If the owner form is disposed, the download is cancelled once;
                                 // the loop keeps waiting for the completion event.
-                                if (this.Owner.IsDisposed && !isCanceled)
+                                if (this.Owner != null && this.Owner.IsDisposed && !isCanceled)
                                 {
                                     downloader.CancelDownload();
                                     isCanceled = true;
@@ -993,7 +993,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader
                             while (IsComplate.Equals(false))
                             {
                                 System.Threading.Thread.Sleep(100);
-                                if (this.Owner.IsDisposed && !isCanceled)
+                                if (this.Owner != null && this.Owner.IsDisposed && !isCanceled)
                                 {
                                     downloader.CancelDownload();
                                     isCanceled = true;
@@ -1070,7 +1070,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader
                             while (IsComplate.Equals(false))
                             {
                                 System.Threading.Thread.Sleep(100);
-                                if (this.Owner.IsDisposed && !isCanceled)
+                                if (this.Owner != null && this.Owner.IsDisposed && !isCanceled)
                                 {
                                     downloader.CancelDownload();
                                     isCanceled = true;
@@ -1169,7 +1169,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common.Reader
                                 while (IsComplate.Equals(false))
                                 {
                                     System.Threading.Thread.Sleep(100);
-                                    if (this.Owner.IsDisposed && !isCanceled)
+                                    if (this.Owner != null && this.Owner.IsDisposed && !isCanceled)
                                     {
                                         downloader.CancelDownload();
                                         isCanceled = true;
