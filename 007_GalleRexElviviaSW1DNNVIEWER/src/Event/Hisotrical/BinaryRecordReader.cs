@@ -198,7 +198,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                 // 文字列
                 case 5:
                     // 制御文字を変換
-                    for (int i = 0; i < byteData.Length; i++)
+                    for (int i = 0; i < byteData.Length && !this.BinaryHeader.Module.Type.Equals("RDL"); i++)
                     {
                         // Bytes in these ranges followed by a valid trail byte are treated as a
                         // double-byte character and skipped, so only single bytes are checked for
@@ -224,8 +224,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                     Encoding encFrom;
                     if (this.BinaryHeader.Module.Type.Equals("RDL"))
                     {
-                        // For "RDL" modules the text is decoded as UTF-16 after the byte check
-                        // above has been run on it.
+                        // For "RDL" modules the text is decoded as UTF-16; the byte check
+                        // above is not run on it.
                         encFrom = Encoding.Unicode;
                     }
                     else
