@@ -323,7 +323,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
             }
 
             // 項目行が無い場合、デフォルトヘッダーを使う
-            if (descFielrdRenewLine == 0L)
+            if (descFielrdRenewLine == 0L && analyzeFields != null)
             {
                 string[] defaultFields = Elvivia.SW1DNN_VIEWER.Event.Definition.DefaultDataHeader;
                 // Default field names are indexed by each field's starting cell.
@@ -353,6 +353,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                         separate = ",";
                     }
                     analyzeFields = GetFieldInfo(line);
+                    if (descFielrdRenewLine == 0L)
+                    {
+                        FieldInfo[] defaultInfos = GetFieldInfo(Elvivia.SW1DNN_VIEWER.Event.Definition.DefualtLineDataFormat);
+                        string[] defaultFields = Elvivia.SW1DNN_VIEWER.Event.Definition.DefaultDataHeader;
+                        for (int fieldCounter = 0; fieldCounter < analyzeFields.Length; ++fieldCounter)
+                        {
+                            analyzeFields[fieldCounter].FieldType = defaultFields[defaultInfos[fieldCounter].FieldIndex];
+                        }
+                    }
                     fileToObjectInfo.DateTimeFormat = analyzeFields[0].DataPattern;
                     isParsableTime = LoggerUnit.DateFormatConveter.IsValidDateTimeFormat(analyzeFields[0].DataPattern);
                     // Only the first problem found is recorded, and only while the result is still

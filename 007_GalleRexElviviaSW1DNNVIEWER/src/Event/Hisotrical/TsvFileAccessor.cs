@@ -273,7 +273,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
             }
 
             //項目名
-            if (skipLine == 0)
+            if (skipLine == 0 && infos != null)
             {
                 string[] def = Definition.DefaultDataHeader;
                 for (int i = 0; i < infos.Length; i++)
@@ -303,6 +303,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                         line = separator;
                     }
                     infos = GetFieldInfo(rv);
+                    if (skipLine == 0)
+                    {
+                        FieldInfo[] defInfos = GetFieldInfo(Definition.DefualtLineDataFormat);
+                        string[] def = Definition.DefaultDataHeader;
+                        for (int i = 0; i < infos.Length; i++)
+                        {
+                            infos[i].FieldType = def[defInfos[i].FieldIndex];
+                        }
+                    }
                     fileToObjectInfo.DateTimeFormat = infos[0].DataPattern;
                     isDateTimeFormatFine = DateFormatConveter.IsValidDateTimeFormat(infos[0].DataPattern);
                     // Only the first problem is recorded: an invalid format is noted just while
