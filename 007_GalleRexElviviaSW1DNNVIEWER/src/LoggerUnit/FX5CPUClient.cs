@@ -182,10 +182,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 MessageUtil.ShowInformationMessage(mainFrame, strWarningMsg);
             }
 
-            // Only unit type, protocol, host, timeout and retry count are copied here; IO number,
-            // multi setting, port and baud rate stay at their defaults, and Connect later passes
-            // these stored fields to SetCnctInfo.
+            // All connection values read above are copied here, and Connect later passes these
+            // stored fields to SetCnctInfo.
             loggerUnitInfo.DzConnectData = GetCDZCnctData(unitType, protocolType, strHostAddress, timeOut, retryCount);
+            loggerUnitInfo.DzConnectData.lIONumber = ioNo;
+            loggerUnitInfo.DzConnectData.lMultiSetting = multiSetting;
+            loggerUnitInfo.DzConnectData.lPortNumber = port;
+            loggerUnitInfo.DzConnectData.lBaudRate = baudrate;
 
             // Must follow the DzConnectData assignment because correctUnitInfo reads its unit type
             // and host address.
