@@ -274,6 +274,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 					if (0 >= iRdSize)
 					{
 						errorMsg = string.Format(Resources.VIEWER_MSG_FILE_IS_BROKEN, sPath);
+						dz.Close();
+						GetFileCompletedFunc(true, false, null, 0, binaryData);
 						throw new Exception(errorMsg);
 					}
 					
@@ -319,11 +321,24 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 
 						try
 						{
-							// Write failures are swallowed here; only a failure in Close triggers
-							// deleting the partial file.
+							// A failure in Write or Close deletes the partial file and ends the transfer as failed.
 							fs.Write(binaryData, 0, iRdSize);
 						}
-						catch { }
+						catch
+						{
+							try
+							{
+								fs.Close();
+							}
+							catch { }
+							try
+							{
+								System.IO.File.Delete(dstFileName);
+							}
+							catch { }
+							GetFileCompletedFunc(true, false, null, 0, binaryData);
+							throw;
+						}
 						try
 						{
 							fs.Close();
@@ -336,6 +351,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 								System.IO.File.Delete(dstFileName);
 							}
 							catch { }
+							GetFileCompletedFunc(true, false, null, 0, binaryData);
+							throw;
 						}
 					}
 					//受信完了を通知
