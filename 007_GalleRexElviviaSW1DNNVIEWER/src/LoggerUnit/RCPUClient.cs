@@ -567,15 +567,23 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 // 0-4. wLastTime holds the hour in bits 11-15, the minute in bits 5-10 and the
                 // seconds divided by two in bits 0-4. For example, wLastTime 0x6C2F decodes to
                 // hour 13, minute 33 and second 15*2 = 30. A month or day field of 0 makes the
-                // DateTime constructor throw ArgumentOutOfRangeException, and the DzException
-                // handler below does not catch that.
-                DateTime lastEditTime = new DateTime(
+                // DateTime constructor throw ArgumentOutOfRangeException, and such an entry is
+                // given DateTime.MinValue instead.
+                DateTime lastEditTime;
+                try
+                {
+                    lastEditTime = new DateTime(
                             (cPcFileRcpu.wLastDay >> 9) + 1980,
                             (cPcFileRcpu.wLastDay >> 5) & 0xf,
                             cPcFileRcpu.wLastDay & 0x1f,
                             cPcFileRcpu.wLastTime >> 11,
                             (cPcFileRcpu.wLastTime >> 5) & 0x3f,
                             (cPcFileRcpu.wLastTime & 0x1f) * 2);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    lastEditTime = DateTime.MinValue;
+                }
 
                 UnitFileInfo fileInfo =
                     new UnitFileInfo(filename, cPcFileRcpu.lFileSize, lastEditTime, attribute);
@@ -968,31 +976,39 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
       //ファイル書き込み
       try
       {
-        // Only FileNotFoundException is caught here. Other exceptions from the constructor
-        // propagate to the caller.
+        // A destination that cannot be created ends the transfer as failed.
         fileStream = new FileStream(dstFileName, FileMode.Create, FileAccess.Write, FileShare.None);
       }
-      catch (System.IO.FileNotFoundException)
+      catch (System.Exception ex)
       {
-        // 無視する
+        MessageUtil.ShowInformationMessage(mainFrame, ex.Message);
+        dz2.DataLoggingClose();
+        this.GetFileCompletedFunc(true, false, null, 0 , null);
+        return -1;
       }
 
       try
       {
         fileStream.Write(byFileData, 0, iFileSize);
       }
-      catch (System.Exception)
+      catch (System.Exception ex)
       {
-
+        MessageUtil.ShowInformationMessage(mainFrame, ex.Message);
+        bRet = false;
       }
       
       try
       {
-        // If the close fails, the partly written file is deleted. The method still returns 0.
+        // If the write or the close fails, the partly written file is deleted and -1 is returned.
         fileStream.Close();
       }
-      catch (System.Exception)
+      catch (System.Exception ex)
       {
+        if (bRet)
+        {
+          MessageUtil.ShowInformationMessage(mainFrame, ex.Message);
+        }
+        bRet = false;
         try
         {
           //ファイルが書き込めないのであれば、ファイルを削除してしまう
@@ -1002,6 +1018,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         {
 
         }
+      }
+      if (!bRet)
+      {
+        try
+        {
+          System.IO.File.Delete(dstFileName);
+        }
+        catch (System.Exception)
+        {
+        }
+        dz2.DataLoggingClose();
+        this.GetFileCompletedFunc(true, false, null, 0 , null);
+        return -1;
       }
       return 0;
     }
@@ -1312,7 +1341,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
          STFILELIST_LLUTIL[] cPcFileList = new STFILELIST_LLUTIL[0];
          int ilen = 65535;
 
-         if (dz2.GetAllFileListForLFN(string.Empty, ref cPcFileList, ref ilen) == CDZClientlib.Success)
+         if (bRet && dz2.GetAllFileListForLFN(string.Empty, ref cPcFileList, ref ilen) == CDZClientlib.Success)
          {
            bRet = true;
          }
@@ -2720,6 +2749,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
       int iMultiSetting = 0;
 
       CommunicationEnum.SelectCPUIONumber rtrnValue = CommunicationEnum.SelectCPUIONumber.NOTHING;
+      bool bGotInfo = false;
       try
       {
         // 接続パス情報を取得します。
@@ -2729,7 +2759,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
         if (!bRet)
         {
           rtrnValue = CommunicationEnum.SelectCPUIONumber.NOTHING;
+          return rtrnValue;
         }
+        bGotInfo = true;
 
         // 接続パスを変更します。
         bRet = SetConnectionInfo(
@@ -2754,11 +2786,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
       }
       finally
       {
-        // This runs even when GetConnectionInfo failed. In that case the zero-initialised values
-        // are written back.
-        SetConnectionInfo(
-          iUnitType, iProtcolType, stHostAddress, ioNumber,
-          iTimeout, usRetryCount, iMultiSetting);
+        // This runs only when GetConnectionInfo succeeded, so the values read are written back.
+        if (bGotInfo)
+        {
+          SetConnectionInfo(
+            iUnitType, iProtcolType, stHostAddress, ioNumber,
+            iTimeout, usRetryCount, iMultiSetting);
+        }
       }
 
       return rtrnValue;
