@@ -110,9 +110,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
                 return (null);
             }
 
-            // Projects are made on first use and then kept for each target. An absent key throws
-            // here instead of creating one.
-            if(map[this.currentTarget] == null){                // ぬるぽ対策
+            // Projects are made on first use and then kept for each target. An absent key leads
+            // to creating one.
+            if(!map.ContainsKey(this.currentTarget) || map[this.currentTarget] == null){                // ぬるぽ対策
                 Cursor pre = Program.ThisApplication.Cursor;
                 try{
                     Program.ThisApplication.Cursor = Cursors.WaitCursor;
