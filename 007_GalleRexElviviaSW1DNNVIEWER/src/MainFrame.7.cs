@@ -230,7 +230,17 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                     SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow window = this.MdiChildren[i] as SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow;
                     if (window != null)
                     {
-                        System.Xml.XmlDocument recoverDoc = window.GetRecoveryFormat();
+                        System.Xml.XmlDocument recoverDoc = null;
+                        try
+                        {
+                            recoverDoc = window.GetRecoveryFormat();
+                        }
+                        catch (SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.NotAllowRecovertException)
+                        {
+                        }
+                        catch (System.Exception)
+                        {
+                        }
                         if (recoverDoc != null)
                         {
                             System.Xml.XmlNode monitorNode = xmlDocument.ImportNode(recoverDoc.FirstChild, true);
