@@ -331,9 +331,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                     FolderSortInfo folder = folderSortManager.Folders.GetValue(0) as FolderSortInfo;
                     toolStripMenuItem_recentRealtimeMonitorWindow.Name = folder.FileNameWithoutExt;		// 50634
                     XmlDocument doc = new XmlDocument();
-                    // The single recent file is loaded without a try. A missing or malformed file
-                    // throws out of this handler.
-                    doc.Load(folder.PathName);
+                    // A missing or malformed recent file leaves the tooltip as it was.
+                    try
+                    {
+                        doc.Load(folder.PathName);
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
                     XmlNodeList nodeList = doc.SelectNodes("/recent/monitor");
                     if (nodeList.Count == 1)
                     {
