@@ -1100,8 +1100,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 return newCursorPositionTime;
             }
 
-            // Sentinels for the search: Max for the earlier sample and Min for the later one, so
-            // an unfound side gives a very large distance and the other side wins.
+            // Sentinels for the search: Max for the earlier sample and Min for the later one; an
+            // unfound side is recognised by its sentinel and the other side wins.
             DateTime minNewDateTime = DateTime.MaxValue;
             DateTime maxNewDateTime = DateTime.MinValue;
 
@@ -1112,7 +1112,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             TimeSpan maxSpan = maxNewDateTime - newCursorPositionTime;
 
             // The nearer sample wins; a tie goes to the earlier one.
-            if (minSpan > maxSpan)
+            if (minNewDateTime == DateTime.MaxValue ||
+                (maxNewDateTime != DateTime.MinValue && minSpan > maxSpan))
             {
                 return maxNewDateTime;
             }
