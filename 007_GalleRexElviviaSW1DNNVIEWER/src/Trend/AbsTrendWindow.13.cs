@@ -976,7 +976,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 
             // グラフの表示位置の算出
             float diff = (float)(0.01 * coefficient) * drawHeight;
-            this.calcSignalDrawingAreaUpDownRatio(signalSetting, diff);
+            this.CalcSignalDrawingAreaUpDownRatioForTimeInterval(signalSetting, diff);
 
             // フルスケールにするとき、補間エリアが表示状態だったらあらかじめ非表示にしておく
             if (this.textBox_upper.Visible)
