@@ -56,6 +56,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			graphUpdateOK = true;
 
             // 言語切り替え処理
+            if (groupSetting != null)
             switch ((Define.SUPPORT_LANGUAGE)groupSetting.CurrentCodePage) {
                 case Define.SUPPORT_LANGUAGE.CODEPAGE_JPN:              // 日本語
                 case Define.SUPPORT_LANGUAGE.CODEPAGE_CHS:              // 簡体中国語
@@ -81,7 +82,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             }
 
 			// グラフプロット情報管理部に言語コードを設定
-			if(graphPlotInfoManager != null && groupSetting.CurrentCodePage != graphPlotInfoManager.CurrentCodePage) {
+			if(graphPlotInfoManager != null && groupSetting != null && groupSetting.CurrentCodePage != graphPlotInfoManager.CurrentCodePage) {
 				graphPlotInfoManager.CurrentCodePage = groupSetting.CurrentCodePage;
 			}
 			
@@ -601,7 +602,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 			// j is the grid row minus the header. The loop stops early when the grid has fewer
 			// rows than shown signals, so a list that is out of step with groupSetting does not
 			// index past the last row.
-			for(int i = 0, j=0; i < groupSetting.ShowSignalCount; i++) {
+			for(int i = 0, j=0; groupSetting != null && i < groupSetting.ShowSignalCount; i++) {
 				if(c1FlexGrid_loggingList.Rows.Count <= j + 1) {
 					break;
 				}
