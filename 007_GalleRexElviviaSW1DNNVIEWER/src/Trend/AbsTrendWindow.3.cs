@@ -190,6 +190,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             bool isChecked = Convert.ToBoolean(c1FlexGrid_loggingList[e.Row, e.Col]);
             // The list number column maps a grid row to its index in groupSetting. Row order and
             // list order may differ.
+            if (c1FlexGrid_loggingList[e.Row, LEGENDS_COL_NUM_LIST_NUM] == null)
+            {
+                return;
+            }
             int signalSettingListNum = Convert.ToInt32(c1FlexGrid_loggingList[e.Row, LEGENDS_COL_NUM_LIST_NUM].ToString());
             //チェックの状態を、GroupSettingに反映する
             this.groupSetting[signalSettingListNum].IsVisible = isChecked;
