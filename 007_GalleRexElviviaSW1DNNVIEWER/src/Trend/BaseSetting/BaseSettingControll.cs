@@ -776,6 +776,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.BaseSetting
 					// イベント基本設定がなかったら作成する
 					ndGPS = ndBS.AppendChild(xmlDoc.CreateElement(NDOENAME_REALTIMEECINFO));
 				}
+				// 以前のイベント基本設定は削除する
+				ndGPS.RemoveAll();
 
 				result = RegistGroupSetting(xmlDoc, ndGPS, graphPropGroupSetting);
 				if(result != RESULT.SUCCESS)
@@ -884,10 +886,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.BaseSetting
 				}
 
 				// 基本設定を取得し、引数の構造体に反映する
-				result = ReadAndApplyGroupSetting(ndGPSn, graphPropGroupSetting);
-				if (result != RESULT.SUCCESS)
+				if (ndGPSn != null)
 				{
-					return result;
+					result = ReadAndApplyGroupSetting(ndGPSn, graphPropGroupSetting);
+					if (result != RESULT.SUCCESS)
+					{
+						return result;
+					}
 				}
 			}
 
