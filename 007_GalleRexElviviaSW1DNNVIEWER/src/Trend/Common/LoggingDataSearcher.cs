@@ -1111,14 +1111,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
                     case JumpCursorForm.SearchType.Maximal:
                         // Maximal and Minimal also rely on oldIndex being -1 at the first valid
-                        // sample. vsWork is kept between calls, so oldIndex keeps whatever the
-                        // last search left in it.
+                        // sample. vsWork is kept between calls, so oldIndex is cleared here.
                         vsWork.oldBit = false;
+                        vsWork.oldIndex = -1;
                         OnSearchIndexDelegate = new SearchIndexDelegate(CheckMaximal);
                         break;
 
                     case JumpCursorForm.SearchType.Minimal:
                         vsWork.oldBit = false;
+                        vsWork.oldIndex = -1;
                         OnSearchIndexDelegate = new SearchIndexDelegate(CheckMinimal);
                         break;
 
