@@ -569,7 +569,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 		{
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
 
-			uint cursorIndex = GetArrayIndex(false, cursorDateTime);
+			uint cursorIndex = GetArrayIndex(true, cursorDateTime);
 			int returnIndex = -1;
 
 			for (int i = (int)cursorIndex; i >= 0; i--)
@@ -824,7 +824,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 				return cursorDateTime;
 			}
 
-			uint cursorIndexNow = GetArrayIndex(false, cursorDateTime);
+			uint cursorIndexNow = GetArrayIndex(true, cursorDateTime);
 			int returnIndex = -1;
 			for (int i = (int)cursorIndexNow; i >= 0; i--)
 			{
@@ -971,7 +971,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 				return cursorDateTime;
 			}
 
-			uint cursorIndexNow = GetArrayIndex(false, cursorDateTime);
+			uint cursorIndexNow = GetArrayIndex(true, cursorDateTime);
 			int returnIndex = -1;
 			for (int i = (int)cursorIndexNow; i >= 0; i--)
 			{
@@ -1248,9 +1248,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
-				if (preValue != null)
+				if (preSignalValueTemp != null)
 				{
-					if (preValue.ToString() == 'N'.ToString())
+					if (preSignalValueTemp.ToString() == 'N'.ToString())
 					{
 						return false;
 					}
@@ -1415,9 +1415,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
-				if (preValue != null)
+				if (preSignalValueTemp != null)
 				{
-					if (preValue.ToString() == 'N'.ToString())
+					if (preSignalValueTemp.ToString() == 'N'.ToString())
 					{
 						return false;
 					}
@@ -1447,7 +1447,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 		{
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
 
-			uint cursorIndex = GetArrayIndex(false, cursorDateTime);
+			uint cursorIndex = GetArrayIndex(true, cursorDateTime);
 			int returnIndex = -1;
 
 			for (int i = (int)cursorIndex; i >= 0; i--)
