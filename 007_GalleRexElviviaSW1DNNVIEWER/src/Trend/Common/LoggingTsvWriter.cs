@@ -91,7 +91,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
         /// Written in place of the date and time for a record whose own time is not valid, so the
         /// columns still line up.
         /// </summary>
-        private const string InvalidDateTimeString = "****/**/** **:**:**,******";
+        private const string InvalidDateTimeString = "****/**/** **:**:**\t******";
 
         private const string extensionTxt = ".txt";
         private const char separator = '\t';
