@@ -242,11 +242,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval
 			}
 			set
 			{
-				// Once a UTF-16 little-endian page is chosen, isApplyUTF16LE stays true even if a
-				// different page is set later.
+				// isApplyUTF16LE is true only while a UTF-16 little-endian page is chosen.
 				if ( System.Text.Encoding.GetEncoding( value ) == System.Text.Encoding.Unicode )
 				{
 					isApplyUTF16LE = true;
+				}
+				else
+				{
+					isApplyUTF16LE = false;
 				}
 
 				currentCodePage = value;
@@ -1002,9 +1005,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval
 		/// <returns></returns>
 		public int GetJumpPositionPrev(int index,uint value)
 		{
-			// Checks the cached fields directly instead of MinIndex/MaxIndex, so the values may be
-			// stale until UpdateRange runs.
-			if ( value < minIndex || maxIndex < value )
+			// Checks MinIndex/MaxIndex, which bring the range up to date when needed.
+			if ( value < MinIndex || MaxIndex < value )
 			{
 				return -1;
 			}
@@ -1020,7 +1022,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval
 		/// <returns></returns>
 		public int GetJumpPositionNext(int index,uint value)
 		{
-			if ( value < minIndex || maxIndex < value )
+			if ( value < MinIndex || MaxIndex < value )
 			{
 				return -1;
 			}
