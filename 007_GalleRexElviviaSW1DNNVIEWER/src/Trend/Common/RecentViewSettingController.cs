@@ -224,9 +224,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 int index = folderLists[i].Text.IndexOf(Define.APP_DATA_FOLDER + Path.DirectorySeparatorChar + "ViewSetting");
                 string path = Define.APP_DATA_FOLDER + Path.DirectorySeparatorChar + "ViewSetting";
                 // The tooltip keeps the part after the ViewSetting folder and its separator. If
-                // that folder is not in the path, IndexOf returns -1 and tipIndex becomes
-                // path.Length, so that many leading characters are cut instead.
-                int tipIndex = index + path.Length + 1;
+                // that folder is not in the path, the whole path is shown.
+                int tipIndex = index < 0 ? 0 : index + path.Length + 1;
                 m.ToolTipText = folderLists[i].Text.Remove(0, tipIndex);
                 #endregion
 
