@@ -314,9 +314,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                         diffTimeInContractedTime = stopTime - time2;
                     }
 
-                    // This is the microsecond part below the millisecond, in the range 0..999.
+                    // This is the difference's microsecond part below the millisecond, 0..999.
                     // Ticks ending in ...12345 give 2345 / 10 = 234.
-                    diffTick = stopTime.Ticks % 10000 / 10;
+                    diffTick = diffTimeInContractedTime.Ticks % 10000 / 10;
 
                     string formatString = "{0}{1:00}" + DateUtil.TimeSeparator + "{2:00}" + DateUtil.TimeSeparator + "{3:00}.{4:000},{5:000}";
                     this.textBox_timeDiff.Text = string.Format(formatString,

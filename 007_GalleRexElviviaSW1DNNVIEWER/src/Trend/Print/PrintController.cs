@@ -761,10 +761,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
                                 timeSpanDiff = aveDateTime - multiCursorTime;
                             }
                                                                     
-                            // Sub-millisecond remainder of the accumulated time, in units of 10
+                            // Sub-millisecond remainder of the time difference, in units of 10
                             // ticks (1 microsecond). Example: 12345 ticks past a millisecond
                             // boundary gives 2345 / 10 = 234, printed as the ",234" suffix.
-                            tickLDiff = (aveDateTime.Ticks % TimeSpan.TicksPerMillisecond) / 10;
+                            tickLDiff = (timeSpanDiff.Ticks % TimeSpan.TicksPerMillisecond) / 10;
                             multiIndexOrTimeDiff = string.Format(
                                               "{0}{1:00}" + DateUtil.TimeSeparator + "{2:00}" + DateUtil.TimeSeparator + "{3:00}.{4:000},{5:000}",
                                               isMinus ? "-" : "",
