@@ -561,7 +561,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 
       // Uses the first file that has a focused signal.
       string focusFileName = this.GetFocusFileName();
-      GraphPlotInfoManagerForTimeInterval pim = graphInfoMap[focusFileName].PlotInfoForTI;
+      GraphInfo focusGraphInfo;
+      if (!graphInfoMap.TryGetValue(focusFileName, out focusGraphInfo))
+      {
+        return nextX;
+      }
+      GraphPlotInfoManagerForTimeInterval pim = focusGraphInfo.PlotInfoForTI;
 
       DateTime positionMousePosTime = pim.CursorPositionTime;
       if (this.IsShowMultiCursor())
