@@ -337,16 +337,26 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker
         /// </summary>
         public object Clone()
         {
-            // Only the listed members are carried over. BIndexQualification, BDeviceDegit,
-            // BIndirectAssignment, every extension, intermediate-code and modification field, and
-            // all "2" fields are left at the constructor's defaults (false, zero). Code that needs
-            // those values on a clone must set them again after cloning.
+            // Every member is carried over, so the clone matches the original.
             return new DeviceInfo()
             {
                 StrDevice = this._strDevice,
                 StrDeviceFormat = this._strDeviceFormat,
                 BNormalOnly = this._bNormalOnly,
                 BBitExpression = this._bBitExpression,
+                BIndexQualification = this._bIndexQualification,
+                BDeviceDegit = this._bDeviceDegit,
+                BIndirectAssignment = this._bIndirectAssignment,
+                IExtensionDeviceNo = this._iExtensionDeviceNo,
+                IIntermediateCodeDevice = this._iIntermediateCodeDevice,
+                IIntermediateCodeExtension = this._iIntermediateCodeExtension,
+                IDeviceModification = this._iDeviceModification,
+                IExtensionModification = this._iExtensionModification,
+                IExtensionDeviceNo2 = this._iExtensionDeviceNo2,
+                IDeviceModification2 = this._iDeviceModification2,
+                IDeviceModificationInfo2 = this._iDeviceModificationInfo2,
+                IExtensionModification2 = this._iExtensionModification2,
+                IExtensionModificationInfo2 = this._iExtensionModificationInfo2,
                 IDeviceNo = this._iDeviceNo,
                 IDeviceBit = this._iDeviceBit,
                 IDeviceDegit = this._iDeviceDegit,
