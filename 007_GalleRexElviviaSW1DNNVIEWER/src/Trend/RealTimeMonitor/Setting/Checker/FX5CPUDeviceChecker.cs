@@ -1015,7 +1015,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker
 
                 idxDeviceName = deviceNameInfo2._deviceName;
                 format = deviceNameInfo2._format;
-                idxFormat = String.Format(format, (device.wExtNo & 0xffffff));
+                idxFormat = String.Format(format, (device.wExtNo & 0xfff));
             }
             else
             {

@@ -3305,13 +3305,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker
             else if (device.cExtCode >= 0xD0 && device.cExtCode <= 0xD2)
             {
                 // Network form. Bits 12-15 of wExtNo become bits 16-19 of the device number, and
-                // wExtNo masked with 0xFFFFFF is the station number, written in the extension
+                // wExtNo masked with 0x0FFF is the station number, written in the extension
                 // table's format. Example: wExtNo 3, wDevNo 0x100, device code 0x30 (W) and
                 // extension code 0xD1 (J) give "J3" and "W100", joined later as "J3\W100".
                 strDeviceNo = string.Format(tempDevnameInfo._format, (((int)device.wExtNo & 0xF000) << 4) | (int)device.wDevNo);
                 ConvertDeviceNameInfo tempExtDevnameInfo = extendNameList[device.cExtCode];
                 strExtensionName = tempExtDevnameInfo._deviceName;
-                strExtensionNo = string.Format(tempExtDevnameInfo._format, ((int)device.wExtNo & 0xFFFFFF));
+                strExtensionNo = string.Format(tempExtDevnameInfo._format, ((int)device.wExtNo & 0x0FFF));
             }
             else
             {
