@@ -350,7 +350,23 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                                     // A hex entry is parsed in base 16 to decide its width. For
                                     // example, "7FFF" parses to 32767 and stays IntType, while
                                     // "8000" parses to 32768 and is validated as DWordType.
-                                    int val = System.Convert.ToInt32(txtTimingValue.StringValue, 16);
+                                    int val = 0;
+                                    try
+                                    {
+                                        val = System.Convert.ToInt32(txtTimingValue.StringValue, 16);
+                                    }
+                                    catch (System.FormatException)
+                                    {
+                                        // The validation below reports unreadable input.
+                                    }
+                                    catch (System.ArgumentException)
+                                    {
+                                        // The validation below reports empty input.
+                                    }
+                                    catch (System.OverflowException)
+                                    {
+                                        // The validation below reports out-of-range input.
+                                    }
                                     // 0x7FFFより大きい値であれば、DWordType設定する
                                     if (val > 32767)
                                     {
@@ -448,7 +464,23 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                             {
                                 // Same width rule as timing: above 32767 (0x7FFF) the trigger
                                 // value is validated as DWordType.
-                                int val = System.Convert.ToInt32(txtTriggerValue.StringValue, 16);
+                                int val = 0;
+                                try
+                                {
+                                    val = System.Convert.ToInt32(txtTriggerValue.StringValue, 16);
+                                }
+                                catch (System.FormatException)
+                                {
+                                    // The validation below reports unreadable input.
+                                }
+                                catch (System.ArgumentException)
+                                {
+                                    // The validation below reports empty input.
+                                }
+                                catch (System.OverflowException)
+                                {
+                                    // The validation below reports out-of-range input.
+                                }
                                 // 0x7FFFより大きい値であれば、DWordType設定する
                                 if (val > 32767)
                                 {
