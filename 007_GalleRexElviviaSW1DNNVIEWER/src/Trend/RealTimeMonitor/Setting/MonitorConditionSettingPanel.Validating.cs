@@ -1186,7 +1186,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting
                 {
                     // When the mask check box is active and this key-state test passes, the error
                     // message is hidden and the data is cleared instead of being rolled back.
-                    if ((GetKeyState(1) & 0x0800) != 0)
+                    if ((GetKeyState(1) & 0x8000) != 0)
                     {
                         return CommonChecker.AfterErrorResult.HideMessageClearData;
                     }
