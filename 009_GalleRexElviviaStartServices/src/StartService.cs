@@ -283,7 +283,14 @@ namespace GalleRex.Elvivia.StartServices
 		private static void SendArg_complete(IAsyncResult ar)
 		{
 			SendArg sendcmd = (SendArg)ar.AsyncState;
-			sendcmd.EndInvoke(ar);
+			try
+			{
+				sendcmd.EndInvoke(ar);
+			}
+			catch (InvalidOperationException)
+			{
+				// StartClient already ended this call after the wait succeeded.
+			}
 		}
 	}
 
