@@ -1290,7 +1290,7 @@ namespace GalleRex.RD81DL96.UnitMngClient
 			// connectFlg is the first flag passed to ConnectCompletedHandler, the position the
 			// other operations use for their error flag. It starts true and is cleared when
 			// Communicator.Connect returns or when the connect is canceled. In the finally block a
-			// false value marks the client as connected.
+			// false value without a cancel marks the client as connected.
 			bool connectFlg = true;
 			bool cancelFlg = false;
 			UnitManageClientException retException = null;
@@ -1363,7 +1363,7 @@ namespace GalleRex.RD81DL96.UnitMngClient
 				lock (this.StatusMutex)
 				{
 					// set new status
-					if (!connectFlg)
+					if (!connectFlg && !cancelFlg)
 						this.Status = UnitManageClient.STATUS_CONNECTED;
 					else
 						this.Communicator = null;
@@ -1465,7 +1465,8 @@ namespace GalleRex.RD81DL96.UnitMngClient
 					}
 
 					// disconnect
-					this.Communicator.Disconnect(this.DisconnectTimeout);
+					if (this.Communicator != null)
+						this.Communicator.Disconnect(this.DisconnectTimeout);
 				}
 				catch (UnitManageClientException e)
 				{
