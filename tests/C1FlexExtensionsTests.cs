@@ -90,6 +90,14 @@ namespace GLViewer.Tests
                 });
                 Assert.Single(table.DefaultView);
                 Assert.Equal("alphabet", grid[2, 1]);
+
+                // Only the begin bound is on: a begin after the end picker's left value stays the begin.
+                ClickFilterCell(grid, 2, dlg =>
+                {
+                    Field<DateTimePicker>(dlg, "dateTimePickerBegin").Value = new DateTime(2024, 1, 4);
+                    Field<Button>(dlg, "buttonOK").PerformClick();
+                });
+                Assert.Empty(table.DefaultView);
             });
         }
 
