@@ -151,6 +151,11 @@ namespace GLViewer.Tests
             favorite.PerformClick();
             Assert.Equal(created, clicked);
             Assert.True(File.Exists(clicked));
+
+            // Renamed and clicked before the menu is built again.
+            item.Rename(favorite, "two");
+            favorite.PerformClick();
+            Assert.True(File.Exists(clicked));
         }
 
         [Fact]
