@@ -146,6 +146,7 @@ namespace GLViewer.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
             Directory.CreateDirectory(Path.Combine(home, "GLViewer", "Favorite", "Line"));
             File.WriteAllText(Path.Combine(home, "GLViewer", "Favorite", "Line", "a.fav"), "<favorite/>");
+            File.WriteAllText(Path.Combine(home, "GLViewer", "Favorite", "Line", "a+b.fav"), "<favorite/>");
             File.WriteAllText(Path.Combine(home, "GLViewer", "Favorite", ".sort"), "<folderinfo/>");
 
             List<string> messages = Modal(() => RunWizard(1, exported), Close);
@@ -157,6 +158,7 @@ namespace GLViewer.Tests
             messages = Modal(() => RunWizard(0, exported), Close);
             Assert.Equal(new[] { "The import finished." }, messages);
             Assert.Equal("<favorite/>", File.ReadAllText(Path.Combine(fresh, "GLViewer", "Favorite", "Line", "a.fav")));
+            Assert.True(File.Exists(Path.Combine(fresh, "GLViewer", "Favorite", "Line", "a+b.fav")));
             Assert.True(File.Exists(Path.Combine(fresh, "GLViewer", "Favorite", ".sort")));
         }
 
