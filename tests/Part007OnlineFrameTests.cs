@@ -39,6 +39,43 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void FileDownloader_SavesAFileOfAnRcpuAndFailsWhereTheFolderIsGone()
+        {
+            string card = Path.Combine(Path.GetTempPath(), "rcpucard" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(card, "LOGGING"));
+            File.WriteAllText(Path.Combine(card, "LOGGING", "00000001.CSV"), "a,b\n1,2\n");
+            string model = Environment.GetEnvironmentVariable("CPUSIM_MODEL"), oldCard = Environment.GetEnvironmentVariable("CPUSIM_CARD");
+            Environment.SetEnvironmentVariable("CPUSIM_MODEL", "RCPU");
+            Environment.SetEnvironmentVariable("CPUSIM_CARD", card);
+            System.Reflection.FieldInfo application = typeof(MainFrame).Assembly.GetType("GalleRex.Elvivia.SW1DNN_VIEWER.Program").GetField("ThisApplication");
+            if (application.GetValue(null) == null)
+                application.SetValue(null, new MainFrame());   // the client sets the main frame's cursor, as in the program
+            LoggerUnitInfo cpu = new LoggerUnitInfo { SelectObject = LOGGING_OBJECT.RCPU, DzConnectData = new CDZCnctData { szHostAddress = "127.0.0.1", lTimeOut = 5000 } };
+            try
+            {
+                using (RCPUClient client = new RCPUClient(null, cpu))
+                using (FileDownloader downloader = new FileDownloader(null, client))
+                {
+                    FileDownloadEventArgs done = null;
+                    downloader.DownloadCompleted += (s, e) => done = e;
+                    Assert.True(client.Connect());
+                    string saved = Path.Combine(card, "a.csv");
+                    Assert.True(downloader.Download(new[] { "/SD/LOGGING/00000001.CSV" }, new[] { saved }));
+                    Assert.Equal("a,b\n1,2\n", File.ReadAllText(saved));
+                    // A destination folder removed after it was chosen: the download fails, not the program.
+                    Assert.False(downloader.Download(new[] { "/SD/LOGGING/00000001.CSV" }, new[] { Path.Combine(card, "GONE", "a.csv") }));
+                    Assert.False(done.Result);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CPUSIM_MODEL", model);
+                Environment.SetEnvironmentVariable("CPUSIM_CARD", oldCard);
+                Directory.Delete(card, true);
+            }
+        }
+
+        [Fact]
         public void RecentUnitFolders_ShowTheAddressOfACpuReadBackWithItsConnectionData()
         {
             MainFrameController controller = new MainFrameController();
