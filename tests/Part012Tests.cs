@@ -181,5 +181,24 @@ namespace GLViewer.Tests
             Assert.True(canceled);
             Assert.Equal(2, client.GetFileList("/CF/LOG", false).Length);
         }
+
+        [Fact]
+        public void DisconnectWhileConnectingToASilentUnitCancelsTheConnect()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var c = new UnitManageClient(UnitConnectType.IP_ADDRESS, IPAddress.Loopback) { Port = ((IPEndPoint)silent.LocalEndpoint).Port };
+            var done = new AutoResetEvent(false);
+            bool canceled = false;
+            c.ConnectCompleted += (s, err, cancel, ex) => { canceled = cancel; done.Set(); };
+            c.ConnectAsync("user", "pass", null);
+            using (Socket unit = silent.AcceptSocket())   // the unit never answers the login
+            {
+                c.Disconnect();   // cancels the connect; nothing is connected, so nothing is left to close
+                Assert.True(done.WaitOne(5000));
+            }
+            silent.Stop();
+            Assert.True(canceled);
+        }
     }
 }
