@@ -77,20 +77,23 @@ namespace GLViewer.Tests
             return values;
         }
 
-        static byte[] BinaryFile()
+        // A QD81DL96 file (Shift_JIS text, a signed value), or an RD81DL96 one (UTF-16 text, a
+        // string value).
+        static byte[] BinaryFile(bool rdl = false)
         {
             MemoryStream stream = new MemoryStream();
             BinaryWriter w = new BinaryWriter(stream);
             Encoding sjis = Encoding.GetEncoding(932);
-            w.Write(sjis.GetBytes("EVNT"));
+            Encoding text = rdl ? Encoding.Unicode : sjis;
+            w.Write(sjis.GetBytes(rdl ? "EVRD" : "EVNT"));
             w.Write((byte)1);
-            w.Write((byte)1);
-            w.Write(sjis.GetBytes("QD81DL96\0\0\0\0\0\0\0\0"));
+            w.Write((byte)(rdl ? 3 : 1));
+            w.Write(sjis.GetBytes((rdl ? "RD81DL96" : "QD81DL96") + "\0\0\0\0\0\0\0\0"));
             w.Write(0);
             w.Write((ushort)(0x8000 | 0x10 | 0x8 | 0x2));
             w.Write((ushort)1);
-            w.Write((ushort)4);
-            w.Write(sjis.GetBytes("D0"));
+            w.Write((ushort)(2 + text.GetByteCount("D0")));
+            w.Write(text.GetBytes("D0"));
             string[] names = { "Pump start", "Pump stop" };
             for (int i = 0; i < names.Length; i++)
             {
@@ -100,16 +103,17 @@ namespace GLViewer.Tests
                 w.Write(500000000);
                 w.Write((ushort)(i + 1));
                 w.Write((ushort)i);
-                w.Write((ushort)names[i].Length);
-                w.Write(sjis.GetBytes(names[i]));
-                w.Write((ushort)2);
-                w.Write(sjis.GetBytes("L" + i));
+                w.Write((ushort)text.GetByteCount(names[i]));
+                w.Write(text.GetBytes(names[i]));
+                w.Write((ushort)text.GetByteCount("L" + i));
+                w.Write(text.GetBytes("L" + i));
                 w.Write((ushort)1);
                 w.Write((ushort)1);
                 w.Write((ushort)0x0001);
-                w.Write((ushort)2);
-                w.Write((ushort)1);
-                w.Write((short)-5);
+                byte[] value = rdl ? text.GetBytes("OK") : BitConverter.GetBytes((short)-5);
+                w.Write((ushort)value.Length);
+                w.Write((ushort)(rdl ? 5 : 1));
+                w.Write(value);
                 w.Write((byte)0);
             }
             return stream.ToArray();
@@ -142,6 +146,20 @@ namespace GLViewer.Tests
             Assert.Equal(new[] { "Pump start", "Pump stop" }, Column(window, "eventname"));
             Assert.Equal(new[] { "D0=-5", "D0=-5" }, Column(window, "logdata"));
             Assert.Equal(new DateTime(2024, 1, 2, 10, 0, 1, 500), Table(window).Rows[1]["logtime"]);
+            // An RD81DL96 file holds its text, string values too, as UTF-16.
+            window = Open(TempFile("EV.bin", BinaryFile(true)));
+            Assert.Equal(new[] { "Pump start", "Pump stop" }, Column(window, "eventname"));
+            Assert.Equal(new[] { "D0=OK", "D0=OK" }, Column(window, "logdata"));
+        }
+
+        [Fact]
+        public void HeaderWithoutColumnNameLineUsesDefaultNames()
+        {
+            // The header names the format line but leaves the column-name line empty.
+            string csv = CsvText.Replace("[EVENT],1,2,3,4", "[EVENT],1,2,,4");
+            Assert.Equal(new[] { "Pump stop", "Pump start", "Alarm" }, Column(Open(TempFile("EV.csv", Encoding.ASCII.GetBytes(csv))), "eventname"));
+            string text = csv.Replace(',', '\t').Replace("[EVENT]\t1", "[EVENT]\tRD81DL96_1");
+            Assert.Equal(new[] { "Pump stop", "Pump start", "Alarm" }, Column(Open(TempFile("EV.txt", Encoding.Unicode.GetPreamble().Concat(Encoding.Unicode.GetBytes(text)).ToArray())), "eventname"));
         }
 
         [Fact]
