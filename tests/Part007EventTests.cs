@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical;
@@ -315,6 +316,24 @@ namespace GLViewer.Tests
             Assert.Equal(path, ((System.Xml.XmlElement)node.SelectSingleNode("locations/location")).GetAttribute("path"));
             Assert.Equal("status DESC", ((System.Xml.XmlElement)node.SelectSingleNode("sort")).GetAttribute("value"));
             Assert.Equal("eventname", ((System.Xml.XmlElement)node.SelectSingleNode("cols/col")).GetAttribute("name"));
+        }
+
+        [Fact]
+        public void WorkspaceFavoriteKeepsTheWindowsBesideOneThatCannotBeRecovered()
+        {
+            using (MainFrame frame = new MainFrame())
+            {
+                Assert.NotEqual(IntPtr.Zero, frame.Handle);
+                // A trend window with no file opts out of recovery.
+                new GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical.HistoricalTrendWindow { MdiParent = frame };
+                Open(TempFile("EV.csv", Encoding.ASCII.GetBytes(CsvText))).MdiParent = frame;
+                string path = TempFile("w.fav", new byte[0]);
+                typeof(MainFrame).GetMethod("toolStripMenuItem_workspace_CreateNewFavoriteItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(frame, new object[] { null, new GalleRex.Elvivia.FavoriteMenu.CreateNewFavoriteItemEventArgs(path) });
+                System.Xml.XmlDocument favorite = new System.Xml.XmlDocument();
+                favorite.Load(path);
+                Assert.Equal(1, favorite.SelectNodes("/favorite/monitors/monitor").Count);
+            }
         }
 
         [Fact]
