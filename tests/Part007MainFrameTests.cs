@@ -79,11 +79,54 @@ namespace GLViewer.Tests
         [Fact]
         public void Start_WithoutALayoutFile_ShowsEveryToolbarInItsOwnPlace()
         {
-            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GLViewer", "ToolStrip.xml"));
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GLViewer", "ToolStrip.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             RegistryAccessor.SetOnlineToolbarVisibled(true);
+            // A damaged file is taken as no file.
+            foreach (string layout in new[] { null, "<damaged" })
+            {
+                File.Delete(file);
+                if (layout != null)
+                {
+                    File.WriteAllText(file, layout);
+                }
+                using (var frame = new MainFrame())
+                {
+                    ShowWithToolbarsInPlace(frame);
+                    Assert.Equal(6, frame.Controls.OfType<ToolStripPanel>().Sum(p => p.Controls.Count));
+                    // The default layout, which opens with the standard toolbar.
+                    Assert.Equal(0, frame.GetToolStripByName("toolStrip_standard").Left);
+                }
+            }
+        }
+
+        [Fact]
+        public void WorkspaceFavoriteWithADamagedToolbarLayout_ShowsEveryToolbar()
+        {
             using (var frame = new MainFrame())
             {
                 ShowWithToolbarsInPlace(frame);
+                var node = new System.Xml.XmlDocument();
+                node.LoadXml("<mainframe><ToolbarPosition>&lt;damaged</ToolbarPosition></mainframe>");
+                typeof(MainFrame).GetMethod("RecoverMainFrame", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, new object[] { node.DocumentElement });
+                Assert.Equal(6, frame.Controls.OfType<ToolStripPanel>().Sum(p => p.Controls.Count));
+            }
+        }
+
+        [Fact]
+        public void RecentWindowsMenu_WithADamagedRecentFile_Opens()
+        {
+            using (var frame = new MainFrame())
+            {
+                var item = (GalleRex.Elvivia.FavoriteMenu.ToolStripFavoriteMenuItem)MenuItem(frame, "toolStripMenuItem_recentRealtimeMonitorWindow");
+                Directory.CreateDirectory(item.RootFolder);
+                foreach (string old in Directory.GetFiles(item.RootFolder))
+                {
+                    File.Delete(old);
+                }
+                File.WriteAllText(Path.Combine(item.RootFolder, "a." + Define.RECENT_EXTENSION), "<recent");
+                typeof(MainFrame).GetMethod("toolStripMenuItem_recentWindows_DropDownOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, new object[] { null, EventArgs.Empty });
+                Assert.True(item.Enabled);
             }
         }
 
