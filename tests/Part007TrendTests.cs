@@ -207,6 +207,21 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void UnicodeTextSaveKeepsTheColumnsOfARecordWithoutATime()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv().Replace("2024/01/02 10:00:04.000", "")));
+            LoggingTsvWriter writer = new LoggingTsvWriter();
+            typeof(LoggingTsvWriter).GetField("groupSetting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, info.Setting);
+            typeof(LoggingTsvWriter).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, info.PlotInfo);
+            string saved = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".txt");
+            Assert.True((bool)typeof(LoggingTsvWriter).GetMethod("WriteTsvFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(writer, new object[] { saved }));
+            // the record without a time has as many cells as the record before it
+            string[] lines = File.ReadAllLines(saved, Encoding.Unicode);
+            int blank = Array.FindIndex(lines, l => l.StartsWith("****"));
+            Assert.Equal(lines[blank - 1].Split('\t').Length, lines[blank].Split('\t').Length);
+        }
+
+        [Fact]
         public void JumpCursorFindsTheNextRisingEdgeOfABitSignal()
         {
             GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
