@@ -222,6 +222,31 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void TimeDifferenceOfCycleDataTakesItsMicrosecondsFromTheDifference()
+        {
+            // records 100 us apart by their INTERVAL, the first at 300 us past a millisecond
+            StringBuilder s = new StringBuilder("[LOGGING],1,2,3,4\r\nDATETIME[YYYY/MM/DD hh:mm:ss.ssssss],INDEX,INTERVAL,SHORT[DEC.0]\r\nTIME,INDEX,INTERVAL,Level\r\n");
+            for (int i = 0; i < 5; i++)
+            {
+                s.AppendFormat("2024/01/02 10:00:00.{0:000000},{1},100,{2}\r\n", 300 + i * 100, i + 1, i * 10);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".csv");
+            File.WriteAllText(path, s.ToString());
+            LoggingCsvReader reader = new LoggingCsvReader();
+            reader.IsApplyBaseSetting = false;
+            using (HistoricalTrendWindow window = (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs(path), Read(reader, File.ReadAllBytes(path))))
+            {
+                // the time label, the red cursor on the first record, the blue one on the fourth, Multiple Cursors on
+                window.ViewTimeLabelTimeMenuItemStatus.Call(null);
+                GraphPlotInfoManager plot = (GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                plot.SetCursorPos(0);
+                plot.SetMultiCursorPos(3);
+                window.ViewMultipleCursorMenuItemStatus.Call(null);
+                Assert.Equal("-00:00:00.000,300", ((TextBox)typeof(AbsTrendWindow).GetField("textBox_timeDiff", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).Text);
+            }
+        }
+
+        [Fact]
         public void JumpCursorFindsTheNextRisingEdgeOfABitSignal()
         {
             GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
