@@ -286,6 +286,17 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void RecentViewSettingOutsideTheViewSettingFolderShowsItsWholePath()
+        {
+            RecentViewSettingController recent = new RecentViewSettingController(new GalleRex.Elvivia.SW1DNN_VIEWER.MainFrameController());
+            string path = Path.Combine(Path.GetTempPath(), "a.xml");
+            recent.SaveRecentViewSetting(path);
+            System.Windows.Forms.ToolStripMenuItem menu = new System.Windows.Forms.ToolStripMenuItem();
+            recent.LoadMenu(menu);
+            Assert.Equal(path, menu.DropDownItems[0].ToolTipText);
+        }
+
+        [Fact]
         public void TimeIntervalPlotReachesTheEndOfItsShownPeriod()
         {
             GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
