@@ -325,6 +325,29 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void BackwardJumpFromACursorBetweenSamplesStaysBeforeTheCursor()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            GraphPlotInfoManagerForTimeInterval ti = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(info.PlotInfo, info.Setting);
+            // half way between the records at 6 s (Flow 30) and 7 s (Flow 35)
+            DateTime cursor = new DateTime(2024, 1, 2, 10, 0, 6, 500);
+            ti.CursorPositionTime = cursor;
+            SignalSetting flow = (SignalSetting)info.Setting.AllSignals[0];
+            Func<JumpCursorForm.SearchType, DateTime> jump = type =>
+            {
+                JumpCursorForm.JumpCursorInfoByValue value = new JumpCursorForm.JumpCursorInfoByValue();
+                value.Direction = JumpCursorForm.JumpDirection.Pre;
+                value.Type = type;
+                value.LeftSymbol = JumpCursorForm.ConditionSymbol.Equal;
+                value.LeftValue = "35";
+                return new LoggingDataSearcherForTimeInterval(ti).GetJumpPositionDateTimeByValue(value, flow, flow);
+            };
+            // the maximum and the condition's value lie only after the cursor: the cursor stays
+            Assert.Equal(cursor, jump(JumpCursorForm.SearchType.Max));
+            Assert.Equal(cursor, jump(JumpCursorForm.SearchType.Condition));
+        }
+
+        [Fact]
         public void ShowNextAndPreviousGraphMoveThePageOfTheTimeAxis()
         {
             using (HistoricalTrendWindow window = Window())
