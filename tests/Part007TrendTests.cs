@@ -348,6 +348,14 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void JumpByIndexFindsARecordBeforeTheRangeWasRead()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            Assert.Equal(4, info.PlotInfo.GetJumpPositionNext(0, 5));
+            Assert.Equal(1, info.PlotInfo.GetJumpPositionPrev(7, 2));
+        }
+
+        [Fact]
         public void ShowNextAndPreviousGraphMoveThePageOfTheTimeAxis()
         {
             using (HistoricalTrendWindow window = Window())
