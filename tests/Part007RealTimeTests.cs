@@ -511,5 +511,53 @@ namespace GLViewer.Tests
             Assert.Equal(DeviceInfo.deviceType.Word, info.DeviceType);
             Assert.False(RCPUDeviceChecker.GetInstance().CheckDeviceName("QQ12", 1, CommonDeviceChecker.DeviceCheckMode.Mid, out info, out end));
         }
+
+        [Fact]
+        public void MonitorConditionPanel_LcpuHexCompareValuesLeftEmptyAreReportedNotThrown()
+        {
+            using (Form form = new Form())
+            using (MonitorConditionSettingPanel panel = new MonitorConditionSettingPanel())
+            {
+                panel.GetTargetCPUType += delegate { return Define.LOGGING_OBJECT.LCPU; };
+                form.Controls.Add(panel);
+                panel.SetBackUpDisplayData(new BackUpDisplayData());
+                panel.InitializeDisplayData();
+                MonitorConditionSetting setting = new MonitorConditionSetting();
+                setting.TimingSetting.TimingType = TimingType.Condition;
+                setting.TimingSetting.TimingCondition.SpecifiedDevice = true;
+                setting.TimingSetting.TimingCondition.Device = "D100";
+                setting.TimingSetting.TimingCondition.ConditionFormula = TimingSetting.TimingConditionFormulaType.Equal;
+                setting.TimingSetting.TimingCondition.Radix = TimingSetting.TimingRadix.Hex;
+                setting.TriggerSetting.TriggerType = TriggerType.Once;
+                setting.TriggerSetting.TriggerCondition.SpecifiedDevice = true;
+                setting.TriggerSetting.TriggerCondition.Device = "D200";
+                setting.TriggerSetting.TriggerCondition.ConditionFormula = TriggerSetting.TriggerConditionFormulaType.Equal;
+                setting.TriggerSetting.TriggerCondition.Radix = TriggerSetting.TriggerRadix.Hex;
+                panel.SetMonitorConditionData(setting);
+                int told = 0;
+                HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+                using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    closer.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => seen.Add(f)).ToList())
+                        {
+                            told++;
+                            f.Close();
+                        }
+                    };
+                    closer.Start();
+                    foreach (string name in new[] { "txtTimingValue", "txtTriggerValue" })
+                    {
+                        TextBox box = (TextBox)typeof(MonitorConditionSettingPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        string kept = box.Text;
+                        box.Text = "";
+                        Assert.False(panel.CheckDisplayData());
+                        box.Text = kept;
+                    }
+                }
+                Assert.Equal(2, told);
+            }
+        }
     }
 }
