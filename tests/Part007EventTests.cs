@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using GalleRex.Elvivia.SW1DNN_VIEWER;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical;
@@ -77,20 +78,23 @@ namespace GLViewer.Tests
             return values;
         }
 
-        static byte[] BinaryFile()
+        // A QD81DL96 file (Shift_JIS text, a signed value), or an RD81DL96 one (UTF-16 text, a
+        // string value).
+        static byte[] BinaryFile(bool rdl = false)
         {
             MemoryStream stream = new MemoryStream();
             BinaryWriter w = new BinaryWriter(stream);
             Encoding sjis = Encoding.GetEncoding(932);
-            w.Write(sjis.GetBytes("EVNT"));
+            Encoding text = rdl ? Encoding.Unicode : sjis;
+            w.Write(sjis.GetBytes(rdl ? "EVRD" : "EVNT"));
             w.Write((byte)1);
-            w.Write((byte)1);
-            w.Write(sjis.GetBytes("QD81DL96\0\0\0\0\0\0\0\0"));
+            w.Write((byte)(rdl ? 3 : 1));
+            w.Write(sjis.GetBytes((rdl ? "RD81DL96" : "QD81DL96") + "\0\0\0\0\0\0\0\0"));
             w.Write(0);
             w.Write((ushort)(0x8000 | 0x10 | 0x8 | 0x2));
             w.Write((ushort)1);
-            w.Write((ushort)4);
-            w.Write(sjis.GetBytes("D0"));
+            w.Write((ushort)(2 + text.GetByteCount("D0")));
+            w.Write(text.GetBytes("D0"));
             string[] names = { "Pump start", "Pump stop" };
             for (int i = 0; i < names.Length; i++)
             {
@@ -100,16 +104,17 @@ namespace GLViewer.Tests
                 w.Write(500000000);
                 w.Write((ushort)(i + 1));
                 w.Write((ushort)i);
-                w.Write((ushort)names[i].Length);
-                w.Write(sjis.GetBytes(names[i]));
-                w.Write((ushort)2);
-                w.Write(sjis.GetBytes("L" + i));
+                w.Write((ushort)text.GetByteCount(names[i]));
+                w.Write(text.GetBytes(names[i]));
+                w.Write((ushort)text.GetByteCount("L" + i));
+                w.Write(text.GetBytes("L" + i));
                 w.Write((ushort)1);
                 w.Write((ushort)1);
                 w.Write((ushort)0x0001);
-                w.Write((ushort)2);
-                w.Write((ushort)1);
-                w.Write((short)-5);
+                byte[] value = rdl ? text.GetBytes("OK") : BitConverter.GetBytes((short)-5);
+                w.Write((ushort)value.Length);
+                w.Write((ushort)(rdl ? 5 : 1));
+                w.Write(value);
                 w.Write((byte)0);
             }
             return stream.ToArray();
@@ -142,6 +147,20 @@ namespace GLViewer.Tests
             Assert.Equal(new[] { "Pump start", "Pump stop" }, Column(window, "eventname"));
             Assert.Equal(new[] { "D0=-5", "D0=-5" }, Column(window, "logdata"));
             Assert.Equal(new DateTime(2024, 1, 2, 10, 0, 1, 500), Table(window).Rows[1]["logtime"]);
+            // An RD81DL96 file holds its text, string values too, as UTF-16.
+            window = Open(TempFile("EV.bin", BinaryFile(true)));
+            Assert.Equal(new[] { "Pump start", "Pump stop" }, Column(window, "eventname"));
+            Assert.Equal(new[] { "D0=OK", "D0=OK" }, Column(window, "logdata"));
+        }
+
+        [Fact]
+        public void HeaderWithoutColumnNameLineUsesDefaultNames()
+        {
+            // The header names the format line but leaves the column-name line empty.
+            string csv = CsvText.Replace("[EVENT],1,2,3,4", "[EVENT],1,2,,4");
+            Assert.Equal(new[] { "Pump stop", "Pump start", "Alarm" }, Column(Open(TempFile("EV.csv", Encoding.ASCII.GetBytes(csv))), "eventname"));
+            string text = csv.Replace(',', '\t').Replace("[EVENT]\t1", "[EVENT]\tRD81DL96_1");
+            Assert.Equal(new[] { "Pump stop", "Pump start", "Alarm" }, Column(Open(TempFile("EV.txt", Encoding.Unicode.GetPreamble().Concat(Encoding.Unicode.GetBytes(text)).ToArray())), "eventname"));
         }
 
         [Fact]
@@ -297,6 +316,24 @@ namespace GLViewer.Tests
             Assert.Equal(path, ((System.Xml.XmlElement)node.SelectSingleNode("locations/location")).GetAttribute("path"));
             Assert.Equal("status DESC", ((System.Xml.XmlElement)node.SelectSingleNode("sort")).GetAttribute("value"));
             Assert.Equal("eventname", ((System.Xml.XmlElement)node.SelectSingleNode("cols/col")).GetAttribute("name"));
+        }
+
+        [Fact]
+        public void WorkspaceFavoriteKeepsTheWindowsBesideOneThatCannotBeRecovered()
+        {
+            using (MainFrame frame = new MainFrame())
+            {
+                Assert.NotEqual(IntPtr.Zero, frame.Handle);
+                // A trend window with no file opts out of recovery.
+                new GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical.HistoricalTrendWindow { MdiParent = frame };
+                Open(TempFile("EV.csv", Encoding.ASCII.GetBytes(CsvText))).MdiParent = frame;
+                string path = TempFile("w.fav", new byte[0]);
+                typeof(MainFrame).GetMethod("toolStripMenuItem_workspace_CreateNewFavoriteItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(frame, new object[] { null, new GalleRex.Elvivia.FavoriteMenu.CreateNewFavoriteItemEventArgs(path) });
+                System.Xml.XmlDocument favorite = new System.Xml.XmlDocument();
+                favorite.Load(path);
+                Assert.Equal(1, favorite.SelectNodes("/favorite/monitors/monitor").Count);
+            }
         }
 
         [Fact]

@@ -207,6 +207,46 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void UnicodeTextSaveKeepsTheColumnsOfARecordWithoutATime()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv().Replace("2024/01/02 10:00:04.000", "")));
+            LoggingTsvWriter writer = new LoggingTsvWriter();
+            typeof(LoggingTsvWriter).GetField("groupSetting", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, info.Setting);
+            typeof(LoggingTsvWriter).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(writer, info.PlotInfo);
+            string saved = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".txt");
+            Assert.True((bool)typeof(LoggingTsvWriter).GetMethod("WriteTsvFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(writer, new object[] { saved }));
+            // the record without a time has as many cells as the record before it
+            string[] lines = File.ReadAllLines(saved, Encoding.Unicode);
+            int blank = Array.FindIndex(lines, l => l.StartsWith("****"));
+            Assert.Equal(lines[blank - 1].Split('\t').Length, lines[blank].Split('\t').Length);
+        }
+
+        [Fact]
+        public void TimeDifferenceOfCycleDataTakesItsMicrosecondsFromTheDifference()
+        {
+            // records 100 us apart by their INTERVAL, the first at 300 us past a millisecond
+            StringBuilder s = new StringBuilder("[LOGGING],1,2,3,4\r\nDATETIME[YYYY/MM/DD hh:mm:ss.ssssss],INDEX,INTERVAL,SHORT[DEC.0]\r\nTIME,INDEX,INTERVAL,Level\r\n");
+            for (int i = 0; i < 5; i++)
+            {
+                s.AppendFormat("2024/01/02 10:00:00.{0:000000},{1},100,{2}\r\n", 300 + i * 100, i + 1, i * 10);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "trend-" + Guid.NewGuid() + ".csv");
+            File.WriteAllText(path, s.ToString());
+            LoggingCsvReader reader = new LoggingCsvReader();
+            reader.IsApplyBaseSetting = false;
+            using (HistoricalTrendWindow window = (HistoricalTrendWindow)new LoggingFileAccessor().CreateWindow(new HistFileAccessor.HistoricalWindowArgs(path), Read(reader, File.ReadAllBytes(path))))
+            {
+                // the time label, the red cursor on the first record, the blue one on the fourth, Multiple Cursors on
+                window.ViewTimeLabelTimeMenuItemStatus.Call(null);
+                GraphPlotInfoManager plot = (GraphPlotInfoManager)typeof(AbsTrendWindow).GetField("graphPlotInfoManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                plot.SetCursorPos(0);
+                plot.SetMultiCursorPos(3);
+                window.ViewMultipleCursorMenuItemStatus.Call(null);
+                Assert.Equal("-00:00:00.000,300", ((TextBox)typeof(AbsTrendWindow).GetField("textBox_timeDiff", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).Text);
+            }
+        }
+
+        [Fact]
         public void JumpCursorFindsTheNextRisingEdgeOfABitSignal()
         {
             GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
@@ -246,6 +286,17 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void RecentViewSettingOutsideTheViewSettingFolderShowsItsWholePath()
+        {
+            RecentViewSettingController recent = new RecentViewSettingController(new GalleRex.Elvivia.SW1DNN_VIEWER.MainFrameController());
+            string path = Path.Combine(Path.GetTempPath(), "a.xml");
+            recent.SaveRecentViewSetting(path);
+            System.Windows.Forms.ToolStripMenuItem menu = new System.Windows.Forms.ToolStripMenuItem();
+            recent.LoadMenu(menu);
+            Assert.Equal(path, menu.DropDownItems[0].ToolTipText);
+        }
+
+        [Fact]
         public void TimeIntervalPlotReachesTheEndOfItsShownPeriod()
         {
             GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
@@ -271,6 +322,37 @@ namespace GLViewer.Tests
             // as OnJumpCursorBySearchValueForTimeInterval: Valve (signal 2) from AllSignals, from the red cursor at the first record
             SignalSetting valve = (SignalSetting)info.Setting.AllSignals[1];
             Assert.Equal(new DateTime(2024, 1, 2, 10, 0, 3), new LoggingDataSearcherForTimeInterval(ti).GetJumpPositionDateTimeByValue(jump, valve, valve));
+        }
+
+        [Fact]
+        public void BackwardJumpFromACursorBetweenSamplesStaysBeforeTheCursor()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            GraphPlotInfoManagerForTimeInterval ti = GraphPlotInfoManagerConverter.CreateGraphPlotInfoMangerForTimeInterval(info.PlotInfo, info.Setting);
+            // half way between the records at 6 s (Flow 30) and 7 s (Flow 35)
+            DateTime cursor = new DateTime(2024, 1, 2, 10, 0, 6, 500);
+            ti.CursorPositionTime = cursor;
+            SignalSetting flow = (SignalSetting)info.Setting.AllSignals[0];
+            Func<JumpCursorForm.SearchType, DateTime> jump = type =>
+            {
+                JumpCursorForm.JumpCursorInfoByValue value = new JumpCursorForm.JumpCursorInfoByValue();
+                value.Direction = JumpCursorForm.JumpDirection.Pre;
+                value.Type = type;
+                value.LeftSymbol = JumpCursorForm.ConditionSymbol.Equal;
+                value.LeftValue = "35";
+                return new LoggingDataSearcherForTimeInterval(ti).GetJumpPositionDateTimeByValue(value, flow, flow);
+            };
+            // the maximum and the condition's value lie only after the cursor: the cursor stays
+            Assert.Equal(cursor, jump(JumpCursorForm.SearchType.Max));
+            Assert.Equal(cursor, jump(JumpCursorForm.SearchType.Condition));
+        }
+
+        [Fact]
+        public void JumpByIndexFindsARecordBeforeTheRangeWasRead()
+        {
+            GraphInfo info = Read(new LoggingTsvReader(), Encoding.Unicode.GetBytes(Tsv()));
+            Assert.Equal(4, info.PlotInfo.GetJumpPositionNext(0, 5));
+            Assert.Equal(1, info.PlotInfo.GetJumpPositionPrev(7, 2));
         }
 
         [Fact]

@@ -81,6 +81,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             catch (System.Exception)
             {
             }
+            // A toolbar text that could not be read leaves the strips out of their panels, as at a
+            // start without a layout file, so the defaults are laid out.
+            if (toolStrip_standard.Parent == null || !(toolStrip_standard.Parent is System.Windows.Forms.ToolStripPanel))
+            {
+                DefaultToolbarLocation();
+            }
             // The menu checks are synced from the actual toolbar visibility, which ImportSetting
             // may have changed, and this runs even when the import failed.
             this.toolStripMenuItem_standard.Checked = this.toolStrip_standard.Visible;
@@ -224,7 +230,17 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                     SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow window = this.MdiChildren[i] as SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow;
                     if (window != null)
                     {
-                        System.Xml.XmlDocument recoverDoc = window.GetRecoveryFormat();
+                        System.Xml.XmlDocument recoverDoc = null;
+                        try
+                        {
+                            recoverDoc = window.GetRecoveryFormat();
+                        }
+                        catch (SW1DNN_VIEWER.Common.Forms.AbsMonitorWindow.NotAllowRecovertException)
+                        {
+                        }
+                        catch (System.Exception)
+                        {
+                        }
                         if (recoverDoc != null)
                         {
                             System.Xml.XmlNode monitorNode = xmlDocument.ImportNode(recoverDoc.FirstChild, true);
