@@ -356,9 +356,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
         /// 機能：接続を行う。
         /// </summary>
         /// <param name="loggerUnitInfo">接続対象情報</param>
-        /// <param name="isOpenConnectDialog">ダイアログ表示の有無（true:表示 false:表示しない）</param>
+        /// <param name="isUsePreviousTarget">前回接続先情報を使用するか（true:ダイアログを表示せず接続 false:ダイアログを表示）</param>
         /// <returns>成否（true）失敗（false）</returns>
-        public bool Connect(GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.LoggerUnitInfo loggerUnitInfo, bool isOpenConnectDialog)
+        public bool Connect(GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit.LoggerUnitInfo loggerUnitInfo, bool isUsePreviousTarget)
         {
             MainFrame applicaiton = Program.ThisApplication;
             if (applicaiton == null)
@@ -367,7 +367,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor
             }
             // false selects the dialog path through OpenConnectDialog; true connects directly
             // through OpenConnect.
-            if (!isOpenConnectDialog)
+            if (!isUsePreviousTarget)
             {
                 if (!this.OpenConnectDialog(loggerUnitInfo, applicaiton))
                 {
