@@ -167,8 +167,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
 
             // When the dialog has not sent a file yet, the range comes from the file of the
             // currently selected row. The key must be present in graphInfoMap.
-            e.MinIndex = (uint)this.graphInfoMap[keyFileName].PlotInfoForTI.GraphPlotInfoArray.MinIndex;
-            e.MaxIndex = (uint)this.graphInfoMap[keyFileName].PlotInfoForTI.GraphPlotInfoArray.MaxIndex;
+            e.MinIndex = this.graphInfoMap[keyFileName].PlotInfoForTI.GraphPlotInfoArray.MinIndex;
+            e.MaxIndex = this.graphInfoMap[keyFileName].PlotInfoForTI.GraphPlotInfoArray.MaxIndex;
             e.StartDateTime = this.graphInfoMap[keyFileName].PlotInfoForTI.GraphPlotInfoArray.MinDateTime;
             e.EndDateTime = this.graphInfoMap[keyFileName].PlotInfoForTI.GraphPlotInfoArray.MaxDateTime;
             e.KeyFileName = keyFileName;
@@ -306,13 +306,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             
             
             //10002835_add
-            int focusSignalNo = (int)setting[info.FocusShowIndex].Config.No;
+            int focusSignalNo = setting[info.FocusShowIndex].Config.No;
             // AllSignals is indexed by signal number minus one, so signal numbers are taken as
             // 1-based and contiguous. The searched signal is picked by show index, then looked up
             // by number.
             SignalSetting compSignal = (SignalSetting)setting.AllSignals[focusSignalNo - 1];//10002874_change
 
-            int compSignalNo = (int)setting[info.CompShowIndex].Config.No;
+            int compSignalNo = setting[info.CompShowIndex].Config.No;
             SignalSetting judgeSignal = (SignalSetting)setting.AllSignals[compSignalNo - 1];//10002874_change
             LoggingDataSearcherForTimeInterval searcher = new LoggingDataSearcherForTimeInterval(plotInfoManager);
 

@@ -81,7 +81,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                 for (rowIndex = 0; rowIndex < groupSetting.ShowSignalCount; rowIndex++)
                 {
                     signalSetting = groupSetting[rowIndex];
-                    signalNo = (int)signalSetting.Config.No;
+                    signalNo = signalSetting.Config.No;
                     dataType = signalSetting.Config.DataType;
 
                     //時刻設定外

@@ -973,7 +973,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
                     {
                         // RatioOfDrawY is stored as a fraction and passed as a whole percent, so
                         // 0.255 becomes 25; positions closer than one percent compare equal here.
-                        SignalAlignItems alignItem = new SignalAlignItems(i, (int)setting.Config.No, (int)(setting.RatioOfDrawY * 100));
+                        SignalAlignItems alignItem = new SignalAlignItems(i, setting.Config.No, (int)(setting.RatioOfDrawY * 100));
                         alignItemList.Add(alignItem);
                     }
                 }

@@ -387,7 +387,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
             {
                 SignalConfig conf = groupSetting[i].Config;
 
-                switch ((Define.DATA_TYPE)conf.DataType) //Wizardでは、今のところ１ワード型データのみSWD5-DNNVIEWでもしかサポートしていない
+                switch (conf.DataType) //Wizardでは、今のところ１ワード型データのみSWD5-DNNVIEWでもしかサポートしていない
                 {
                     case Define.DATA_TYPE.BIT:
                         sb.AppendFormat(strTypeInfoOfBit, GetBitOnStrings(i), GetBitOffStrings(i)).Append(',');
@@ -479,7 +479,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
             for (int i = 0; i < groupSetting.ShowSignalCount; i++)
             {
                 SignalConfig conf = groupSetting[i].Config;
-                switch ((Define.DATA_TYPE)conf.DataType) //Wizardでは、今のところ１ワード型データのみSWD5-DNNVIEWでもしかサポートしていない
+                switch (conf.DataType) //Wizardでは、今のところ１ワード型データのみSWD5-DNNVIEWでもしかサポートしていない
                 {
                     case Define.DATA_TYPE.BIT:
                     case Define.DATA_TYPE.SHORT:

@@ -444,7 +444,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 		private DateTime SearchPreDirectionByValueForSearchTypeUpDown(DateTime cursorDateTime, JumpCursorForm.JumpCursorInfoByValue info, SignalSetting signalSetting, bool isUp)
 		{
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
-			int index = (int)signalSetting.Config.No;
+			int index = signalSetting.Config.No;
 			uint cursorIndexPre = GetArrayIndex(true, cursorDateTime);
 			DateTime cursorDTPre = infoArray.GraphPlotInfoMap.Keys[(int)cursorIndexPre];
 			bool value = Convert.ToBoolean(infoArray.GetGraphPlotInfo(cursorDTPre).GetRawValue(index, Define.DATA_TYPE.BIT));
@@ -493,7 +493,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 		{
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
 
-			int index = (int)signalSetting.Config.No;
+			int index = signalSetting.Config.No;
 			uint cursorIndexPre = GetArrayIndex(true, cursorDateTime);
 			DateTime cursorDTPre = infoArray.GraphPlotInfoMap.Keys[(int)cursorIndexPre];
 			bool? value = null;
@@ -679,7 +679,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 			var leftInfo = infoArray.GetGraphPlotInfo(dateTime);
 			var rightInfo = infoArray.GetGraphPlotInfo(dateTime);
-			var leftValue = leftInfo.GetRawValue((int)leftSignalSetting.Config.No, leftSignalSetting.Config.DataType);
+			var leftValue = leftInfo.GetRawValue(leftSignalSetting.Config.No, leftSignalSetting.Config.DataType);
 
 			if ((leftSignalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (leftSignalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -692,7 +692,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 				}
 			}
 
-			var rightValue = rightInfo.GetRawValue((int)rightSignalSetting.Config.No, rightSignalSetting.Config.DataType);
+			var rightValue = rightInfo.GetRawValue(rightSignalSetting.Config.No, rightSignalSetting.Config.DataType);
 			if ((rightSignalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (rightSignalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
 				if (rightValue != null)
@@ -738,7 +738,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var leftInfo = infoArray.GetGraphPlotInfo(dateTime);
 			var rightInfo = infoArray.GetGraphPlotInfo(dateTime);
 
-			var leftTemp = leftInfo.GetRawValue((int)leftSignalSetting.Config.No, leftSignalSetting.Config.DataType);
+			var leftTemp = leftInfo.GetRawValue(leftSignalSetting.Config.No, leftSignalSetting.Config.DataType);
 			if ((leftSignalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (leftSignalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
 				if (leftTemp != null)
@@ -750,7 +750,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 				}
 			}
 
-			var rightTemp = rightInfo.GetRawValue((int)rightSignalSetting.Config.No, rightSignalSetting.Config.DataType);
+			var rightTemp = rightInfo.GetRawValue(rightSignalSetting.Config.No, rightSignalSetting.Config.DataType);
 			if ((rightSignalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (rightSignalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
 				if (rightTemp != null)
@@ -911,7 +911,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 				GraphPlotInfoForTimeInterval graphPlotInfo = infoArray.GetGraphPlotInfo(targetDateTime);
 
-				var signalValueTemp = graphPlotInfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+				var signalValueTemp = graphPlotInfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 				if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 				{
@@ -938,7 +938,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var targetInfo = infoArray.GetGraphPlotInfo(dateTime);
 
 			GraphValue targetValue = new GraphValue();
-			var tartgetSignalValueTemp = targetInfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var tartgetSignalValueTemp = targetInfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1058,7 +1058,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 				GraphPlotInfoForTimeInterval graphPlotInfo = infoArray.GetGraphPlotInfo(targetDateTime);
 
-				var signalValueTemp = graphPlotInfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+				var signalValueTemp = graphPlotInfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 				if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 				{
@@ -1086,7 +1086,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var targetInfo = infoArray.GetGraphPlotInfo(dateTime);
 
 			GraphValue targetValue = new GraphValue();
-			var tartgetSignalValueTemp = targetInfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var tartgetSignalValueTemp = targetInfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1228,7 +1228,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
 			var currentinfo = infoArray.GetGraphPlotInfo(currentDateTime);
 			GraphValue currentValue = new GraphValue();
-			var currentSignalValueTemp = currentinfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var currentSignalValueTemp = currentinfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1244,7 +1244,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 			var preinfo = infoArray.GetGraphPlotInfo(preDateTime);
 			GraphValue preValue = new GraphValue();
-			var preSignalValueTemp = preinfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var preSignalValueTemp = preinfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1395,7 +1395,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
 			var currentinfo = infoArray.GetGraphPlotInfo(currentDateTime);
 			GraphValue currentValue = new GraphValue();
-			var currentSignalValueTemp = currentinfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var currentSignalValueTemp = currentinfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1411,7 +1411,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 
 			var preinfo = infoArray.GetGraphPlotInfo(preDateTime);
 			GraphValue preValue = new GraphValue();
-			var preSignalValueTemp = preinfo.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var preSignalValueTemp = preinfo.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1550,7 +1550,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var info1 = infoArray.GetGraphPlotInfo(targetDateTime);
 
 			GraphValue value1 = new GraphValue();
-			var signalValue1Temp = info1.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var signalValue1Temp = info1.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1589,7 +1589,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			var info1 = infoArray.GetGraphPlotInfo(targetDateTime);
 
 			GraphValue value1 = new GraphValue();
-			var signalValue1Temp = info1.GetRawValue((int)signalSetting.Config.No, signalSetting.Config.DataType);
+			var signalValue1Temp = info1.GetRawValue(signalSetting.Config.No, signalSetting.Config.DataType);
 
 			if ((signalSetting.Config.DataType != Define.DATA_TYPE.FLOAT) && (signalSetting.Config.DataType != Define.DATA_TYPE.DOUBLE))
 			{
@@ -1653,7 +1653,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 		private bool CheckStatus(DateTime dateTime, SignalSetting signalSetting)
 		{
 			var infoArray = graphPlotInfoManagerForTI.GraphPlotInfoArrayExceptInvaridDateTime;
-			DATA_STATUS dataStatus = infoArray.GetGraphPlotInfo(dateTime).GetStatus((int)signalSetting.Config.No);
+			DATA_STATUS dataStatus = infoArray.GetGraphPlotInfo(dateTime).GetStatus(signalSetting.Config.No);
 			return dataStatus == DATA_STATUS.NG ? false : true;
 		}
 

@@ -206,7 +206,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             // left edge of the canvas.
             y += 10;
 
-            int x = (int)(GetGlobalOffsetX() + 5);
+            int x = GetGlobalOffsetX() + 5;
 
             DateTime dtPos = graphPlotInfoManagerForTI.MinDispDateTime;
             // 開始値（左側の値）を描画
@@ -267,10 +267,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             }
 
             //文字サイズ取得
-            SizeF sz1 = g.MeasureString(str, (Font)font);
+            SizeF sz1 = g.MeasureString(str, font);
 
             //日時文字列描画
-            g.DrawString(str, (Font)font, brush, x, y);
+            g.DrawString(str, font, brush, x, y);
 
             //枠作成
             Pen pen = new Pen(brush, 1.0f);
@@ -303,10 +303,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             }
 
             //文字サイズ取得
-            SizeF sz1 = g.MeasureString(str, (Font)font);
+            SizeF sz1 = g.MeasureString(str, font);
 
             //日時文字列描画
-            g.DrawString(str, (Font)font, brush, x - (int)(sz1.Width), y);
+            g.DrawString(str, font, brush, x - (int)(sz1.Width), y);
 
             //枠作成
             Pen pen = new Pen(brush, 1.0f);

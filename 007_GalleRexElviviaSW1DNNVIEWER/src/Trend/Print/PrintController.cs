@@ -313,7 +313,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 
                         // Every row reads the sample at the main cursor index. Separator samples
                         // show the separator label instead of a value.
-                        GraphPlotInfo gpInfo = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex((int)this.graphPlotInfoManager.CursorCurrentIndex);
+                        GraphPlotInfo gpInfo = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.CursorCurrentIndex);
                         string valueString = string.Empty;
                         if (gpInfo.PlotKind == PLOT_KIND.SEPARATOR)
                         {
@@ -488,7 +488,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
                 if (this.groupSetting[line].IsVisible
                     && (this.groupSetting[line].LineStyle >= 0))
                 {
-                    GraphPlotInfo gpInfo = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex((int)this.graphPlotInfoManager.CursorCurrentIndex);
+                    GraphPlotInfo gpInfo = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.CursorCurrentIndex);
 
                     string valueString = (gpInfo.PlotKind == PLOT_KIND.SEPARATOR) ?
                         Resources.VIEWER_SEPARATOR_LABEL : gpInfo.GetValueString(line, this.groupSetting[line]);
@@ -645,7 +645,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             // leftmost point used, minus an offset, so value texts can be placed left of it.
             int x = layouter.Footer.X + layouter.Footer.Width - layouter.Footer.InnerOffsetX;
             int minX = x;
-            GraphPlotInfo sampledCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex((int)this.graphPlotInfoManager.CursorCurrentIndex);
+            GraphPlotInfo sampledCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.CursorCurrentIndex);
             DateTime cursorTime = sampledCursorData.DateTime;
             uint cursorIndex = sampledCursorData.Index;
 
@@ -655,7 +655,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             // time, and row Y0 always holds the main cursor.
             if (IsShowMultiCursor())
             {
-                GraphPlotInfo sampledMultiCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex((int)this.graphPlotInfoManager.MultiCursorCurrentIndex);
+                GraphPlotInfo sampledMultiCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.MultiCursorCurrentIndex);
                 DateTime multiCursorTime = sampledMultiCursorData.DateTime;
                 uint multiCursorIndex = sampledMultiCursorData.Index;
 
@@ -731,14 +731,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
                             if (cursorTime < multiCursorTime)
                             {
                                 aveDateTime = cursorTime;
-                                startIndex = (int)this.graphPlotInfoManager.CursorCurrentIndex;
-                                endIndex = (int)this.graphPlotInfoManager.MultiCursorCurrentIndex;
+                                startIndex = this.graphPlotInfoManager.CursorCurrentIndex;
+                                endIndex = this.graphPlotInfoManager.MultiCursorCurrentIndex;
                             }
                             else
                             {
                                 aveDateTime = multiCursorTime;
-                                startIndex = (int)this.graphPlotInfoManager.MultiCursorCurrentIndex;
-                                endIndex = (int)this.graphPlotInfoManager.CursorCurrentIndex;
+                                startIndex = this.graphPlotInfoManager.MultiCursorCurrentIndex;
+                                endIndex = this.graphPlotInfoManager.CursorCurrentIndex;
                             }
                             // JurãÏ@O=FtAlnðÔ_ÏÛ»©çßéB
                             for (int i = startIndex; i < endIndex; i++)
@@ -813,7 +813,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 
                 string multitimeString = LabelFormat.GetInstance().GetCursorTime(
                     this.graphPlotInfoManager,
-                    (int)this.graphPlotInfoManager.MultiCursorCurrentIndex,
+                    this.graphPlotInfoManager.MultiCursorCurrentIndex,
                     this.groupSetting);
 
                 Point pMultiIndexOrTime = DrawDateTimeFromRight(
@@ -831,7 +831,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 
             string timeString = LabelFormat.GetInstance().GetCursorTime(
                 this.graphPlotInfoManager,
-                (int)this.graphPlotInfoManager.CursorCurrentIndex,
+                this.graphPlotInfoManager.CursorCurrentIndex,
                 this.groupSetting);
 
             string youbiLbl = string.Empty;
@@ -876,7 +876,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             // of -1 means no focus.
             if ((Line >= 0) && (Line < this.groupSetting.ShowSignalCount))
             {
-                GraphPlotInfo sampledCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex((int)this.graphPlotInfoManager.CursorCurrentIndex);
+                GraphPlotInfo sampledCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.CursorCurrentIndex);
                 if (IsShowMultiCursor())
                 {
                     GraphPlotInfo sampledMultiCursorData = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.MultiCursorCurrentIndex);
@@ -992,7 +992,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
 
                     string curValLbl = Resources.VIEWER_MULTI_CURSOR_VAL_LBL;
                     string curValString = string.Empty;
-                    GraphPlotInfo sampledMultiCursorData2 = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex((int)this.graphPlotInfoManager.MultiCursorCurrentIndex);
+                    GraphPlotInfo sampledMultiCursorData2 = this.graphPlotInfoManager.GetAllPeriodSignalInfoByIndex(this.graphPlotInfoManager.MultiCursorCurrentIndex);
                     if (sampledMultiCursorData2.PlotKind == PLOT_KIND.SEPARATOR)
                     {
                         curValString = Resources.VIEWER_SEPARATOR_LABEL;

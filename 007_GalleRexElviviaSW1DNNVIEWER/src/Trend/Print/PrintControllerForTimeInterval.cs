@@ -755,7 +755,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
           bool bMinus = false;
           if (pos < mul)
           {
-            tmpVal = (UInt64)(mul - pos);
+            tmpVal = mul - pos;
             bMinus = true;
           }
 

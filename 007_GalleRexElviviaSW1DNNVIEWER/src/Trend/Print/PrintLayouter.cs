@@ -85,10 +85,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Print
             // (15 mm) added, before converting to display units. For example, a margin of 5
             // becomes 500 + 1500 = 2000, which is 20 mm, about 79 units.
             this.margins = new PrintMargin(
-                ToInch(((int)margins.Left) * 100 + 1500),
-                ToInch(((int)margins.Right) * 100 + 1500),
-                ToInch(((int)margins.Top) * 100 + 1500),
-                ToInch(((int)margins.Bottom) * 100 + 1500));
+                ToInch(margins.Left * 100 + 1500),
+                ToInch(margins.Right * 100 + 1500),
+                ToInch(margins.Top * 100 + 1500),
+                ToInch(margins.Bottom * 100 + 1500));
             // ハードウェアマージン分考慮
             if (printing)
             {

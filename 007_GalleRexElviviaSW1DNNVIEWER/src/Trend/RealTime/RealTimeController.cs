@@ -142,7 +142,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 int[] signalNos = new int[gs.ShowSignalCount];
                 for (int i = 0; i < gs.ShowSignalCount; i++)
                 {
-                    signalNos[i] = (int)gs[i].Config.No;
+                    signalNos[i] = gs[i].Config.No;
                 }
                 ArrayList alSignals = new ArrayList();
                 // errCode is meaningful only when this returns false. Its value picks which
@@ -324,7 +324,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 int[] signalNos = new int[gs.ShowSignalCount];
                 for (int i = 0; i < gs.ShowSignalCount; i++)
                 {
-                    signalNos[i] = (int)gs[i].Config.No;
+                    signalNos[i] = gs[i].Config.No;
                 }
                 ArrayList alSignals = new ArrayList();
                 ret_beginDistrib = unitClient_nz.BeginDistributeLoggingData((int)config.No, signalNos, alSignals, out errCode);
@@ -494,7 +494,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 int[] signalNos = new int[gs.ShowSignalCount];
                 for (int i = 0; i < gs.ShowSignalCount; i++)
                 {
-                    signalNos[i] = (int)gs[i].Config.No;
+                    signalNos[i] = gs[i].Config.No;
                 }
                 ArrayList alSignals = new ArrayList();
                 ret_beginDistrib = unitClientRDL.BeginDistributeLoggingData((int)config.No, signalNos, alSignals, out errCode);
@@ -663,7 +663,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTime
                 int[] signalNos = new int[gs.ShowSignalCount];
                 for (int i = 0; i < gs.ShowSignalCount; i++)
                 {
-                    signalNos[i] = (int)gs[i].Config.No;
+                    signalNos[i] = gs[i].Config.No;
                 }
                 ArrayList alSignals = new ArrayList();
                 LabelGroupInfo labelGroupInfo;

@@ -152,7 +152,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
               }
 
               // 設計値情報取得
-              moduleInfo = (ModuleInfo)ModuleInfoManagement.GetModuleInfoRealtime(LOGGING_OBJECT.ECBS.ToString(), displayVersion);
+              moduleInfo = ModuleInfoManagement.GetModuleInfoRealtime(LOGGING_OBJECT.ECBS.ToString(), displayVersion);
               //  設計値がNGの場合は開かない
               if (moduleInfo == null)
               {

@@ -109,7 +109,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeEC
                 int[] signals = new int[groupSetting.ShowSignalCount];
                 for (int i = 0; i < groupSetting.ShowSignalCount; i++)
                 {
-                    signals[i] = (int)groupSetting[i].Config.No;
+                    signals[i] = groupSetting[i].Config.No;
                 }
 
                 ArrayList signalList = new ArrayList();

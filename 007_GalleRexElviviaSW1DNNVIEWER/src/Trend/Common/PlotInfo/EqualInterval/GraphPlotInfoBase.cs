@@ -157,7 +157,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.EqualInterval
                     {
                         // For real-time graphs the source data holds shown signals only, so the
                         // shown position is used; historical data keeps the absolute group index.
-                        n = (byte)show;
+                        n = show;
                     }
 
                     this.indexes[show] = n;

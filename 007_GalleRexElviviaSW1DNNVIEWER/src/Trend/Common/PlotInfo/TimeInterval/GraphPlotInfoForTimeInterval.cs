@@ -328,7 +328,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval
                 {
                     continue;
                 }
-                int signalIndex = (int)signalSetting.Config.No - 1;
+                int signalIndex = signalSetting.Config.No - 1;
                 DATA_TYPE dataType = signalSetting.Config.DataType;
                 // An NG reading marked '#' is copied unchanged, so the scaled array keeps its slot
                 // for this signal and later entries stay aligned with GetScalingValueIndex.
@@ -397,10 +397,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval
                     ret = unionValue.dwType;
                     break;
                 case DATA_TYPE.FLOAT:
-                    ret = (float)unionValue.fType;
+                    ret = unionValue.fType;
                     break;
                 case DATA_TYPE.DOUBLE:
-                    ret = (double)unionValue.dType;
+                    ret = unionValue.dType;
                     break;
                 case DATA_TYPE.TIME:
                 default:

@@ -223,14 +223,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval {
                 minDateTime = graphPlotInfoArray.MinDateTime;
                 maxDateTime = graphPlotInfoArray.MaxDateTime;
             } 
-            int signalConfigNo = (int)signalSetting.Config.No;
+            int signalConfigNo = signalSetting.Config.No;
             List<object> valueList = new List<object>();
             // The loop variable hides the field of the same name and refers to each divided piece.
             foreach (GraphPlotInfoArrayForTimeInterval graphPlotInfoArray in devidedGraphPlotInfoArrayList) {
                 foreach (DateTime dateTime in graphPlotInfoArray.GraphPlotInfoMap.Keys) {
                     if (dateTime >= minDateTime && dateTime <= maxDateTime) {
                         GraphPlotInfoForTimeInterval graphPlotInfo = graphPlotInfoArray.GetGraphPlotInfo(dateTime);
-                        EqualInterval.DATA_STATUS status = graphPlotInfo.GetStatus((int)signalSetting.Config.No);
+                        EqualInterval.DATA_STATUS status = graphPlotInfo.GetStatus(signalSetting.Config.No);
                         if (status != EqualInterval.DATA_STATUS.NG) {
                             object value = graphPlotInfo.GetRawValue(signalConfigNo, signalSetting.Config.DataType);
                             if (value != null) {
@@ -897,7 +897,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common.PlotInfo.TimeInterval {
             double value = 0.0;
             double currentTicks = 0;
             GraphPlotInfoForTimeInterval pointData = null;
-            int tgSignalConfNo = (int)signalSetting.Config.No;
+            int tgSignalConfNo = signalSetting.Config.No;
             Define.DATA_TYPE dataType = signalSetting.Config.DataType;
 
             float absoluteLowerLimitY = signalGraphCanvasTop + signalGraphCanvasHeight;
