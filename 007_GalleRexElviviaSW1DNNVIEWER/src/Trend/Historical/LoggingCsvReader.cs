@@ -898,15 +898,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
 
                     /// Hex表記でない場合
                     /// 
-                    if (strValue.CompareTo("NaN") == (int)0)
+                    if (strValue.CompareTo("NaN") == 0)
                     {
                         value = float.NaN;
                     }
-                    else if (strValue.CompareTo("Inf") == (int)0)
+                    else if (strValue.CompareTo("Inf") == 0)
                     {
                         value = float.PositiveInfinity;
                     }
-                    else if (strValue.CompareTo("-Inf") == (int)0)
+                    else if (strValue.CompareTo("-Inf") == 0)
                     {
                         value = float.NegativeInfinity;
                     }
@@ -946,15 +946,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                     /// 
                     try
                     {
-                        if (strValue.CompareTo("NaN") == (int)0)
+                        if (strValue.CompareTo("NaN") == 0)
                         {
                             value = double.NaN;
                         }
-                        else if (strValue.CompareTo("Inf") == (int)0)
+                        else if (strValue.CompareTo("Inf") == 0)
                         {
                             value = double.PositiveInfinity;
                         }
-                        else if (strValue.CompareTo("-Inf") == (int)0)
+                        else if (strValue.CompareTo("-Inf") == 0)
                         {
                             value = double.NegativeInfinity;
                         }
