@@ -885,8 +885,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                             // reads the bytes in machine order, so they are reversed before
                             // conversion.
                             Array.Reverse(bytes);
-                            float fValue = BitConverter.ToSingle(bytes, 0);
-                            value = fValue;
+                            value = BitConverter.ToSingle(bytes, 0);
 
                         }
                         catch (Exception)
@@ -933,8 +932,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                             }
                             byte[] bytes = this.FromHexString(strHex);
                             Array.Reverse(bytes);
-                            double dValue = BitConverter.ToDouble(bytes, 0);
-                            value = dValue;
+                            value = BitConverter.ToDouble(bytes, 0);
                         }
                         catch (Exception)
                         {
