@@ -690,7 +690,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 return;
             }
-            SetLanguageForTimeInterval(932, ViewSelectLanguageJapaneseMenuItemStatus, fileIndex);
+            SetLanguageForTimeInterval((int)Define.SUPPORT_LANGUAGE.CODEPAGE_JPN, ViewSelectLanguageJapaneseMenuItemStatus, fileIndex);
         }
 
         protected virtual void ViewSelectLanguageSimplifiedChineseMenuItemStatus_OnCallMenuItemForTI(object sender, CallMenuItemEventArgs e)
@@ -708,7 +708,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 return;
             }
-            SetLanguageForTimeInterval(936, ViewSelectLanguageSimplifiedChineseMenuItemStatus, fileIndex);
+            SetLanguageForTimeInterval((int)Define.SUPPORT_LANGUAGE.CODEPAGE_CHS, ViewSelectLanguageSimplifiedChineseMenuItemStatus, fileIndex);
         }
 
         protected virtual void ViewSelectLanguageTraditionalChineseMenuItemStatus_OnCallMenuItemForTI(object sender, CallMenuItemEventArgs e)
@@ -726,7 +726,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 return;
             }
-            SetLanguageForTimeInterval(950, ViewSelectLanguageTraditionalChineseMenuItemStatus, fileIndex);
+            SetLanguageForTimeInterval((int)Define.SUPPORT_LANGUAGE.CODEPAGE_CHT, ViewSelectLanguageTraditionalChineseMenuItemStatus, fileIndex);
         }
 
         protected virtual void ViewSelectLanguageEnglishMenuItemStatus_OnCallMenuItemForTI(object sender, CallMenuItemEventArgs e)
@@ -744,7 +744,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 return;
             }
-            SetLanguageForTimeInterval(1252, ViewSelectLanguageEnglishMenuItemStatus, fileIndex);
+            SetLanguageForTimeInterval((int)Define.SUPPORT_LANGUAGE.CODEPAGE_ENG, ViewSelectLanguageEnglishMenuItemStatus, fileIndex);
         }
 
         protected virtual void ViewSelectLanguageKoreanMenuItemStatus_OnCallMenuItemForTI(object sender, CallMenuItemEventArgs e)
@@ -762,7 +762,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 return;
             }
-            SetLanguageForTimeInterval(949, ViewSelectLanguageKoreanMenuItemStatus, fileIndex);
+            SetLanguageForTimeInterval((int)Define.SUPPORT_LANGUAGE.CODEPAGE_KOR, ViewSelectLanguageKoreanMenuItemStatus, fileIndex);
         }
 
         #endregion
@@ -783,7 +783,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             {
                 return;
             }
-            SetLanguageForTimeInterval(65001, ViewSelectLanguageUnicode8MenuItemStatus, fileIndex);
+            SetLanguageForTimeInterval((int)Define.SUPPORT_LANGUAGE.CODEPAGE_UTF8, ViewSelectLanguageUnicode8MenuItemStatus, fileIndex);
         }
         #endregion
 

@@ -463,27 +463,27 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             // Code pages without a case here leave no language item checked.
             switch (groupSetting.CurrentCodePage)
             {
-                case 932:   //日本語
+                case (int)Define.SUPPORT_LANGUAGE.CODEPAGE_JPN:   //日本語
                     this.ViewSelectLanguageJapaneseMenuItemStatus.Checked = true;
                     break;
 
-                case 936:   //簡体字中国語
+                case (int)Define.SUPPORT_LANGUAGE.CODEPAGE_CHS:   //簡体字中国語
                     this.ViewSelectLanguageSimplifiedChineseMenuItemStatus.Checked = true;
                     break;
 
-                case 949:   //韓国語
+                case (int)Define.SUPPORT_LANGUAGE.CODEPAGE_KOR:   //韓国語
                     this.ViewSelectLanguageKoreanMenuItemStatus.Checked = true;
                     break;
 
-                case 950:   //繁体中国語
+                case (int)Define.SUPPORT_LANGUAGE.CODEPAGE_CHT:   //繁体中国語
                     this.ViewSelectLanguageTraditionalChineseMenuItemStatus.Checked = true;
                     break;
 
-                case 65001: //UTF-8
+                case (int)Define.SUPPORT_LANGUAGE.CODEPAGE_UTF8: //UTF-8
                     this.ViewSelectLanguageUnicode8MenuItemStatus.Checked = true;
                     break;
 
-                case 1252:  //西欧語、英語
+                case (int)Define.SUPPORT_LANGUAGE.CODEPAGE_ENG:  //西欧語、英語
                     this.ViewSelectLanguageEnglishMenuItemStatus.Checked = true;
                     break;
             }

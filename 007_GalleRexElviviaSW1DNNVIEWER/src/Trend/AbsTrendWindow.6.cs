@@ -897,7 +897,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
         {
             OnSelectLanguageSimplifiedChinese(sender, e);
             // This is Windows code page 936.
-            EncodingUtil.PreviousEncoding = Encoding.GetEncoding(936);
+            EncodingUtil.PreviousEncoding = Encoding.GetEncoding(CodePage.SIMPLIFIED_CHINESE_CODEPAGE);
         }
 
         /// <summary>
