@@ -863,13 +863,13 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
                 int lcid = System.Threading.Thread.CurrentThread.CurrentUICulture.LCID;
                 switch (lcid)
                 {
-                    case 0x409:
+                    case LanguageCode.ENGLISH:
                         // p
                         return 1;
-                    case 0x411:
+                    case LanguageCode.JAPANESE:
                         // {
                         return 2;
-                    case 0x0804:
+                    case LanguageCode.SIMPLIFIED_CHINESE:
                         return 2;
                     default:
                         return 1;
