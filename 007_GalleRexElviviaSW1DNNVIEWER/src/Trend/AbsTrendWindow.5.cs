@@ -751,14 +751,14 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend
             }
             else
             {
-                int addsigCntBit, addsigCccntInteger;
-                DrawUtil.GetOneSignalDrawRatio(graphArea.Height, integerCount, bitCount, out addsigCccntInteger, out addsigCntBit);
+                int addsigCntBit, addsigCntInteger;
+                DrawUtil.GetOneSignalDrawRatio(graphArea.Height, integerCount, bitCount, out addsigCntInteger, out addsigCntBit);
 
                 // TCނsaToIł͕\Ȃߒł鋤ʏ汈SaToItifa͋tjߍ̈ map 
                 float tmp_areaRangeY = (float)(this.graphArea.Height - this.graphArea.GetTopOffset() - this.graphArea.GetBottomOffset());
-                float tmp_totalRangeY = tmp_areaRangeY * (addsigCntBit + addsigCccntInteger) / ((integerCount * addsigCccntInteger) + (bitCount * addsigCntBit));
-                integerDrwRatioOfHeight = (float)addsigCccntInteger / (float)(addsigCntBit + addsigCccntInteger) * (tmp_totalRangeY / tmp_areaRangeY);
-                bitDrwRatioOfHeight = (float)addsigCntBit / (float)(addsigCccntInteger + addsigCntBit) * (tmp_totalRangeY / tmp_areaRangeY);
+                float tmp_totalRangeY = tmp_areaRangeY * (addsigCntBit + addsigCntInteger) / ((integerCount * addsigCntInteger) + (bitCount * addsigCntBit));
+                integerDrwRatioOfHeight = (float)addsigCntInteger / (float)(addsigCntBit + addsigCntInteger) * (tmp_totalRangeY / tmp_areaRangeY);
+                bitDrwRatioOfHeight = (float)addsigCntBit / (float)(addsigCntInteger + addsigCntBit) * (tmp_totalRangeY / tmp_areaRangeY);
             }
 
             int listIndex = 0;
