@@ -885,8 +885,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                             // reads the bytes in machine order, so they are reversed before
                             // conversion.
                             Array.Reverse(bytes);
-                            float fValue = BitConverter.ToSingle(bytes, 0);
-                            value = fValue;
+                            value = BitConverter.ToSingle(bytes, 0);
 
                         }
                         catch (Exception)
@@ -898,15 +897,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
 
                     /// Hex表記でない場合
                     /// 
-                    if (strValue.CompareTo("NaN") == (int)0)
+                    if (strValue.CompareTo("NaN") == 0)
                     {
                         value = float.NaN;
                     }
-                    else if (strValue.CompareTo("Inf") == (int)0)
+                    else if (strValue.CompareTo("Inf") == 0)
                     {
                         value = float.PositiveInfinity;
                     }
-                    else if (strValue.CompareTo("-Inf") == (int)0)
+                    else if (strValue.CompareTo("-Inf") == 0)
                     {
                         value = float.NegativeInfinity;
                     }
@@ -933,8 +932,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                             }
                             byte[] bytes = this.FromHexString(strHex);
                             Array.Reverse(bytes);
-                            double dValue = BitConverter.ToDouble(bytes, 0);
-                            value = dValue;
+                            value = BitConverter.ToDouble(bytes, 0);
                         }
                         catch (Exception)
                         {
@@ -946,15 +944,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Historical
                     /// 
                     try
                     {
-                        if (strValue.CompareTo("NaN") == (int)0)
+                        if (strValue.CompareTo("NaN") == 0)
                         {
                             value = double.NaN;
                         }
-                        else if (strValue.CompareTo("Inf") == (int)0)
+                        else if (strValue.CompareTo("Inf") == 0)
                         {
                             value = double.PositiveInfinity;
                         }
-                        else if (strValue.CompareTo("-Inf") == (int)0)
+                        else if (strValue.CompareTo("-Inf") == 0)
                         {
                             value = double.NegativeInfinity;
                         }
