@@ -27,11 +27,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         /// <param name="sourceForm">保存するウィンドウ</param>
         public static void SaveSettings(Form sourceForm)
         {
-            // Two separate records are built: ttt for strips that MainFrame reports as
-            // traditional, rt for all others. They are written in that order, and LoadSettings
+            // Two separate records are built: traditionalDockingInfo for strips that MainFrame reports as
+            // traditional, otherDockingInfo for all others. They are written in that order, and LoadSettings
             // reads them back in the same order.
-            ToolStripDockingInfo ttt = new ToolStripDockingInfo();
-            ToolStripDockingInfo rt = new ToolStripDockingInfo();
+            ToolStripDockingInfo traditionalDockingInfo = new ToolStripDockingInfo();
+            ToolStripDockingInfo otherDockingInfo = new ToolStripDockingInfo();
             foreach (Control ctrl in sourceForm.Controls)
             {
                 if (ctrl is ToolStripPanel)
@@ -46,11 +46,11 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                             // null here and a NullReferenceException.
                             if((sourceForm as MainFrame).IsTraditionalToolStrip(toolstrip))
                             {
-                                ttt.AddToolStripInfo(panel, toolstrip);
+                                traditionalDockingInfo.AddToolStripInfo(panel, toolstrip);
                             }
                             else
                             {
-                                rt.AddToolStripInfo(panel, toolstrip);
+                                otherDockingInfo.AddToolStripInfo(panel, toolstrip);
                             }
                         }
                     }
@@ -69,10 +69,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
             using (FileStream stream = File.Create(FILE_NAME))
             {
                 SoapFormatter formatter = new SoapFormatter();
-                formatter.Serialize(stream, ttt);
+                formatter.Serialize(stream, traditionalDockingInfo);
 
                 formatter = new SoapFormatter();
-                formatter.Serialize(stream, rt);
+                formatter.Serialize(stream, otherDockingInfo);
 
             }
         }
@@ -109,8 +109,8 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
             }
 
             // データのデシリアライズ
-            ToolStripDockingInfo ttt = null;
-            ToolStripDockingInfo rt = null;
+            ToolStripDockingInfo traditionalDockingInfo = null;
+            ToolStripDockingInfo otherDockingInfo = null;
             // Mono's SoapFormatter reads a stream as one XML document, so each of the two records
             // is given to it in a stream of its own.
             string[] records = File.ReadAllText(FILE_NAME).Split(new string[] { "</SOAP-ENV:Envelope>" }, StringSplitOptions.None);
@@ -122,31 +122,31 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
 
                 try
                 {
-                    ttt = formatter.Deserialize(stream) as ToolStripDockingInfo;
+                    traditionalDockingInfo = formatter.Deserialize(stream) as ToolStripDockingInfo;
                 }
                 catch
                 {
-                    ttt = null;
+                    traditionalDockingInfo = null;
                 }
                 // The second record is optional. A file ending after the first record, or one
-                // whose second record fails to read, leaves rt null, and only the traditional
+                // whose second record fails to read, leaves otherDockingInfo null, and only the traditional
                 // layout is applied.
                 try
                 {
                     if (records.Length > 2)
                     {
-                        rt = formatter.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(records[1] + "</SOAP-ENV:Envelope>"))) as ToolStripDockingInfo;
+                        otherDockingInfo = formatter.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(records[1] + "</SOAP-ENV:Envelope>"))) as ToolStripDockingInfo;
                     }
                 }
                 catch
                 {
-                    rt = null;
+                    otherDockingInfo = null;
                 }
             }
 
             // A first record that cannot be read is removed and, as with no file, every strip is
             // left out of its panel.
-            if (ttt == null)
+            if (traditionalDockingInfo == null)
             {
                 File.Delete(FILE_NAME);
                 return;
@@ -165,17 +165,17 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
             {
                 left = -1;
                 top = -1;
-                // Each dock's entries come back sorted by ToolStripInfo.CompareTo. The rt entries
+                // Each dock's entries come back sorted by ToolStripInfo.CompareTo. The otherDockingInfo entries
                 // are appended after them in their own sorted order, so non-traditional strips are
                 // placed after traditional ones.
-                ArrayList list = ttt.GetToolStripInfoOrderby(styles[i]);
+                ArrayList list = traditionalDockingInfo.GetToolStripInfoOrderby(styles[i]);
 
-                if (rt != null)
+                if (otherDockingInfo != null)
                 {
-                    ArrayList trtts = rt.GetToolStripInfoOrderby(styles[i]);
-                    foreach (ToolStripInfo trt in trtts)
+                    ArrayList otherInfos = otherDockingInfo.GetToolStripInfoOrderby(styles[i]);
+                    foreach (ToolStripInfo otherInfo in otherInfos)
                     {
-                        list.Add(trt);
+                        list.Add(otherInfo);
                     }
                 }
 
