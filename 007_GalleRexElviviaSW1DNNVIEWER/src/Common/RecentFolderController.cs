@@ -147,7 +147,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         /// </summary>
         protected virtual RecentFolderInfo[] LoadRecentFolder()
         {
-            List<RecentFolderInfo> ht = new List<RecentFolderInfo>();
+            List<RecentFolderInfo> list = new List<RecentFolderInfo>();
             for (int i = 0; i < Capacity; i++)
             {
                 string registryString = string.Empty;
@@ -157,9 +157,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
                     // 取得失敗したらそこで終了
                     break;
                 }
-                ht.Add(RecentFolderInfo.Parse(registryString));
+                list.Add(RecentFolderInfo.Parse(registryString));
             }
-            return ht.ToArray();
+            return list.ToArray();
         }
 
         /// <summary>
@@ -170,12 +170,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         {
             // Existing entries are shifted down one place, and the new folder takes slot 0.
             // Matching is by exact string, so case variants are treated as different entries.
-            RecentFolderInfo[] ht = LoadRecentFolder();
+            RecentFolderInfo[] list = LoadRecentFolder();
             List<string> newList = new List<string>();
 
-            for (int i = 0; i < ht.Length; i++)
+            for (int i = 0; i < list.Length; i++)
             {
-                newList.Add(ht[i].RegistryString);
+                newList.Add(list[i].RegistryString);
             }
 
             // GetDirectoryName strips the file name. For "C:\d\f.csv" it yields "C:\d".
@@ -214,12 +214,12 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
         /// </summary>
         protected virtual void RemoveRecentFolder(RecentFolderInfo folder)
         {
-            RecentFolderInfo[] ht = LoadRecentFolder();
+            RecentFolderInfo[] list = LoadRecentFolder();
             List<string> newList = new List<string>();
 
-            for (int i = 0; i < ht.Length; i++)
+            for (int i = 0; i < list.Length; i++)
             {
-                newList.Add(ht[i].RegistryString);
+                newList.Add(list[i].RegistryString);
             }
 
             if (newList.Contains(folder.RegistryString))
