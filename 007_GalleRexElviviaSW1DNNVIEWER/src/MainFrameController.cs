@@ -732,7 +732,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
                     groupSetting.Config.DistributionType = loggingSettingInfo.DistributionType;
                     // The distribution cycle is stored multiplied by 1000. For example, 5 becomes
                     // 5000.
-                    groupSetting.Config.DistributionCycle = loggingSettingInfo.DistributionCycle * (uint)1000;
+                    groupSetting.Config.DistributionCycle = loggingSettingInfo.DistributionCycle * 1000;
                     groupSetting.Config.RecordNumber = loggingSettingInfo.RecordNumber;
                 }
                 catch

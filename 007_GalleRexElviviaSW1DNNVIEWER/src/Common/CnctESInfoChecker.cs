@@ -720,7 +720,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
     {
       // Exactly 32 arguments are required, one per argsOrder entry. A null array throws
       // NullReferenceException instead of returning false.
-      return (strGXWorks3Args.Length == (int)OpenArgsLength);
+      return (strGXWorks3Args.Length == OpenArgsLength);
     }
 
 

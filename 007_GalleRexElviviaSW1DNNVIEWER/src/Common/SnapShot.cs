@@ -31,7 +31,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
             // and title bar.
             using (Bitmap bmp = new Bitmap(form.Width, form.Height))
             {
-                Rectangle rect = new Rectangle(0, 0, (int)form.Width, (int)form.Height);
+                Rectangle rect = new Rectangle(0, 0, form.Width, form.Height);
 
                 form.DrawToBitmap(bmp, rect);
                 // Mono's DrawToBitmap leaves the form's controls out, so there the shown form is

@@ -156,7 +156,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
             // becomes "yyyy;/;MM;/;dd; ;", and then "yyyy'/'MM'/'dd' '".
             for (int count = 0; count < replaceKeywordList.Count; count++)
             {
-                ReplaceKeyword work = (ReplaceKeyword)replaceKeywordList[count];
+                ReplaceKeyword work = replaceKeywordList[count];
                 dateTimeFormat = dateTimeFormat.Replace(work.srcString, work.dstString);
             }
 

@@ -340,7 +340,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 
             // エラーＩＤから、エラーメッセージを取得する
             string errMsg = "";
-            if (CDZClientlibErr.DNaviZERO_NORMAL_END == dz2.GetErrorMessageFromErrCode((uint)error, ref errMsg))
+            if (CDZClientlibErr.DNaviZERO_NORMAL_END == dz2.GetErrorMessageFromErrCode(error, ref errMsg))
             {
                 // エラーメッセージダイアログを表示する
                 MessageUtil.ShowInformationMessage(mainFrame, errMsg);

@@ -252,7 +252,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
             int codePage;
             if (isUTF8)
             {
-                codePage = (int)Encoding.UTF8.CodePage;
+                codePage = Encoding.UTF8.CodePage;
             }
             else
             {
