@@ -18,7 +18,6 @@ using SystemException = System.SystemException;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Common ;
 using GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit ;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data ;
-using system=GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 
 namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
 {
@@ -2605,7 +2604,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
           dz2.RealTimeMonClose();
           // The path switch is rolled back only for the RCPU logging object, so the original path
           // is restored after a forced stop.
-          if (loggerUnitInfo.SelectObject == system.LOGGING_OBJECT.RCPU)
+          if (loggerUnitInfo.SelectObject == Define.LOGGING_OBJECT.RCPU)
           {
             RollBackConnectSetting();
           }
@@ -3906,7 +3905,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.LoggerUnit
     /// レポート作成用の接続先情報を取得する(RCPU用）。
     /// </summary>
     /// <returns>成功か</returns>
-    public override bool GetConnectionData(system.LOGGING_OBJECT selectObject, ref LoggerUnitInfo info)
+    public override bool GetConnectionData(Define.LOGGING_OBJECT selectObject, ref LoggerUnitInfo info)
     {
       if (dz2 == null)
       {
