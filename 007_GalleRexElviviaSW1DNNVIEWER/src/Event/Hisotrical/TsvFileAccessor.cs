@@ -293,16 +293,16 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                 //ファイル種別を持つ行のDateTimeFormatで解析処理を作り直す
                 if (currentLine == lineBeforeDataHeader)
                 {
-                    String line = "";
-                    String rv = "";
+                    String delimiter = "";
+                    String joinedLine = "";
                     // Fields are rejoined with tabs so GetFieldInfo can split the line again by
                     // its own rules.
                     foreach(string val in rec){
-                        rv += line;
-                        rv += val;
-                        line = separator;
+                        joinedLine += delimiter;
+                        joinedLine += val;
+                        delimiter = separator;
                     }
-                    infos = GetFieldInfo(rv);
+                    infos = GetFieldInfo(joinedLine);
                     if (skipLine == 0)
                     {
                         FieldInfo[] defInfos = GetFieldInfo(Definition.DefualtLineDataFormat);
@@ -383,15 +383,15 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Event.Hisotrical
                 }
                 else if (currentLine == fileCommentIndex)
                 {
-                    string line = "";
-                    string rv = "";
+                    string delimiter = "";
+                    string joinedLine = "";
                     foreach (string val in rec)
                     {
-                        rv += line;
-                        rv += val;
-                        line = separator;
+                        joinedLine += delimiter;
+                        joinedLine += val;
+                        delimiter = separator;
                     }
-                    args.Comment = rv;
+                    args.Comment = joinedLine;
                 }
             }
 
