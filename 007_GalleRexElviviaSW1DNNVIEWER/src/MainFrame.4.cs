@@ -809,7 +809,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER
             // WM_CLOSE is checked here before base.WndProc so that returning early swallows the
             // message and keeps the main frame open when CanCloseMainFrame refuses; letting it
             // reach base.WndProc would start the normal close.
-            if (m.Msg == 0x0010) // WM_CLOSE
+            if (m.Msg == Win32.WM_CLOSE)
             {
                 // 閉じる動作をキャンセルする
                 if (!CanCloseMainFrame())
