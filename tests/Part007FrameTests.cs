@@ -8,7 +8,7 @@ using static GalleRex.Elvivia.SW1DNN_VIEWER.Common.Define;
 
 namespace GLViewer.Tests
 {
-    // Part 007: the dialogs the main frame's View items open (job 9).
+    // Part 007: the dialogs the main frame's View items open.
     public class Part007FrameTests
     {
         [Fact]

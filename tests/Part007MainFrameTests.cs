@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GLViewer.Tests
 {
-    // Part 007: the main frame's own jobs (1, 8). A frame gets a window handle, or is shown without
+    // Part 007: the main frame's own jobs. A frame gets a window handle, or is shown without
     // MainFrame_Shown, which would take the test host's command line for a file to open.
     public class Part007MainFrameTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace GLViewer.Tests
 {
     /// <summary>
-    /// Download (job 18) and recent unit folders (job 23) through the main frame's controller, against
+    /// Download and recent unit folders through the main frame's controller, against
     /// the logger-unit stand-in that Part007OnlineTests starts.
     /// </summary>
     public class Part007OnlineFrameTests

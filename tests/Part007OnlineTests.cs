@@ -12,7 +12,7 @@ using Xunit;
 namespace GLViewer.Tests
 {
     /// <summary>
-    /// Part 007's unit clients (jobs 17 and 18: open and download logging files) against the
+    /// Part 007's unit clients (open and download logging files) against the
     /// logger-unit stand-in, which listens on the clients' default port 49900 of 127.0.0.1.
     /// </summary>
     public class Part007OnlineTests

@@ -28,7 +28,7 @@ using Xunit;
 
 namespace GLViewer.Tests
 {
-    // Part 007 real-time monitor (jobs 19-22).
+    // Part 007 real-time monitor.
     public class Part007RealTimeTests
     {
         private static RealTimeMonitorSettingInfo TwoDeviceSetting()

@@ -68,7 +68,7 @@ namespace GLViewer.Tests
             return info;
         }
 
-        // As the files: 60 records at 100 ms of Pump (bit), Level (short), Temp (float),
+        // 60 records at 100 ms of Pump (bit), Level (short), Temp (float),
         // Valve (bit) and Count (long), opened in a trend window as Open does (no base setting).
         static HistoricalTrendWindow Window()
         {

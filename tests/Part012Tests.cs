@@ -11,7 +11,7 @@ using Xunit;
 namespace GLViewer.Tests
 {
     /// <summary>
-    /// Part 012's UnitManageClient against the logger-unit stand-in on 127.0.0.1 (job 34).
+    /// Part 012's UnitManageClient against the logger-unit stand-in on 127.0.0.1.
     /// </summary>
     public class Part012Tests : IDisposable
     {
