@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
-using System.Web;
 
 namespace GalleRex.Elvivia.FavoriteMenu.Compressers
 {
