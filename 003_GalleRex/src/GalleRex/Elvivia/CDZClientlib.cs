@@ -253,7 +253,6 @@ namespace GalleRex.Elvivia
 		{
 			bool stopped = false;
 			bool opened = false;
-			bool result;
 			// Opens a session only for this stop, so it works even when none is held open. The
 			// finally block closes the session only if the open succeeded, and it does so even
 			// when the stop throws.
@@ -272,8 +271,7 @@ namespace GalleRex.Elvivia
 					this.RealTimeMonClose();
 				}
 			}
-			result = stopped;
-			return result;
+			return stopped;
 		}
 
 		/// <summary>
