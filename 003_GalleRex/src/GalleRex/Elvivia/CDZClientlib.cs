@@ -172,7 +172,7 @@ namespace GalleRex.Elvivia
 
 		public unsafe uint Detach()
 		{
-			uint num = 0u;
+			uint num = Success;
 			// With no client manager, nothing is terminated and 0 (Success) is returned. Detach
 			// never releases native resources.
 			if (this.m_lpdzClientManager != null)
@@ -411,7 +411,7 @@ namespace GalleRex.Elvivia
 			}
 			else
 			{
-				uint num = 0u;
+				uint num = Success;
 				CDZClientManager* lpdzClientManager = this.m_lpdzClientManager;
 				if (lpdzClientManager != null)
 				{
