@@ -128,7 +128,7 @@ public static unsafe class Module1
 		return length;
 	}
 
-	public static void* hq(uint size)
+	public static void* @new(uint size)
 	{
 		return (void*)Marshal.AllocHGlobal((IntPtr)(long)size);
 	}

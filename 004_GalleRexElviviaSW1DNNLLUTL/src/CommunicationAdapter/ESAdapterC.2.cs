@@ -29,7 +29,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
             m_pOnlineSystem = Module1.NewES<ESSystemW>(handle);
             m_pESDeviceCodeW = Module1.NewES<ESDeviceCodeW>(handle);
             m_pOnlineTrace = Module1.NewES<ESTraceW>(handle);
-            m_lpstEcmOpen = (_STWECMOPEN*)Module1.hq((uint)sizeof(_STWECMOPEN));
+            m_lpstEcmOpen = (_STWECMOPEN*)Module1.@new((uint)sizeof(_STWECMOPEN));
             *m_lpstEcmOpen = new _STWECMOPEN { lIONumber = 1023, lTimeOut = session.TimeOut };
             m_lDriveName = 2;
             m_bOpenFlg = true;

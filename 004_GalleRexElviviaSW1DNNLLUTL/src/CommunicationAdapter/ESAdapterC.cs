@@ -134,7 +134,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
                     {
                         size = 0xFFFFFFFF;
                     }
-                    *lpszHostAddress = (char*)Module1.hq(size);
+                    *lpszHostAddress = (char*)Module1.@new(size);
                     hostAddress = *(char**)((byte*)m_lpstEcmOpen + 64);
                     Module1.wcscpy_s(*lpszHostAddress, (uint)(Module1.lstrlenW(hostAddress) + 1), hostAddress);
                 }
@@ -209,7 +209,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
             {
                 size = 0xFFFFFFFF;
             }
-            m_lpszPath = (char*)Module1.hq(size);
+            m_lpszPath = (char*)Module1.@new(size);
             Module1.wcscpy_s(m_lpszPath, (uint)(Module1.lstrlenW(lpszPath) + 1), lpszPath);
         }
 
