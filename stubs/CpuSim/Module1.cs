@@ -179,7 +179,7 @@ public static unsafe class Module1
 		Marshal.FreeHGlobal((IntPtr)set);
 	}
 
-	public static void* gj(_STREALTIMEMON_DEV_SET* set, ushort index)
+	public static void* DevSetAt(_STREALTIMEMON_DEV_SET* set, ushort index)
 	{
 		return (byte*)(IntPtr)SimCpu.Get<object>(set->Records) + 8 * index;
 	}

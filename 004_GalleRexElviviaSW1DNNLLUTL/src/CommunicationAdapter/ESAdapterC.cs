@@ -319,11 +319,11 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
             {
                 do
                 {
-                    *(ushort*)Module1.gj(ptdev_set, index) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceNo;
-                    *(ushort*)((byte*)Module1.gj(ptdev_set, index) + 2) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceType;
-                    *(ushort*)((byte*)Module1.gj(ptdev_set, index) + 4) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceTypeSize;
-                    *((byte*)Module1.gj(ptdev_set, index) + 6) = from.hstRealTimeMonDevList.hstDevSetting[index].ucViewFormat;
-                    *((byte*)Module1.gj(ptdev_set, index) + 7) = from.hstRealTimeMonDevList.hstDevSetting[index].ucDigits;
+                    *(ushort*)Module1.DevSetAt(ptdev_set, index) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceNo;
+                    *(ushort*)((byte*)Module1.DevSetAt(ptdev_set, index) + 2) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceType;
+                    *(ushort*)((byte*)Module1.DevSetAt(ptdev_set, index) + 4) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceTypeSize;
+                    *((byte*)Module1.DevSetAt(ptdev_set, index) + 6) = from.hstRealTimeMonDevList.hstDevSetting[index].ucViewFormat;
+                    *((byte*)Module1.DevSetAt(ptdev_set, index) + 7) = from.hstRealTimeMonDevList.hstDevSetting[index].ucDigits;
                     ++index;
                 }
                 while (index < deviceCount);
