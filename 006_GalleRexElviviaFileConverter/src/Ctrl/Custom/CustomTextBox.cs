@@ -365,8 +365,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
         /// <param name="m">処理対象メッセージ</param>
         protected override void WndProc(ref Message m)
         {
-            // 0x0302 is the Windows WM_PASTE message.
-            if (m.Msg == 0x0302)
+            if (m.Msg == NativeMethods.WM_PASTE)
             {
                 //ペーストコードのとき
 
