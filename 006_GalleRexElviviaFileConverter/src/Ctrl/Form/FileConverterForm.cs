@@ -1140,20 +1140,20 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Form
             {
                 // An odd row, which is the first row of a pair, is mapped to the next row. This
                 // reads the input path from the path row of the same entry.
-                int tmp = 0;
+                int pathRow = 0;
                 if (row % 2 == 1)
                 {
-                    tmp = row + 1;
+                    pathRow = row + 1;
                 }
                 else
                 {
-                    tmp = row;
+                    pathRow = row;
                 }
 
-                string path = (string)this.cnvGrid[tmp, GridInputFileCol];
+                string path = (string)this.cnvGrid[pathRow, GridInputFileCol];
                 if (!string.IsNullOrEmpty(path) && !binPathList.Contains(path))
                 {
-                    binPathList.Add((string)this.cnvGrid[tmp, GridInputFileCol]);
+                    binPathList.Add((string)this.cnvGrid[pathRow, GridInputFileCol]);
                     haveData = true;
                 }
             }
