@@ -406,8 +406,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
     {
       get
       {
-        List<int> list = new List<int>();
-        return list;
+        return new List<int>();
       }
       set
       {

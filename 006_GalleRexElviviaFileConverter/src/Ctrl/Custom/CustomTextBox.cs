@@ -135,18 +135,14 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
                         //改行で入力が設定できないように入力
 
                         AppError error = new AppError();
-                        var result = new AppResult(error);
-                       
-                        return result;
+                        return new AppResult(error);
                     }
                 }
                 if (c == '\t')
                 {
                     //tabはマルチラインでもNG
                     AppError error = new AppError();
-                    var result = new AppResult(error);
-                   
-                    return result;
+                    return new AppResult(error);
                 }
             }
 

@@ -699,8 +699,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Form
           DataType.Double,
           DataType.Bcd16,
           DataType.Bcd32 };
-      var dataType = types[index];
-      return dataType;
+      return types[index];
     }
 
     /// <summary>

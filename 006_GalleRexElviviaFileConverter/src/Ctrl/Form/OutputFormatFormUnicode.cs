@@ -899,9 +899,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Form
             };
 
             // 該当するモードを返す
-            DataType dataType = tmpDataTypes[index];
-
-            return dataType;
+            return tmpDataTypes[index];
         }
 
         /// <summary>
