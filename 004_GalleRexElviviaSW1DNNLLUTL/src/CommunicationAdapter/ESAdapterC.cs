@@ -134,7 +134,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
                     {
                         size = 0xFFFFFFFF;
                     }
-                    *lpszHostAddress = (char*)Module1.hq(size);
+                    *lpszHostAddress = (char*)Module1.@new(size);
                     hostAddress = *(char**)((byte*)m_lpstEcmOpen + 64);
                     Module1.wcscpy_s(*lpszHostAddress, (uint)(Module1.lstrlenW(hostAddress) + 1), hostAddress);
                 }
@@ -209,7 +209,7 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
             {
                 size = 0xFFFFFFFF;
             }
-            m_lpszPath = (char*)Module1.hq(size);
+            m_lpszPath = (char*)Module1.@new(size);
             Module1.wcscpy_s(m_lpszPath, (uint)(Module1.lstrlenW(lpszPath) + 1), lpszPath);
         }
 
@@ -319,11 +319,11 @@ namespace GalleRex.Elvivia.SW1DNN_LLUTL.CommunicationAdapter
             {
                 do
                 {
-                    *(ushort*)Module1.gj(ptdev_set, index) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceNo;
-                    *(ushort*)((byte*)Module1.gj(ptdev_set, index) + 2) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceType;
-                    *(ushort*)((byte*)Module1.gj(ptdev_set, index) + 4) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceTypeSize;
-                    *((byte*)Module1.gj(ptdev_set, index) + 6) = from.hstRealTimeMonDevList.hstDevSetting[index].ucViewFormat;
-                    *((byte*)Module1.gj(ptdev_set, index) + 7) = from.hstRealTimeMonDevList.hstDevSetting[index].ucDigits;
+                    *(ushort*)Module1.DevSetAt(ptdev_set, index) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceNo;
+                    *(ushort*)((byte*)Module1.DevSetAt(ptdev_set, index) + 2) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceType;
+                    *(ushort*)((byte*)Module1.DevSetAt(ptdev_set, index) + 4) = from.hstRealTimeMonDevList.hstDevSetting[index].wDeviceTypeSize;
+                    *((byte*)Module1.DevSetAt(ptdev_set, index) + 6) = from.hstRealTimeMonDevList.hstDevSetting[index].ucViewFormat;
+                    *((byte*)Module1.DevSetAt(ptdev_set, index) + 7) = from.hstRealTimeMonDevList.hstDevSetting[index].ucDigits;
                     ++index;
                 }
                 while (index < deviceCount);

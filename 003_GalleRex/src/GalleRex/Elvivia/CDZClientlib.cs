@@ -172,7 +172,7 @@ namespace GalleRex.Elvivia
 
 		public unsafe uint Detach()
 		{
-			uint num = 0u;
+			uint num = Success;
 			// With no client manager, nothing is terminated and 0 (Success) is returned. Detach
 			// never releases native resources.
 			if (this.m_lpdzClientManager != null)
@@ -253,7 +253,6 @@ namespace GalleRex.Elvivia
 		{
 			bool stopped = false;
 			bool opened = false;
-			bool result;
 			// Opens a session only for this stop, so it works even when none is held open. The
 			// finally block closes the session only if the open succeeded, and it does so even
 			// when the stop throws.
@@ -272,8 +271,7 @@ namespace GalleRex.Elvivia
 					this.RealTimeMonClose();
 				}
 			}
-			result = stopped;
-			return result;
+			return stopped;
 		}
 
 		/// <summary>
@@ -413,7 +411,7 @@ namespace GalleRex.Elvivia
 			}
 			else
 			{
-				uint num = 0u;
+				uint num = Success;
 				CDZClientManager* lpdzClientManager = this.m_lpdzClientManager;
 				if (lpdzClientManager != null)
 				{

@@ -135,18 +135,14 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
                         //改行で入力が設定できないように入力
 
                         AppError error = new AppError();
-                        var result = new AppResult(error);
-                       
-                        return result;
+                        return new AppResult(error);
                     }
                 }
                 if (c == '\t')
                 {
                     //tabはマルチラインでもNG
                     AppError error = new AppError();
-                    var result = new AppResult(error);
-                   
-                    return result;
+                    return new AppResult(error);
                 }
             }
 
@@ -365,8 +361,7 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
         /// <param name="m">処理対象メッセージ</param>
         protected override void WndProc(ref Message m)
         {
-            // 0x0302 is the Windows WM_PASTE message.
-            if (m.Msg == 0x0302)
+            if (m.Msg == NativeMethods.WM_PASTE)
             {
                 //ペーストコードのとき
 
