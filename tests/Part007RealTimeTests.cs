@@ -534,15 +534,15 @@ namespace GLViewer.Tests
                 setting.TriggerSetting.TriggerCondition.ConditionFormula = TriggerSetting.TriggerConditionFormulaType.Equal;
                 setting.TriggerSetting.TriggerCondition.Radix = TriggerSetting.TriggerRadix.Hex;
                 panel.SetMonitorConditionData(setting);
-                int told = 0;
-                HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+                List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+                HashSet<Form> told = new HashSet<Form>();
                 using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 })
                 {
                     closer.Tick += delegate
                     {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => seen.Add(f)).ToList())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList())
                         {
-                            told++;
+                            told.Add(f);
                             f.Close();
                         }
                     };
@@ -556,7 +556,7 @@ namespace GLViewer.Tests
                         box.Text = kept;
                     }
                 }
-                Assert.Equal(2, told);
+                Assert.Equal(2, told.Count);
             }
         }
     }
