@@ -74,11 +74,15 @@ namespace GLViewer.Tests
         {
             WithGrid((grid, table) =>
             {
+                // The view's change notices update the bound grid, so they come on the grid's thread.
+                System.Threading.Thread changed = null;
+                table.DefaultView.ListChanged += delegate { changed = System.Threading.Thread.CurrentThread; };
                 ClickFilterCell(grid, 1, null);
                 Assert.NotNull(grid.Editor);
                 grid.Editor.Text = "alpha";
                 Raise(grid.Editor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.Equal(2, table.DefaultView.Count);
+                Assert.Same(System.Threading.Thread.CurrentThread, changed);
                 Assert.Equal(2 + 2, grid.Rows.Count);
 
                 ClickFilterCell(grid, 2, dlg =>

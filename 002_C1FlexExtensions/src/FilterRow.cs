@@ -510,9 +510,9 @@ namespace C1FlexExtensions
 				// the flag set; finally clears it only in the call that set it.
 				IsBusy = true;
 				started = true;
-				FilterSetter FSetter = new FilterSetter(dt, dv, sb.ToString());
-				// The filter runs on a worker thread, but this thread pumps messages until it
-				// joins, so the grid keeps painting; a reentrant call is stopped by IsBusy.
+				FilterSetter FSetter = new FilterSetter(Binding, dt, dv, sb.ToString());
+				// The worker thread sets the filter through the grid's thread, which pumps messages
+				// until the worker joins; a reentrant call is stopped by IsBusy.
 				System.Threading.Thread fnThread = new System.Threading.Thread(new ThreadStart(FSetter.CalledThread));
 				fnThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
 				fnThread.Start();
