@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Remoting.Channels;
 using System.Threading;
 using GalleRex.Elvivia.StartServices;
 using Xunit;
@@ -31,6 +32,23 @@ namespace GLViewer.Tests
             Assert.False((bool)domain.GetData("started"));
             Assert.True(done.WaitOne(5000));
             Assert.Equal(new[] { "/tmp/data.csv" }, received);
+        }
+
+        // Another user's copy holds the port named after the process alone, with its own URI.
+        // A start in WTS mode must still become the first copy for this user and session.
+        [Fact]
+        public void WtsStartIsNotBlockedByAnotherUsersCopy()
+        {
+            string name = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
+            var other = AppDomain.CreateDomain("other user", null, AppDomain.CurrentDomain.SetupInformation);
+            other.SetData("name", name);
+            other.DoCallBack(() => { string n = (string)AppDomain.CurrentDomain.GetData("name"); new StartServiceUtil(n, n + "-other-1.rem").Start(); });
+            var mine = AppDomain.CreateDomain("this user", null, AppDomain.CurrentDomain.SetupInformation);
+            mine.DoCallBack(() => AppDomain.CurrentDomain.SetData("started", new StartServiceUtil(true).Start()));
+            bool started = (bool)mine.GetData("started");
+            foreach (var domain in new[] { other, mine }) // closes the ports, which removes their sockets
+                domain.DoCallBack(() => { foreach (var c in ChannelServices.RegisteredChannels) ChannelServices.UnregisterChannel(c); });
+            Assert.True(started);
         }
     }
 }

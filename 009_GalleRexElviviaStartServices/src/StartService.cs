@@ -168,11 +168,12 @@ namespace GalleRex.Elvivia.StartServices
 		/// </summary>
 		/// <param name="wts">WTS(Windows Terminal Service)対応するかどうか。trueで対応する。</param>
 		/// <remarks>
-		/// ポート名は.exe名になります。
 		/// WTSに対応しない場合
 		/// URIは.exe名 + ".rem"になります。
 		/// WTSに対応する場合
 		/// URIは.exe名 + "-" + ユーザー名 + "-" + [セション識別ID] + ".rem"になります。
+		/// The port name is the URI without ".rem", so with WTS support each user and session
+		/// has a port of its own.
 		/// </remarks>
 		public StartServiceUtil(Boolean wts)
 		{
@@ -197,9 +198,9 @@ namespace GalleRex.Elvivia.StartServices
 			{
 				objectUri = processName + ".rem";
 			}
-			// The port name holds no user or session part. A second session's launch can therefore
-			// fail to open the port even though its URI would differ.
-			_portName = processName;
+			// The port name is the URI without ".rem": with WTS support another user's or session's
+			// copy holds a port of its own, and this launch can open its own.
+			_portName = objectUri.Substring(0, objectUri.Length - ".rem".Length);
 			_objectUri = objectUri;
 			_args = new string[0];
 			_remoteClass = typeof( StartService );
