@@ -51,6 +51,17 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void ConnectionArgumentsOfAnFx5CpuOnItsSerialPortAreChecked()
+        {
+            // The Open arguments in argsOrder order, as hex text: FX5CPU (210) on COM1 at 9600 bps.
+            string[] args = { "80", "0", "ff", "0", "0", "3ff", "210", "2000", "1", "4", "1", "2580", "8", "1", "0", "8",
+                "255.255.255.255", "0", "10000", "0", "0", "00000000", "0", "0", "0", "3ff", "0", "0", "0", "0", "1", "1" };
+            Assert.True(new CnctESInfoChecker().Check(args));
+            args[(int)CnctESInfoChecker.argsOrder.ProtocolType] = "8";
+            Assert.False(new CnctESInfoChecker().Check(args));
+        }
+
+        [Fact]
         public void CsvLoggingFileOfUnknownVersionIsRefused()
         {
             byte[] data = Csv("9");

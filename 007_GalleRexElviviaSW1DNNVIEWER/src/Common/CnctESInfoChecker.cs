@@ -1009,6 +1009,47 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Common
       };
       dataRowCollection3.Add(serialEthernetIP);
 
+      DataRowCollection dataRowCollection4 = ds.Tables[0].Rows;
+      object[] serialFX5CPUSerial = new object[] {
+        ConstStructSize,
+        ConstNetworkNumber,                                     //  0
+        ConstStationNumber,
+        ConstUnitNumber,                                        //  0
+        ConstConnectUnitNumber,                                 //  0
+        ConvertEnumDictionary(IONumberForFX5CPU),               //  3FF
+        ConvertEnumDictionary(CPUTypeForFX5CPU),                //  210
+        ((int)ConstEnumUnitType.FX5CPUSerial).ToString("x"),    //  2000
+        ConstPacketType,                                        //  1
+        ConvertEnumDictionary(FX5CPUSerialProtocolType),        //  4
+        new int[] {
+          (int)EnumFX5CPUSerialPortNumber.MIN,
+          (int)EnumFX5CPUSerialPortNumber.MAX},                 //  COM1-99
+        ConvertEnumDictionary(typeof(EnumFX5CPUSerialBaudRate)),
+        DataBitsForFX5CPUSerial,                                // 8
+        ParityForFX5CPUSerial,                                  // 1
+        ConstStopBits,                                          // 0
+        ControlFX5CPUSerial,                                    // 8
+        ConstHostAddress,
+        ConstCpuTimeOut,                                        // 0
+        new int[] {
+          (int)ConstEnumTimeOut.MIN,
+          (int)ConstEnumTimeOut.MAX},                           // 推奨値
+        ConstBufferSize,                                        // 0
+        ConstSumCheck,                                          // 0
+        ConstDeviceSet,
+        ConstSourceNetworkNumber,                               //  0
+        ConstSourceStationNumber,                               //  0
+        ConvertEnumDictionary(FX5CPUSerialDestinationPortNumber),
+        ConvertEnumDictionary(typeof(ConstEnumDestinationIONumber)),
+        ConstConnectChannelNumber,                              // 0
+        ConstMultiDropChannelNumber,                            // 0
+        new int[] { 0x0000, 0x0001 },
+        ConstIntelligentPreferenceBit,                          // 0
+        DidPropertyBitForFX5CPUSerial,                          // 1
+        DsidPropertyBitForFX5CPUSerial                          // 1
+      };
+      dataRowCollection4.Add(serialFX5CPUSerial);
+
       // #1.52a FX_GDS対応
       DataRowCollection dataRowCollection5 = ds.Tables[0].Rows;
       object[] serialFX5CPUEthernet = new object[] {
