@@ -129,10 +129,10 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			xmlDoc.LoadXml("<Trend></Trend>");
 			this.AppendChildPosition(xmlDoc, xmlDoc.FirstChild, position);
 			this.AppendChildLocation(xmlDoc, xmlDoc.FirstChild, locations);
-			if (locations != null)
+			if (locations != null && locations.Count > 0)
 			{
 				// The host name of the first location is remembered for later GroupConfig output;
-				// a non-null but empty list throws here.
+				// an empty list keeps the host name already remembered.
 				szHostName = locations[0].HostName;
 			}
 			this.AppendChildGroupSetting(xmlDoc, xmlDoc.FirstChild, gs);
@@ -182,7 +182,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.Common
 			// Location is written before szHostName is set, but GroupConfig is written after it,
 			// so the current host name reaches GroupConfig.
 			this.AppendChildLocation(xmlDoc, xmlDoc.FirstChild, locations);
-			if (locations != null)
+			if (locations != null && locations.Count > 0)
 			{
 				szHostName = locations[0].HostName;
 			}
