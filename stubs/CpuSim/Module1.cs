@@ -106,17 +106,19 @@ public static unsafe class Module1
 		if (info->lpMonInfo.lpBuff == IntPtr.Zero) return session.Fail(SimCpu.ErrArgument);
 		byte[] block = new byte[info->wBufferSize];
 		Marshal.Copy(info->lpMonInfo.lpBuff, block, 0, block.Length);
-		string[] names = Encoding.Default.GetString(block).Split(new[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
-		int count = Math.Min(names.Length, info->lpMonInfo.wCount);
-		ushort[] types = new ushort[count], sizes = new ushort[count];
-		for (int i = 0; i < count; i++)
+		// The block holds one name a record, in the records' order; a blank name registers no device.
+		string[] all = Encoding.Default.GetString(block).Split('\0');
+		List<string> names = new List<string>();
+		List<ushort> types = new List<ushort>(), sizes = new List<ushort>();
+		for (int i = 0; i < Math.Min(all.Length, info->lpMonInfo.wCount); i++)
 		{
+			if (all[i].Length == 0) continue;
 			ushort* record = (ushort*)((byte*)info->lpMonInfo.lpDevFileNameSet + 8 * i);
-			types[i] = record[1];
-			sizes[i] = record[2];
+			names.Add(all[i]);
+			types.Add(record[1]);
+			sizes.Add(record[2]);
 		}
-		Array.Resize(ref names, count);
-		bool ok = session.MonRegist(names, types, sizes);
+		bool ok = session.MonRegist(names.ToArray(), types.ToArray(), sizes.ToArray());
 		start = session.MonStart;
 		return ok;
 	}

@@ -288,16 +288,13 @@ namespace GalleRex.Elvivia
 				do
 				{
 					string text = lpstinfoBefore.lpRealTimeMonDevList.arylpRealTimeMonDevSet[i].szDeviceName;
-					// Null or empty device names are skipped, so no blank entry is put into the
-					// name block.
-					if (!string.IsNullOrEmpty(text))
+					// Every entry keeps its place in the name block, so the names line up with
+					// the records; a null or empty name gives an empty string there.
+					if (0 < i)
 					{
-						if (!string.IsNullOrEmpty(value))
-						{
-							value += "\n";
-						}
-						value += text;
+						value += "\n";
 					}
+					value += text;
 					i++;
 				}
 				while (i < devCount);
