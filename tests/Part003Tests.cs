@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -202,6 +203,31 @@ namespace GLViewer.Tests
             Assert.Equal(4, result.wResultDeviceSize);
             Assert.Equal(new short[] { 105, 1 }, new[] { 20, 22 }.Select(p => BitConverter.ToInt16(result.arybRealTimeMonResultData, p)));
             Assert.True(lib.RealTimeMonClose());
+        }
+
+        [Fact]
+        public void AGermanOrChineseUiCultureSendsTheNamesInItsAnsiCodePage()
+        {
+            CDZRealTimeMonInfo info = new CDZRealTimeMonInfo();
+            info.lpRealTimeMonDevList.arylpRealTimeMonDevSet = new[] { Device("D100", CDZClientlib.RealTime_Mon_Dev_Word, CDZClientlib.RealTime_Mon_DevSize_Word) };
+            CultureInfo old = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                foreach (string name in new[] { "de", "de-DE", "de-CH", "de-AT", "de-LU", "de-LI", "zh-TW", "zh-HK", "zh-MO", "zh-Hant", "zh-Hans", "zh-CN", "zh-SG" })
+                {
+                    CultureInfo culture = new CultureInfo(name);
+                    Thread.CurrentThread.CurrentUICulture = culture;
+                    CDZRealTimeMonStartTime start = new CDZRealTimeMonStartTime();
+                    Assert.True(lib.RealTimeMonOpen());
+                    Assert.True(lib.RealTimeMonRegistData(0, (byte)CDZClientlib.RealTime_Mon_Progression, (byte)CDZClientlib.RealTime_Mon_Scan_Run, info, ref start));
+                    Assert.True(lib.RealTimeMonClose());
+                    Assert.Equal(name + " " + culture.TextInfo.ANSICodePage, name + " " + lib.GetCodePageByThreadCulture());
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = old;
+            }
         }
     }
 }

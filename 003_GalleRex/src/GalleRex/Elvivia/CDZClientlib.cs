@@ -184,8 +184,8 @@ namespace GalleRex.Elvivia
 
 		public int GetCodePageByThreadCulture()
 		{
-			// Uses the UI culture's LCID. Each neutral ID (17, 18, 4, 7, 9) shares its code page
-			// with the regional IDs listed beside it.
+			// Uses the UI culture's LCID. Each neutral ID (17, 18, 4, 31748, 7, 9) shares its code
+			// page with the regional IDs listed beside it.
 			int lCID = Thread.CurrentThread.CurrentUICulture.CompareInfo.LCID;
 			int result;
 			switch (lCID)
@@ -199,13 +199,15 @@ namespace GalleRex.Elvivia
 					result = 949;
 					break;
 				case 4:
-				case 1028:
 				case 2052:
-				case 3076:
 				case 4100:
+					result = 936;
+					break;
+				case 1028:
+				case 3076:
 				case 5124:
 				case 31748:
-					result = 936;
+					result = 950;
 					break;
 				case 7:
 				case 1031:
@@ -213,7 +215,7 @@ namespace GalleRex.Elvivia
 				case 3079:
 				case 4103:
 				case 5127:
-					result = 20106;
+					result = 1252;
 					break;
 				case 9:
 				case 1033:
