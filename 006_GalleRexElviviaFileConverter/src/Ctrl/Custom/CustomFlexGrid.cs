@@ -315,10 +315,11 @@ namespace GalleRex.Elvivia.FileConverter.Ctrl.Custom
         // 固定部分以外の背景色を設定します。
         this.BackColor = this.backupBackColor;
         // Restores the values saved when the grid was disabled, through the indexer, which now
-        // writes to the real cells because Enabled is true.
-        for (int backupRow = 0; backupRow < this.backupData.GetLength(0); backupRow++)
+        // writes to the real cells because Enabled is true. Rows and columns removed meanwhile
+        // are skipped.
+        for (int backupRow = 0; backupRow < this.backupData.GetLength(0) && backupRow < this.Rows.Count - this.Rows.Fixed; backupRow++)
         {
-          for (int backupCol = 0; backupCol < this.backupData.GetLength(1); backupCol++)
+          for (int backupCol = 0; backupCol < this.backupData.GetLength(1) && backupCol < this.Cols.Count - this.Cols.Fixed; backupCol++)
           {
             int row = backupRow + this.Rows.Fixed;
             int col = backupCol + this.Cols.Fixed;
