@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using GalleRex.Elvivia.FileConverter.App;
+using GalleRex.Elvivia.FileConverter.Ctrl.Custom;
 using GalleRex.Elvivia.FileConverter.Info;
 using GalleRex.Elvivia.FileConverter.Util;
 using Xunit;
@@ -185,6 +186,33 @@ namespace GLViewer.Tests
                 Assert.Equal(new[] { type.ToString(), number.NumberDigit.ToString() }, new[] { back.OutputFormatNumberType.ToString(), back.NumberDigit.ToString() });
                 // hexadecimal is refused for real numbers
                 Assert.Equal(type == OutputFormatNumberType.Hexadecimal, ConvertUtil.CheckOutputFormatNumberInfo(text, DataType.Float, out back).IsError);
+            }
+        }
+
+        // A digit count edited on a clone of the output format leaves the original as it was.
+        [Fact]
+        public void OutputFormatCloneKeepsItsOwnNumberSettings()
+        {
+            var original = new OutputFormatInfo();
+            var copy = (OutputFormatInfo)original.Clone();
+            copy.OutputFormatNumberInfoMap[DataType.Float].NumberDigit = 3;
+            Assert.Equal(6, original.OutputFormatNumberInfoMap[DataType.Float].NumberDigit);
+        }
+
+        // Rows and columns taken away while the grid is disabled: enabling it again restores the cells that are left.
+        [Fact]
+        public void GridEnabledAgainAfterRowsAndColsRemoved()
+        {
+            using (var grid = new CustomFlexGrid())
+            {
+                grid.Rows.Count = grid.Rows.Fixed + 3;
+                grid.Cols.Count = grid.Cols.Fixed + 3;
+                grid[grid.Rows.Fixed, grid.Cols.Fixed] = "a";
+                grid.Enabled = false;
+                grid.Rows.Count = grid.Rows.Fixed + 1;
+                grid.Cols.Count = grid.Cols.Fixed + 1;
+                grid.Enabled = true;
+                Assert.Equal("a", grid[grid.Rows.Fixed, grid.Cols.Fixed]);
             }
         }
     }

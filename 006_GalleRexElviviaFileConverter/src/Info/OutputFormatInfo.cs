@@ -5,8 +5,8 @@ using GalleRex.Elvivia.FileConverter.App;
 namespace GalleRex.Elvivia.FileConverter.Info
 {
     /// <summary>
-    /// Declares ICloneable. Clone copies the bit settings and strings into a new instance but
-    /// shares the number settings with this one.
+    /// Declares ICloneable. Clone copies the bit settings, number settings and strings into a new
+    /// instance.
     /// </summary>
     public class OutputFormatInfo : System.ICloneable
     {
@@ -128,18 +128,17 @@ namespace GalleRex.Elvivia.FileConverter.Info
 
             //数値出力の設定をMerge
             outputFormatInfo.OutputFormatNumberInfoMap.Clear();
-            // The number settings are added by reference, not cloned, so the copy shares each
-            // OutputFormatNumberInfo with this instance and an edit to one changes the other. A
-            // missing key throws KeyNotFoundException, which can happen if the map was emptied
-            // through the public getter.
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Short,this._outputFormatNumberInfoMap[DataType.Short]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Long, this._outputFormatNumberInfoMap[DataType.Long]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.UShort, this._outputFormatNumberInfoMap[DataType.UShort]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.ULong, this._outputFormatNumberInfoMap[DataType.ULong]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Float, this._outputFormatNumberInfoMap[DataType.Float]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Double, this._outputFormatNumberInfoMap[DataType.Double]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Bcd16, this._outputFormatNumberInfoMap[DataType.Bcd16]);
-            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Bcd32, this._outputFormatNumberInfoMap[DataType.Bcd32]);
+            // Each number setting is cloned, so an edit to the copy leaves this instance as it
+            // was. A missing key throws KeyNotFoundException, which can happen if the map was
+            // emptied through the public getter.
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Short,(OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.Short].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Long, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.Long].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.UShort, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.UShort].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.ULong, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.ULong].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Float, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.Float].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Double, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.Double].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Bcd16, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.Bcd16].Clone());
+            outputFormatInfo.OutputFormatNumberInfoMap.Add(DataType.Bcd32, (OutputFormatNumberInfo)this._outputFormatNumberInfoMap[DataType.Bcd32].Clone());
 
             //その他
             outputFormatInfo.DateName = this._dateName;
