@@ -159,6 +159,14 @@ namespace GLViewer.Tests
         }
 
         [Fact]
+        public void ReadingAMissingFolderThrowsAndCreatesNoFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Assert.Throws<DirectoryNotFoundException>(() => new FolderSortManager().ReadFolder(dir, "lnk"));
+            Assert.False(Directory.Exists(dir));
+        }
+
+        [Fact]
         public void RecentListsNameTheirItemsAndReopenTheirFiles()
         {
             string dir = Folder("r1.lnk", "r2.lnk");

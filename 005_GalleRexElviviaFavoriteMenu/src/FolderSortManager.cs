@@ -243,10 +243,10 @@ namespace GalleRex.Elvivia.FavoriteMenu
             List<FolderSortInfo> newFileList = new List<FolderSortInfo>();
             #endregion
 
+            if (Directory.Exists(readPath).Equals(false)) { throw new DirectoryNotFoundException(String.Format(Resources.MessageNotFoundFolder, readPath)); }
             //XMLを読み込む
             FolderSortXMLReader xmlReader = new FolderSortXMLReader(readPath + SortInfoXMLFileName);
 
-            if (Directory.Exists(readPath).Equals(false)) { throw new DirectoryNotFoundException(String.Format(Resources.MessageNotFoundFolder, readPath)); }
             //フォルダ一覧読み出し
             folders = Directory.GetDirectories(readPath);
             //ファイル一覧読み出し
