@@ -23,6 +23,7 @@ using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayData;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Checker;
+using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.CustomControl;
 using GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.Data;
 using Xunit;
 
@@ -510,6 +511,38 @@ namespace GLViewer.Tests
             Assert.True(RCPUDeviceChecker.GetInstance().CheckDeviceName("D100", 1, CommonDeviceChecker.DeviceCheckMode.Mid, out info, out end));
             Assert.Equal(DeviceInfo.deviceType.Word, info.DeviceType);
             Assert.False(RCPUDeviceChecker.GetInstance().CheckDeviceName("QQ12", 1, CommonDeviceChecker.DeviceCheckMode.Mid, out info, out end));
+        }
+
+        // Monitor condition: timing on M0 with the falling edge, then on D100, Start Monitor; in the
+        // settings window that opens again, going back to M0 brings the falling edge back
+        [Fact]
+        public void MonitorSettingWindow_KeepsTheBitFormulaChosenBeforeAMonitorStart()
+        {
+            BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            RealTimeMonitorSettingController controller = new RealTimeMonitorSettingController(null, Define.LOGGING_OBJECT.RCPU, new DisplayRealTimeData());
+            controller.MonitorStart += delegate { return true; };
+            Func<RealTimeMonitorSettingForm> form = () => (RealTimeMonitorSettingForm)typeof(RealTimeMonitorSettingController).GetField("modelessSettingForm", any).GetValue(controller);
+            Func<string, object> panel = name => typeof(MonitorConditionSettingPanel).GetField(name, any).GetValue(typeof(RealTimeMonitorSettingForm).GetField("monitorConditionPanel", any).GetValue(form()));
+            controller.OpenRealTimeMonitorSettingFormModeless(1);
+            try
+            {
+                ((DataGridView)typeof(RealTimeMonitorSettingForm).GetField("gridDevice", any).GetValue(form())).Rows[0].Cells[0].Value = "D100";
+                ((CustomComboBox)panel("cmbTimingType")).SelectedIndex = 1;
+                ((CheckBox)panel("chkTimingDevice")).Checked = true;
+                ((TextBox)panel("txtTimingDevice")).Text = "M0";
+                ((CustomComboBox)panel("cmbTimingConditionFormula")).IntValue = (int)TimingSetting.TimingConditionFormulaType.Down;
+                ((TextBox)panel("txtTimingDevice")).Text = "D100";
+                ((TextBox)panel("txtRecordCountAfterTrigger")).Text = "100";
+                RealTimeMonitorSettingForm first = form();
+                ((Button)typeof(RealTimeMonitorSettingForm).GetField("btnStart", any).GetValue(first)).PerformClick();
+                Assert.NotSame(first, form());
+                ((TextBox)panel("txtTimingDevice")).Text = "M0";
+                Assert.Equal((int)TimingSetting.TimingConditionFormulaType.Down, ((CustomComboBox)panel("cmbTimingConditionFormula")).IntValue);
+            }
+            finally
+            {
+                form().Dispose();
+            }
         }
 
         [Fact]

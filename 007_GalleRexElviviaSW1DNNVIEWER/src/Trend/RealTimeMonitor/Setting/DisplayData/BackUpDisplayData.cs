@@ -112,10 +112,9 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayDa
 
 
         /// <summary>
-        /// Only keys missing from this instance are added, and a key that is already present keeps
-        /// its current value. Because the constructor seeds Bit and NotBit in both formula maps,
-        /// the source's formula values for those two keys are not taken over by this copy. The
-        /// data-type maps start empty, so they take the source's entries on the first copy only.
+        /// Every key of the source is taken over with the source's value, so a key this instance
+        /// already holds, such as the Bit and Word entries the constructor seeds in both formula
+        /// maps, gets the source's value. Keys that only this instance holds are kept.
         /// </summary>
         public void Copy(BackUpDisplayData backUpData)
         {
@@ -126,31 +125,19 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayDa
             // anything further is copied. The scalar fields above are already overwritten by then.
             foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTimingFormulaIndexMap)
             {
-                if (!this.backUpTimingFormulaIndexMap.ContainsKey(map.Key))
-                {
-                    this.backUpTimingFormulaIndexMap.Add(map.Key, map.Value);
-                }
+                this.backUpTimingFormulaIndexMap[map.Key] = map.Value;
             }
             foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTriggerFormulaIndexMap)
             {
-                if (!this.backUpTriggerFormulaIndexMap.ContainsKey(map.Key))
-                {
-                    this.backUpTriggerFormulaIndexMap.Add(map.Key, map.Value);
-                }
+                this.backUpTriggerFormulaIndexMap[map.Key] = map.Value;
             }
             foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTimingDataTypeIndexMap)
             {
-                if (!this.backUpTimingDataTypeIndexMap.ContainsKey(map.Key))
-                {
-                    this.backUpTimingDataTypeIndexMap.Add(map.Key, map.Value);
-                }
+                this.backUpTimingDataTypeIndexMap[map.Key] = map.Value;
             }
             foreach (KeyValuePair<DeviceInfo.deviceType, int> map in backUpData.BackUpTriggerDataTypeIndexMap)
             {
-                if (!this.backUpTriggerDataTypeIndexMap.ContainsKey(map.Key))
-                {
-                    this.backUpTriggerDataTypeIndexMap.Add(map.Key, map.Value);
-                }
+                this.backUpTriggerDataTypeIndexMap[map.Key] = map.Value;
             }
         }
     }
