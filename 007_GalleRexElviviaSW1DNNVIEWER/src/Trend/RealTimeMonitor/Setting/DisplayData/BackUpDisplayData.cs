@@ -19,7 +19,7 @@ namespace GalleRex.Elvivia.SW1DNN_VIEWER.Trend.RealTimeMonitor.Setting.DisplayDa
         public BackUpDisplayData()
         {
             // The timing and trigger formula maps start with the same defaults, index 0 for Bit
-            // and index 2 for NotBit. The data-type maps start with no entries, so callers must
+            // and index 2 for Word. The data-type maps start with no entries, so callers must
             // check a key exists before reading it.
             backUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.Bit, 0); // 初期値
             this.BackUpTimingFormulaIndexMap.Add(DeviceInfo.deviceType.Word, 2); // 初期値
