@@ -160,6 +160,7 @@ namespace GLViewer.Tests
             info.lpRealTimeMonDevList.arylpRealTimeMonDevSet = new[] {
                 Device("D100", CDZClientlib.RealTime_Mon_Dev_Word, CDZClientlib.RealTime_Mon_DevSize_Word),
                 Device("M0", CDZClientlib.RealTime_Mon_Dev_Bit, CDZClientlib.RealTime_Mon_DevSize_Bit),
+                Device("", CDZClientlib.RealTime_Mon_Dev_Word, CDZClientlib.RealTime_Mon_DevSize_Word), // a blank row: no device, D200 keeps its own record
                 Device("D200", CDZClientlib.RealTime_Mon_Dev_Dword, CDZClientlib.RealTime_Mon_DevSize_DWord) };
             CDZRealTimeMonStartTime start = new CDZRealTimeMonStartTime();
             Assert.False(lib.RealTimeMonStop(0, 0, 0, info, ref start));
@@ -180,28 +181,6 @@ namespace GLViewer.Tests
             Assert.Equal(new[] { 0, 1 }, new[] { 4, 5 }.Select(s => (int)BitConverter.ToInt16(data, s * scanSize + 2)));
             Assert.Equal(300009, BitConverter.ToInt32(data, 9 * scanSize + 4));
             Assert.True(lib.RealTimeMonStop(0, 0, 0, info, ref start));
-            Assert.True(lib.RealTimeMonClose());
-        }
-
-        [Fact]
-        public void ABlankDeviceNameLeavesTheNextNameWithItsOwnRecord()
-        {
-            CDZRealTimeMonInfo info = new CDZRealTimeMonInfo();
-            info.lpRealTimeMonDevList.arylpRealTimeMonDevSet = new[] {
-                Device("D100", CDZClientlib.RealTime_Mon_Dev_Word, CDZClientlib.RealTime_Mon_DevSize_Word),
-                Device("", CDZClientlib.RealTime_Mon_Dev_Dword, CDZClientlib.RealTime_Mon_DevSize_DWord),
-                Device("M0", CDZClientlib.RealTime_Mon_Dev_Bit, CDZClientlib.RealTime_Mon_DevSize_Bit) };
-            CDZRealTimeMonStartTime start = new CDZRealTimeMonStartTime();
-            Assert.True(lib.RealTimeMonOpen());
-            Assert.True(lib.RealTimeMonRegistData(0, (byte)CDZClientlib.RealTime_Mon_Progression, (byte)CDZClientlib.RealTime_Mon_Scan_Run, info, ref start));
-            Thread.Sleep(100);
-            Assert.True(lib.RealTimeMonRun(6));
-            CDZRealTimeMonData result = new CDZRealTimeMonData();
-            ushort size = 0;
-            Assert.True(lib.RealTimeMonGetResult(ref size, ref result));
-            // D100 as a word and M0 as a bit (on from scan 5), nothing for the blank entry.
-            Assert.Equal(4, result.wResultDeviceSize);
-            Assert.Equal(new short[] { 105, 1 }, new[] { 20, 22 }.Select(p => BitConverter.ToInt16(result.arybRealTimeMonResultData, p)));
             Assert.True(lib.RealTimeMonClose());
         }
 
